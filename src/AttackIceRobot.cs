@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class AttackIceRobot : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void OnAttackCanon (AttackTarget attack)
+	{
+
+	}
+}

@@ -1,0 +1,22 @@
+/*
+ * Hides all upgrade icons on wake; OnShowUpgradeType reveals the icon at that index and never
+ * hides the others.
+ */
+using UnityEngine;
+
+public class BottomUpgradeStatus : MonoBehaviour
+{
+	public Transform[] upgrades;
+	
+	void Awake ()
+	{
+		for ( int i=0; i < upgrades.Length; ++i ) {
+			upgrades[i].gameObject.active = false;
+		}
+	}
+	
+	void OnShowUpgradeType( int upgradeType )
+	{
+		upgrades[upgradeType].gameObject.active = true;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroySound : MonoBehaviour {
+
+	void Start () {
+		SoundController.GetInstance().PlaySound("RobotExplosion");
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroySoundMeteor : MonoBehaviour {
+
+	void Start () {
+		SoundController.GetInstance().PlaySound("MeteorExplose");
+	}
+}

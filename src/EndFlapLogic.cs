@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EndFlapLogic : MonoBehaviour {
+	
+	void OnEndFlapsAnim() {
+		animation.Stop();
+		animation.Play();
+	}
+}

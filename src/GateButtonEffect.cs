@@ -1,0 +1,19 @@
+/*
+ * Switches the glow colour to col when its gate button activates it and to black when it
+ * deactivates it.
+ */
+using UnityEngine;
+
+public class GateButtonEffect : MonoBehaviour {
+	
+	GlowCustomEffect effect;
+	Color col;
+	
+	void OnSetActive() {
+		effect.color = col;
+	}
+	
+	void OnSetDeactive() {
+		effect.color = Color.black;
+	}
+}

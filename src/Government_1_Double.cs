@@ -1,0 +1,22 @@
+using MuseBase;
+using UnityEngine;
+
+public class Government_1_Double : Government {
+	
+  private bool gameStarted = false;
+  
+	public Government_1_Double() {
+    }
+	
+  private void OnGameStarted() {
+    gameStarted = true;
+    this.Invoke("StartThisLevel", 0.0f);
+  }
+  
+  private void OnEndThisLevel() {
+		base.OnEndThisLevel();
+		
+		state = CurrentState.End;
+    this.Invoke("EndThisLevel", 0.0f);
+	}
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+
+public class Government_3 : Government {
+	
+	private string str00 = "BOB_LEVEL_3_00";
+	private string str01 = "BOB_LEVEL_3_01";
+	private string str02 = "BOB_LEVEL_3_02";
+	private string str03 = "BOB_LEVEL_3_03";
+	private string str04 = "BOB_LEVEL_3_04";
+	
+	private string str10 = "BOB_LEVEL_3_10";
+	private string str11 = "BOB_LEVEL_3_11";
+	
+	public override void Awake(){
+		base.Awake();
+		
+		//Init Strings
+		str00 = ProgressString(str00);
+		str01 = ProgressString(str01);
+		str02 = ProgressString(str02);
+		str03 = ProgressString(str03);
+		str04 = ProgressString(str04);
+		
+		str10 = ProgressString(str10);
+		str11 = ProgressString(str11);
+	}
+	
+	
+	// Use this for initialization
+	void OnGameStarted () {
+		Invoke ("ShowPopup", 0);
+		Invoke ("Show_00", 1);
+	}
+	
+	void FixedUpdate(){
+		base.CheckGlobalLogic();
+	}
+	
+	
+	void Show_00(){
+		ShowText(str00);
+		Invoke("ShowLaserRobot",9);
+		Invoke ("Show_01",10);	
+	}
+	
+	void ShowLaserRobot(){
+		ShowRobotInfo(5,robotPics[0],13.0f);
+	}
+	
+	void Show_01(){
+		ShowText(str01);
+		Invoke ("Show_02",12);	
+	}
+	
+	void Show_02(){
+		ShowText(str02);
+		Invoke ("Show_03",11);	
+	}	
+	
+	void Show_03(){
+		ShowText(str03);
+		Invoke ("Show_04",8);	
+	}
+	
+	void Show_04(){
+		ShowText(str04);
+		Invoke ("Show_End",10);
+		Invoke ("StartThisLevel",11);	
+	}
+	
+	void Show_20(){
+		ShowText(str10);
+		Invoke ("Show_21",10);	
+	}
+	
+	void Show_21(){
+		ShowText(str11);
+		Invoke ("Show_End",12);
+		Invoke ("EndThisLevel",13);	
+	}
+	
+	void OnEndThisLevel(){
+		base.OnEndThisLevel();
+		state = Government.CurrentState.End;
+
+		
+		Invoke ("ShowPopup", 0);
+		
+		Invoke ("Show_20", 1);
+	}
+}

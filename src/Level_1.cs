@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Level_1 : LevelBehaviour
+{
+	private void OnStartThisLevel()
+	{		
+		// update money
+				
+		playerControl.BroadcastMessage("OnSetMoneyPerTime", 1);
+		playerControl.BroadcastMessage("OnSetUpdateMoneyInSec", 1.5f);
+		playerControl.BroadcastMessage ("OnActivateMoneyPerTime");
+		playerControl.BroadcastMessage ("OnActivateRobotProduction");
+			
+		playerControl.BroadcastMessage("OnSetEquipRobotReleaseTime", equipRobotIntervall);
+
+		// activate AI
+        
+        aiControl = GameObject.Find("PlayerOpponentAI");
+        aiControl.BroadcastMessage("OnActivateAI");
+
+		special1 = GameObject.Find("/Base_1/SpecialWeapon");
+		special2 = GameObject.Find("/Base_2/SpecialWeapon");
+		
+		special1.BroadcastMessage("OnSetSpecialLimit", specialLimit1);
+		special2.BroadcastMessage("OnSetSpecialLimit", specialLimit2);
+		
+		GameObject.Find("Government").SendMessage("OnSetSpecialLimit", specialLimit1);
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Level_1_Double_Trap : LevelBehaviour
+{
+	private void OnStartThisLevel()
+	{
+		playerControl.BroadcastMessage("OnSetMoneyPerTime", 1);
+		playerControl.BroadcastMessage("OnSetUpdateMoneyInSec", 1.5f);
+		playerControl.BroadcastMessage("OnActivateMoneyPerTime");
+		playerControl.BroadcastMessage("OnActivateRobotProduction");
+		playerControl.BroadcastMessage("OnSetEquipRobotReleaseTime", equipRobotIntervall);
+
+		aiControl = GameObject.Find("PlayerOpponentAI");
+
+		aiControl.BroadcastMessage("OnActivateAI");
+
+		GameObject governmentLevel11 = GameObject.Find("Government");
+
+		governmentLevel11.SendMessage("OnSetSpecialLimit", specialLimit1);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetGUITexture : MonoBehaviour 
+{
+    void OnSetGUITexture(Texture2D texture)
+    {
+        guiTexture.texture = texture;
+    }
+}

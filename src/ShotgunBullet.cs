@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class ShotgunBullet : MonoBehaviour {
+
+	public GameObject explosion;
+	GameObject target;
+	AttackTarget attackTarget;
+	int layerMask = 11;
+	
+	void OnSetAttackStruct(AttackTarget attackTarget) {
+		this.attackTarget = attackTarget;
+	}
+
+	void Start() {
+		Invoke("DestroyBullet", 1.5f);
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.layer != layerMask) {
+			return;
+		}
+		
+		if (attackTarget.warriorTag == "Warrior_Team") {
+			if (other.transform.tag == "Warrior_Team") {
+				return;
+			}
+		}
+		
+		if (attackTarget.warriorTag == "Warrior_Opponent") {
+			if (other.transform.tag == "Warrior_Opponent") {
+				return;
+			}
+		}
+
+		other.gameObject.SendMessage ("OnHit", attackTarget, SendMessageOptions.DontRequireReceiver);
+
+		GameObject explosionObj = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+		explosionObj.SendMessage("Explode");
+
+		DestroyBullet();
+	}
+
+	void DestroyBullet() {
+		Destroy(gameObject);
+	}
+}
