@@ -221,7 +221,7 @@ namespace UnityEngine.StandIn
             {
                 Type p = ps[i].ParameterType;
                 object a = args[i];
-                if (a == null ? p.IsValueType : !(p.IsInstanceOfType(a) || (a is IConvertible && p.IsPrimitive && a.GetType().IsPrimitive))) return false;
+                if (a == null ? p.IsValueType : !(p.IsInstanceOfType(a) || (p.IsPrimitive && (a.GetType().IsPrimitive || a is Enum)))) return false;
             }
             return true;
         }
