@@ -18,6 +18,8 @@ namespace UnityEngine
             set { if (owner == null) base.name = value; else owner.name = value; }
         }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        // Unity 3's Component.active is its GameObject's.
+        public bool active { get { return owner.active; } set { owner.active = value; } }
         public bool CompareTag(string t) { return owner.tag == t; }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
