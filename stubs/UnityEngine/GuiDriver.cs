@@ -311,11 +311,12 @@ namespace UnityEngine.StandIn
             return true;
         }
 
-        // Move a recorded scrollbar to value (clicking its track where the thumb would centre on it).
+        // Move a recorded scrollbar to value (clicking its track where the thumb would centre on it; aimed a hair
+        // above value, so code that truncates the result to an int gets value).
         public static bool SetValue(GuiControl scrollbar, float value)
         {
             if (scrollbar == null || scrollbar.Kind != "Scrollbar" || scrollbar.Max == scrollbar.Min) return false;
-            float f = (value + scrollbar.Size / 2f - scrollbar.Min) / (scrollbar.Max - scrollbar.Min);
+            float f = (value + 0.01f + scrollbar.Size / 2f - scrollbar.Min) / (scrollbar.Max - scrollbar.Min);
             return ClickAt(scrollbar, Mathf.Clamp01(f), 0.5f);
         }
 
