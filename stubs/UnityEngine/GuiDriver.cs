@@ -74,6 +74,7 @@ namespace UnityEngine.StandIn
             QualitySettings.currentLevel = QualityLevel.Good;
             Input.Reset();
             mouse = new Vector2(Screen.width / 2f, Screen.height / 2f);
+            GUI.builtinSkin = new GUISkin();
             GUI.ResetState(0);
         }
 
@@ -387,7 +388,8 @@ namespace UnityEngine.StandIn
             }
         }
 
-        // One line per control drawn in the last Repaint pass, then one per shown GUIText / GUITexture.
+        // One line per control drawn in the last Repaint pass, then one per GUIText with text and GUITexture with a
+        // texture on an active object ("(hidden)" when faded to alpha 0).
         // A button drawn without text and labelled by the labels drawn over it shows as "Button: LABEL";
         // repeats of the same control at the same place (outlined labels) show once; empty labels and boxes not at all.
         public static IEnumerable<string> ScreenLines()
@@ -418,7 +420,11 @@ namespace UnityEngine.StandIn
                 lines.Add(c.ToString());
             }
             foreach (GUIElement el in Elements())
-                lines.Add(el is GUIText ? "GUIText: " + ((GUIText)el).text : "GUITexture: " + el.gameObject.name);
+            {
+                GUIText gt = el as GUIText;
+                float alpha = gt != null ? gt.material.color.a : ((GUITexture)el).color.a;
+                lines.Add((gt != null ? "GUIText: " + gt.text : "GUITexture: " + el.gameObject.name) + (alpha <= 0f ? " (hidden)" : ""));
+            }
             return lines;
         }
 
