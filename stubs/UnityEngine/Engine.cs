@@ -33,7 +33,7 @@ namespace UnityEngine.StandIn
         public static Func<string, int> SceneIndex;
         public static Action<List<MonoBehaviour>> GuiPass;
         public static Action PhysicsStep;
-        public static Action FrameEnd;
+        public static event Action FrameEnd;
         public static event Action OnReset;
         public static bool QuitRequested;
 
@@ -140,7 +140,7 @@ namespace UnityEngine.StandIn
             if (GuiPass != null)
             {
                 List<MonoBehaviour> withGui = new List<MonoBehaviour>();
-                foreach (MonoBehaviour mb in LiveBehaviours()) if (mb.awoken && FindMethod(mb.GetType(), "OnGUI", new object[0]) != null) withGui.Add(mb);
+                foreach (MonoBehaviour mb in LiveBehaviours()) if (started.Contains(mb) && FindMethod(mb.GetType(), "OnGUI", new object[0]) != null) withGui.Add(mb);
                 GuiPass(withGui);
             }
             for (int i = timedDoom.Count - 1; i >= 0; i--)
