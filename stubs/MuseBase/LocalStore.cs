@@ -1,8 +1,10 @@
 // Stand-in for the Muse games SDK (MuseBaseAPI): the service's records, kept on this machine.
 // There is no Muse server. What the game stores through the SDK (users who signed in, their
 // user data, achievements and scores) is kept in one text file, data.txt, in the folder named by
-// the environment variable MUSE_STANDIN_DIR (default ~/.muse_standin). Answers the SDK hands
-// over as downloads (WWW) are written to files in that folder too.
+// the environment variable MUSE_STANDIN_DIR (default ~/.muse_standin). That folder also stands
+// for the Muse site (MuseGames.BasePath is its file:// URL): answers the SDK hands over as
+// downloads (WWW) are written to files in answers/ there, and the site's other pages (the
+// service's start-up answer, news, user pictures) are simply not there.
 //
 // data.txt, one record a line, fields separated by tabs:
 //   user         <id> <name>
@@ -151,10 +153,11 @@ namespace MuseBaseAPI
             return new Uri(file).AbsoluteUri;
         }
 
-        // A file:// URL in the store's folder where nothing is kept.
-        public static string MissingUrl(string name)
+        // The store's folder as a file:// URL ending in "/": the address of the stand-in's Muse
+        // site. Nothing is kept there but data.txt and answers/, so other pages are not found.
+        public static string SiteUrl
         {
-            return new Uri(Path.Combine(Folder, "absent", name)).AbsoluteUri;
+            get { return new Uri(Path.GetFullPath(Folder).TrimEnd('/') + "/").AbsoluteUri; }
         }
 
         public static void Reset()

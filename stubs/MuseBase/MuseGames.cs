@@ -1,6 +1,7 @@
 // Stand-in for the Muse games SDK (MuseBase): the SDK's entry point (service, game, signed-in
-// user). There is no Muse server: Initialize gives a download that finds no service, so the game
-// goes on offline; signing in happens on this machine (LoginManager).
+// user). There is no Muse server: Initialize gives a download that finds no service (its site is
+// a folder on this machine, see MuseBaseAPI.LocalStore), so the game goes on offline; signing in
+// happens on this machine (LoginManager).
 using UnityEngine;
 using MuseBaseAPI;
 
@@ -27,8 +28,8 @@ namespace MuseBase
             LocalStore.Reset();
         }
 
-        // The Muse website (a reserved example address: the service is not here).
-        public static string BasePath { get { return "http://musegames.example/"; } }
+        // The Muse site: the stand-in's folder on this machine (a file:// URL ending in "/").
+        public static string BasePath { get { return LocalStore.SiteUrl; } }
 
         public static MuseGame Game { get { return game; } }
 
@@ -50,7 +51,7 @@ namespace MuseBase
         // Asks the service for the game's settings. The download fails: no service answers.
         public static WWW Initialize(string key, string secret)
         {
-            return new WWW(LocalStore.MissingUrl("initialize"));
+            return new WWW(BasePath + "initialize");
         }
 
         // Takes over the settings of the service's answer to Initialize. The service never

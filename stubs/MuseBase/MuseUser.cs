@@ -17,7 +17,7 @@ namespace MuseBase
             Id = id;
             Name = name;
             Score = score;
-            IconUrl = MuseBaseAPI.LocalStore.MissingUrl("user_" + id + ".png");
+            IconUrl = MuseGames.BasePath + "images/users/" + id + ".png";
         }
 
         public override string ToString()
