@@ -66,6 +66,7 @@ namespace UnityEngine
             Vector3 inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
             return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
         }
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 inParent = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
