@@ -160,7 +160,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                r.error = e.InnerException != null && e is HttpRequestException ? e.Message + " (" + e.InnerException.Message + ")" : e.Message;
+                r.error = e.Message;
             }
             result = r;
         }
