@@ -146,9 +146,6 @@ namespace UnityEngine
         // This peer stays what it was (an idle server stays a server).
         public static NetworkConnectionError Connect(string IP, int remotePort)
         {
-            // Hooked again here too, in case another part assigned FrameEnd after this module's initializer.
-            Engine.FrameEnd -= AnswerConnects;
-            Engine.FrameEnd += AnswerConnects;
             pendingConnectFailures++;
             return NetworkConnectionError.NoError;
         }
