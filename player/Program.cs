@@ -51,7 +51,7 @@ namespace Player
         {
             List<string> shown = new List<string>();
             Engine.RunSeconds(SettleSeconds);
-            Show(output, shown, false);
+            Show(output, shown, true);
             string line;
             while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
             {

@@ -20,7 +20,11 @@ namespace Player
             "arena_mp_2", "arena_mp_2_trap", "arena_mp_3", "arena_mp_3_trap",
         };
 
-        static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
+        {
+            { "intro", Intro },
+            { "loader", Loader },
+        };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }
 

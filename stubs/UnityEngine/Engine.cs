@@ -157,7 +157,16 @@ namespace UnityEngine.StandIn
             if (FrameEnd != null) FrameEnd();
         }
 
-        public static void RunFrames(int count) { for (int i = 0; i < count && !QuitRequested; i++) Frame(); }
+        // Frames don't wait for the clock, but an answer from outside (a WWW) comes in real time: while a coroutine
+        // waits for one, each frame gives it a moment.
+        public static void RunFrames(int count)
+        {
+            for (int i = 0; i < count && !QuitRequested; i++)
+            {
+                if (routines.Any(r => r.waitFor is IWait w && !w.Done)) System.Threading.Thread.Sleep(5);
+                Frame();
+            }
+        }
         public static void RunSeconds(float seconds) { RunFrames((int)Math.Ceiling(seconds / Step - 1e-4)); }
 
         static IEnumerable<MonoBehaviour> LiveBehaviours()
