@@ -1,5 +1,5 @@
 // The player: the engine's part that a game build has and src lacks. Its argument picks the start; then it
-// reads one command a line from standard input (click, type, key, wait, screen, quit), runs frames, and prints
+// reads one command a line from standard input (click, type, key, set, wait, screen, quit), runs frames, and prints
 // what changed on the screen.
 using System;
 using System.Collections.Generic;
@@ -81,6 +81,17 @@ namespace Player
                     if (!GuiDriver.Click(arg) && !GuiDriver.ClickElement(arg)) { output.WriteLine("click: nothing shows \"" + arg + "\""); return true; }
                     Engine.RunSeconds(SettleSeconds);
                     break;
+                case "set":
+                    // set N VALUE: moves the N-th scrollbar on the screen (counting from 1) to VALUE.
+                    string[] parts = arg.Split(' ');
+                    int index;
+                    float value;
+                    GuiControl[] bars = GuiDriver.LastDrawn.Where(c => c.Kind == "Scrollbar").ToArray();
+                    if (parts.Length != 2 || !int.TryParse(parts[0], out index) || index < 1 || index > bars.Length
+                        || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+                        || !GuiDriver.SetValue(bars[index - 1], value)) { output.WriteLine("set: no scrollbar " + arg); return true; }
+                    Engine.RunSeconds(SettleSeconds);
+                    break;
                 case "type":
                     GuiDriver.Type(arg);
                     Engine.RunSeconds(SettleSeconds);
@@ -92,7 +103,7 @@ namespace Player
                     Engine.RunSeconds(SettleSeconds);
                     break;
                 default:
-                    output.WriteLine("commands: click TEXT, type TEXT, key NAME, wait SECONDS, screen, quit");
+                    output.WriteLine("commands: click TEXT, type TEXT, key NAME, set N VALUE, wait SECONDS, screen, quit");
                     return true;
             }
             Show(output, shown, false);

@@ -195,10 +195,10 @@ public class GUIWrapper : MonoBehaviour {
 		
 		
 		if (isTyping) {
-		  tempStr = GUI.TextField(position, tempStr+blinker, maxLength);
+		  tempStr = GUI.TextField(position, tempStr+blinker, maxLength+blinker.Length);
 		  
 		  if(blinker == ".") {
-			  tempStr = tempStr.Substring(0, tempStr.Length-1);
+			  tempStr = (tempStr.Length > text.Length && tempStr[text.Length] == '.') ? tempStr.Remove(text.Length, 1) : tempStr.Substring(0, tempStr.Length-1);
 		  }
 		}
 		

@@ -1,17 +1,85 @@
+using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 public class DesktopStartTests
 {
+    static readonly string[] ToMenu = { "wait 6.5", "key Space", "wait 1" };
+
+    static string[] Then(params string[] commands) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToMenu, commands)); }
+
     // After the logo a key press leaves the press-start screen, and the main menu stays with its six buttons.
     [Fact]
     public void StartShowsPressAnyKeyThenTheMainMenu()
     {
-        string output = new Session().Run("", "wait 6.5", "key Space", "wait 1");
+        string output = new Session().Run("", ToMenu);
         Assert.Contains("GUIText: Press any key to continue ...", output);
         string menu = Session.Last(output);
         Assert.DoesNotContain("Press any key", menu);
         foreach (string button in new[] { "Singleplayer", "Multiplayer", "Highscores", "Options", "Credits", "Exit" })
             Assert.Contains("Button: " + button, menu);
         Assert.Contains("Label: 1.1", menu);
+    }
+
+    // Every option is saved through CommonGlobalData and shown again after a restart; a nickname longer than the
+    // field takes is cut at 25 characters.
+    [Fact]
+    public void OptionsAreSavedAndShownAgainAfterARestart()
+    {
+        Session session = new Session();
+        string first = session.Run("", Then("click Options", "click Sound", "set 1 70", "set 2 20", "click Graphics",
+            "click Good", "click Fast", "click toggle", "click 1024x768@60", "click 1280x800@60", "click Game",
+            "click DefaultUser", "type _abcdefghijklmnopqrstuvwxyz", "key Return", "click choose_lang_german"));
+        Assert.Contains("Label: Sprachen zur Auswahl:", Session.Last(first));
+        string second = session.Run("", Then("click Optionen", "click Audio", "screen", "click Grafik", "screen", "click Spiel", "screen"));
+        Assert.Contains("Label: Sound - 70%", second);
+        Assert.Contains("Label: Musik - 20%", second);
+        Assert.Contains("Toggle: [x] (toggle)", second);
+        Assert.Contains("Button: Schnell", second);
+        Assert.Contains("Button: 1280x800@60", second);
+        Assert.Contains("TextField: DefaultUser_abcdefghijklm\n", Session.Last(second));
+        Assert.Contains("Button: Einzelspieler", second);
+    }
+
+    [Fact]
+    public void CreditsScrollAndBackReturnsToTheMenu()
+    {
+        string output = new Session().Run("", Then("click Credits", "wait 3", "click Back"));
+        Assert.Contains("Texture: 4sdkLogo\n", output);
+        Assert.Contains("Button: Singleplayer", Session.Last(output));
+    }
+
+    [Fact]
+    public void QuitAsksNoReturnsYesEndsThePlayer()
+    {
+        string output = new Session().Run("", Then("click Exit", "click No", "click Exit", "click Yes", "screen"));
+        Assert.Contains("Label: Are you sure ?", output);
+        Assert.Contains("> click No\n--- screen", output);
+        Assert.EndsWith("(the game quit)\n", output.Replace("\r", ""));
+        Assert.DoesNotContain("> screen", output);
+    }
+
+    // The campaign offers the levels up to the saved progress (PlayerPrefs "level" codeword), the tutorial always.
+    [Fact]
+    public void SingleplayerOffersTheLevelsOfTheSavedProgress()
+    {
+        Session session = new Session();
+        session.Run("", ToMenu);
+        CommonGlobalData.GetInstance().SetSinglePlayerLevel(2);
+        string output = session.Run("", Then("click Singleplayer"));
+        string screen = Session.Last(output);
+        Assert.Contains("Button: Tutorial\n", screen);
+        Assert.Contains("Button: Level 2\n", screen);
+        Assert.Contains("Button: Level 3 (disabled)", screen);
+    }
+
+    [Fact]
+    public void BackFromEveryScreenReturnsToTheMainMenu()
+    {
+        foreach (string screen in new[] { "Singleplayer", "Multiplayer", "Highscores", "Options" })
+        {
+            string output = new Session().Run("", Then("click " + screen, "click Back"));
+            Assert.Contains("Button: Exit", Session.Last(output));
+        }
     }
 }

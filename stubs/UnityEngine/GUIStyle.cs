@@ -15,12 +15,14 @@ namespace UnityEngine
         public RectOffset() { }
     }
 
+    [System.Serializable]
     public class GUIStyleState
     {
         public Color textColor = new Color(0f, 0f, 0f, 1f);
         public Texture2D background;
     }
 
+    [System.Serializable]
     public class GUIContent
     {
         public string text = "";
@@ -28,6 +30,7 @@ namespace UnityEngine
         public GUIContent(string text) { this.text = text; }
     }
 
+    [System.Serializable]
     public class GUIStyle
     {
         public string name = "";
