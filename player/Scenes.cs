@@ -24,6 +24,7 @@ namespace Player
         {
             { "intro", Intro },
             { "loader", Loader },
+            { "video", Video },
         };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }
