@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -31,6 +32,7 @@ namespace Player
         // Resets the engine and loads the first scene of a start: "" (desktop), "video" or "web".
         public static bool Start(string start)
         {
+            ResetScriptStatics();
             Engine.Reset();
             Engine.SceneBuilder = Scenes.Build;
             Engine.SceneIndex = Scenes.Index;
@@ -44,6 +46,30 @@ namespace Player
             }
             Engine.LoadScene(first);
             return true;
+        }
+
+        // A start in the same process (tests, a restart) begins as a new process would: the scripts' static fields
+        // get back the values their initialisers gave them (an empty collection anew).
+        static Dictionary<FieldInfo, object> initialStatics;
+
+        static void ResetScriptStatics()
+        {
+            if (initialStatics == null)
+            {
+                initialStatics = new Dictionary<FieldInfo, object>();
+                foreach (Type type in typeof(GameLogic).Assembly.GetTypes())
+                {
+                    if (type.IsGenericTypeDefinition) continue;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+                }
+            }
+            foreach (KeyValuePair<FieldInfo, object> initial in initialStatics)
+            {
+                System.Collections.ICollection empty = initial.Value as System.Collections.ICollection;
+                initial.Key.SetValue(null, empty != null && empty.Count == 0 ? Activator.CreateInstance(empty.GetType()) : initial.Value);
+            }
         }
 
         // Reads commands until the end of input, quit, or the game quits.

@@ -41,7 +41,7 @@ namespace Player
             Add<NetworkGame>(networkGame, n =>
             {
                 n.networkChat = ChatPrefab();
-                n.networkInformer = Prefab("InGameNetworkInformer", g => Add<MainMenuNetworkInformer>(g));
+                n.networkInformer = NetworkInformerPrefab();
             });
 
             Add<UserStatistics_Steam>(Go("UserStatistics"));

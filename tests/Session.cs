@@ -22,6 +22,8 @@ public sealed class Session
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Folder, "playerprefs"));
         Environment.SetEnvironmentVariable("STEAM_ACHIEVEMENTS_FILE", Path.Combine(Folder, "achievements"));
         Environment.SetEnvironmentVariable("MUSE_STANDIN_DIR", Path.Combine(Folder, "muse"));
+        // No test dials the highscore host: without a stand-in server of its own, the proxy is a closed local port.
+        if (Environment.GetEnvironmentVariable("http_proxy") == null) Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
         StringWriter output = new StringWriter();
         Assert.True(Player.Program.Start(start));
         Player.Program.Run(new StringReader(string.Join("\n", commands)), output);

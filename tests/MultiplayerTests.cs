@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+public class MultiplayerTests
+{
+    static readonly string[] ToMenu = { "wait 6.5", "key Space", "wait 1" };
+
+    static string[] Then(params string[] commands) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToMenu, commands)); }
+
+    // "Find..." registers this player with the (in-process) master server and the informer shows the search;
+    // its abort stops searching and leaves an idle server.
+    [Fact]
+    public void FindRegistersAndSearchesAndAbortStops()
+    {
+        Session session = new Session();
+        string output = session.Run("", Then("click Multiplayer", "click Find...", "wait 1"));
+        Assert.Contains("GUIText: Searching", Session.Last(output));
+        MasterServer.RequestHostList(CommonGlobalData.GetInstance().uniqueGameType);
+        HostData[] hosts = MasterServer.PollHostList();
+        Assert.Single(hosts);
+        Assert.Equal("DefaultUser", hosts[0].gameName);
+
+        output = session.Run("", Then("click Multiplayer", "click Find...", "click AbortBtn"));
+        Assert.DoesNotContain("Searching", Session.Last(output));
+        MasterServer.RequestHostList(CommonGlobalData.GetInstance().uniqueGameType);
+        Assert.Empty(MasterServer.PollHostList());
+        Assert.True(Network.isServer);
+    }
+
+    // Return opens the chat input, the typed line goes out with Return and shows as "nickname: text" for 15 s.
+    [Fact]
+    public void ChatSendsATypedLineAndShowsItForItsTime()
+    {
+        string output = new Session().Run("", Then("key Return", "type hello all", "key Return", "wait 10", "screen", "wait 6", "key Return", "key Return"));
+        Assert.Contains("> key Return\n--- screen (intro, 8.50 s) ---\nButton: Singleplayer", output.Replace("\r", ""));
+        Assert.Contains("GUIText: DefaultUser: hello all", Session.Last(output.Substring(0, output.IndexOf("> wait 6\n"))));
+        Assert.DoesNotContain("hello all", Session.Last(output));
+    }
+}
