@@ -18,7 +18,7 @@ namespace Player
             GameObject entryText = Prefab("EntryText", g => Text(g, "")).gameObject;
             return Prefab("InGameNetworkInformer", root =>
             {
-                GameObject informer = Go("Informer", root);
+                GameObject informer = Go("Transform", root);
                 Add<MainMenuNetworkInformer>(informer, m =>
                 {
                     m.invites = invite;

@@ -370,7 +370,7 @@ public class MainMenuNetworkInformer : MonoBehaviour
 
 		for(int i = tblFrom; i < tblFrom+10; i++)
 		{			
-			if(i > -1)
+			if(i > -1 && i < entries.Count)
 			{
 				entries[i].SetActiveRecursively(true);
 			}
