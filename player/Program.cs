@@ -23,23 +23,26 @@ namespace Player
             if (start == "userkey") { UserKey.Main(); return 0; }
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web|userkey]"); return 2; }
+            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web|web-serial|userkey]"); return 2; }
             Run(Console.In, Console.Out);
             return 0;
         }
 
-        // Resets the engine and loads the first scene of a start: "" (desktop), "video" or "web".
+        // Resets the engine and loads the first scene of a start: "" (desktop), "video", "web" or "web-serial".
         public static bool Start(string start)
         {
             Engine.Reset();
             Engine.SceneBuilder = Scenes.Build;
             Engine.SceneIndex = Scenes.Index;
             string first;
+            Scenes.Start = start;
             switch (start)
             {
                 case "": first = "intro"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 case "video": first = "video"; Application.platform = RuntimePlatform.WindowsPlayer; break;
-                case "web": first = "web"; Application.platform = RuntimePlatform.WindowsWebPlayer; break;
+                // The Muse build's own login window shows only in a standalone player (MuseConfig.IsStandalone); in a
+                // web player the page around it signs in, and no page hosts this player.
+                case "web": case "web-serial": first = "web"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 default: return false;
             }
             Engine.LoadScene(first);

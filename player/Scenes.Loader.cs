@@ -44,8 +44,12 @@ namespace Player
                 n.networkInformer = Prefab("InGameNetworkInformer", g => Add<MainMenuNetworkInformer>(g));
             });
 
-            Add<UserStatistics_Steam>(Go("UserStatistics"));
-            Add<SteamworksIntegration>(Go("__Steamworks"), s => s.clearAchievements = false);
+            if (Start.StartsWith("web")) Add<UserStatistics_Muse>(Go("UserStatistics"));
+            else
+            {
+                Add<UserStatistics_Steam>(Go("UserStatistics"));
+                Add<SteamworksIntegration>(Go("__Steamworks"), s => s.clearAchievements = false);
+            }
 
             GameObject gui = Go("__GUIController");
             Picture(gui, "MainMenuBackground");

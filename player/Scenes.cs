@@ -24,6 +24,7 @@ namespace Player
         {
             { "intro", Intro },
             { "loader", Loader },
+            { "web", Web },
         };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }

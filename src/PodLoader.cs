@@ -218,9 +218,6 @@ public class PodLoader : MonoBehaviour
 			{
 				// trim where necessary to prevent line shift
 				achi.Find("Constrain").guiText.text = Utils.TrimTextToFit(achi.Find("Constrain").guiText, txt);
-				
-				// apply localization
-				achi.Find("Constrain").guiText.text = Locale.GetInstance().GetValue(achi.Find("Constrain").guiText.text);
 			}
 		}
 		
@@ -250,10 +247,6 @@ public class PodLoader : MonoBehaviour
 			
 				leader.Find("Constrain_1").guiText.text = Utils.TrimTextToFit(leader.Find("Constrain_1").guiText, name);
 				leader.Find("Constrain_2").guiText.text = Utils.TrimTextToFit(leader.Find("Constrain_2").guiText, score);
-				
-				// apply localization
-				leader.Find("Constrain_1").guiText.text = Locale.GetInstance().GetValue(leader.Find("Constrain_1").guiText.text);
-				leader.Find("Constrain_2").guiText.text = Locale.GetInstance().GetValue(leader.Find("Constrain_2").guiText.text);
 			}
 		}
 		
