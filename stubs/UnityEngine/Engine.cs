@@ -54,7 +54,7 @@ namespace UnityEngine.StandIn
 
         public static void Reset()
         {
-            foreach (GameObject go in scene) go.destroyed = true;
+            foreach (GameObject go in scene) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             scene.Clear(); built.Clear(); started.Clear(); invokes.Clear(); routines.Clear();
             doomed.Clear(); timedDoom.Clear(); loads.Clear();
             buildDepth = assetDepth = 0;

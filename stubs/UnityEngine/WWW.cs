@@ -50,7 +50,10 @@ namespace UnityEngine
             address = url;
             List<KeyValuePair<string, string>> fields = form == null ? null : new List<KeyValuePair<string, string>>(form.fields);
             CancellationToken token = cancel.Token;
-            Task.Run(() => Fetch(url, fields, token));
+            // A local file is read at once (so runs that only touch files are deterministic); the net in the background.
+            Uri local;
+            if (Uri.TryCreate(url ?? "", UriKind.Absolute, out local) && local.IsFile) Fetch(url, fields, token).Wait();
+            else Task.Run(() => Fetch(url, fields, token));
         }
 
         public string url { get { return address; } }
