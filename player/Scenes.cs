@@ -25,6 +25,7 @@ namespace Player
             { "intro", Intro },
             { "loader", Loader },
             { "web", Web },
+            { "video", Video },
         };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }

@@ -15,6 +15,7 @@ namespace UnityEngine
         public RectOffset() { }
     }
 
+    [System.Serializable]
     public class GUIStyleState
     {
         public Color textColor = new Color(0f, 0f, 0f, 1f);
@@ -29,6 +30,7 @@ namespace UnityEngine
         public GUIContent(string text) { this.text = text; }
     }
 
+    [System.Serializable]
     public class GUIStyle
     {
         public string name = "";
