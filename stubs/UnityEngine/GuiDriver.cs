@@ -267,7 +267,8 @@ namespace UnityEngine.StandIn
             GuiControl found = Find(c => c.Text == text && Interactive(c)) ?? Find(c => c.Text == text)
                 ?? Find(c => c.Text == "" && Interactive(c) && string.Equals(c.Style, text, StringComparison.OrdinalIgnoreCase));
             // A label stands for the first text field drawn after it (as a person reads a form).
-            if (found != null && !Interactive(found)) found = lastDrawn.Skip(lastDrawn.IndexOf(found)).FirstOrDefault(c => IsField(c) && c.Enabled) ?? found;
+            if (found != null && !Interactive(found) && !lastDrawn.Any(c => Interactive(c) && SameRect(c.Rect, found.Rect)))
+                found = lastDrawn.Skip(lastDrawn.IndexOf(found)).FirstOrDefault(c => IsField(c) && c.Enabled) ?? found;
             return found != null && ClickAt(found, 0.5f, 0.5f);
         }
 
