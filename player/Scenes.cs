@@ -24,6 +24,7 @@ namespace Player
         {
             { "intro", Intro },
             { "loader", Loader },
+            { "web", Web },
             { "video", Video },
         };
 
