@@ -1,7 +1,6 @@
 // Scene "web": the web build's first scene. The Muse sign-in (MuseConfig, the login window, LocalMuseUser) and the
 // launcher (PodLoader: achievements, stats, leaderboard, news, buy, play). Play shows the logo (LogoLogicWeb), which
 // loads "loader" with the web build's statistics (UserStatistics_Muse).
-using System.Reflection;
 using UnityEngine;
 using static Player.Build;
 
@@ -14,10 +13,6 @@ namespace Player
 
         static void Web()
         {
-            // A new start is a new process: the window opens on its first Awake, MuseConfig initializes anew.
-            typeof(MuseLoginWindow).GetField("initialAwake", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-            MuseConfig.Initialized = false;
-
             Add<Camera>(Go("Camera"));
             Add<ResourceManager>(Go("ResourceManager"));
             Add<MuseConfig>(Go("MuseConfig"));
