@@ -96,14 +96,14 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 				// Get next network id
 				NetworkViewID networkViewIDOfLobbyObject = GameLogic.GetInstance().GetNextNetworkViewID();
 				// Sync the robots with the clients
-				NetworkGame.GetInstance().networkView.RPC("SyncLobbyNetworkViewId", RPCMode.Others, networkViewIDOfLobbyObject );
+				NetworkGame.GetInstance().networkView.RPC("SyncLobbyNetworkViewId", RPCMode.All, networkViewIDOfLobbyObject );
 				
 				// Show your current state
-				GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.Others, GameLogic.GetInstance().GetMultiLevel());
-                GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.Others, GameLogic.GetInstance().GetMaxPortalPass());
+				GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.All, GameLogic.GetInstance().GetMultiLevel());
+                GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, GameLogic.GetInstance().GetMaxPortalPass());
                 for (int i = 0; i < 13 ; ++i)
                 {
-                    GameLogic.GetInstance().networkView.RPC("RPCSetMultiRobotType", RPCMode.Others, i, GameLogic.GetInstance().GetMultiRobotType(i));
+                    GameLogic.GetInstance().networkView.RPC("RPCSetMultiRobotType", RPCMode.All, i, GameLogic.GetInstance().GetMultiRobotType(i));
                 }
 			}
 			
@@ -178,7 +178,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 					Rect startButton = new Rect(50, 50, 250, 80);
 					if (GUIWrapper.Button(startButton, Locale.GetInstance().Get("CLIENTREADY"))){
 						// Set Client ready
-						GameLogic.GetInstance().networkView.RPC("LobbyClientReady", RPCMode.Others, Network.player);
+						GameLogic.GetInstance().networkView.RPC("LobbyClientReady", RPCMode.All, Network.player);
 					}
 				GUI.EndGroup();	
 			}			
@@ -190,7 +190,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 				if (GUIWrapper.Button(backButton, Locale.GetInstance().Get("BACK"))){
 					// Send messate to all objects that game is canceled on host
 					if (Network.connections.Length > 0) {
-						GameLogic.GetInstance().networkView.RPC("RPCCancelHostGame", RPCMode.Others);
+						GameLogic.GetInstance().networkView.RPC("RPCCancelHostGame", RPCMode.All);
 					}else { // not connected online
 						GameLogic.GetInstance().RPCCancelHostGame();
 					}
@@ -232,7 +232,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 					{
                         if (!CommonGlobalData.GetInstance().IsGameDemoVersion()){
 							if(Event.current.type == EventType.MouseDown) {
-								GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.Others, j);
+								GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.All, j);
 							}
 						}
 						GUI.DrawTexture(thumbRect, thumbs[j]);
@@ -387,7 +387,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                             if(Event.current.type == EventType.MouseDown) {
 								// check if not
                                 if(!GameLogic.GetInstance().GetMultiRobotType(i)) {	// i goes from 0 to 12
-                                    GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.Others, i);
+                                    GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.All, i);
                                 } else {
                                     int robotCount = 0;
                                     for(int h = 0; h < 13; ++h) {
@@ -396,7 +396,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                                         }
                                     }
                                     if(robotCount > 1) {
-                                        GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.Others, i);
+                                        GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.All, i);
                                     }
                                 }
                             }
@@ -425,7 +425,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                     // Send Info over Network to all players.
                     foreach (PlayerInfo player in GameLogic.GetInstance().GetPlayerList())
                     {
-                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.Others, tempLe);
+                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, tempLe);
                     }
                 }
 
