@@ -36,4 +36,23 @@ public class MultiplayerTests
         Assert.Contains("GUIText: DefaultUser: hello all", Session.Last(output.Substring(0, output.IndexOf("> wait 6\n"))));
         Assert.DoesNotContain("hello all", Session.Last(output));
     }
+
+    // The lobby, opened as an accepted invitation opens it (NetworkGame.RPCShowLobby): the host's choices take
+    // effect on its own screen; the last allowed robot type can't be forbidden; Back cancels to the main menu.
+    [Fact]
+    public void LobbyChoicesTakeEffectForTheHost()
+    {
+        Session session = new Session();
+        session.Run("", ToMenu);
+        NetworkGame.GetInstance().networkView.RPC("RPCShowLobby", RPCMode.All);
+        string[] icons = new string[13];
+        for (int i = 0; i < 13; i++) icons[i] = "click Icon_RID_" + i;
+        session.Continue("click Arena_2_Over", "set 1 50");
+        session.Continue(icons);
+        GameLogic logic = GameLogic.GetInstance();
+        Assert.Equal(4, logic.GetMultiLevel());
+        Assert.Equal(50, logic.GetMaxPortalPass());
+        Assert.Equal(12, System.Linq.Enumerable.Count(System.Linq.Enumerable.Range(0, 13), i => !logic.GetMultiRobotType(i)));
+        Assert.Contains("Button: Singleplayer", Session.Last(session.Continue("click Back")));
+    }
 }

@@ -24,8 +24,14 @@ public sealed class Session
         Environment.SetEnvironmentVariable("MUSE_STANDIN_DIR", Path.Combine(Folder, "muse"));
         // No test dials the highscore host: without a stand-in server of its own, the proxy is a closed local port.
         if (Environment.GetEnvironmentVariable("http_proxy") == null) Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
-        StringWriter output = new StringWriter();
         Assert.True(Player.Program.Start(start));
+        return Continue(commands);
+    }
+
+    // More commands in the same run (after a test has acted as another peer or the game would).
+    public string Continue(params string[] commands)
+    {
+        StringWriter output = new StringWriter();
         Player.Program.Run(new StringReader(string.Join("\n", commands)), output);
         return output.ToString();
     }
