@@ -213,7 +213,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void AddRobotKilled( int teamNumber )
 	{
-		networkView.RPC("RPCAddRobotKilled", RPCMode.Others, teamNumber);
+		networkView.RPC("RPCAddRobotKilled", RPCMode.All, teamNumber);
 	}
 	
 	[RPC]
@@ -228,7 +228,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void AddRobotLost( int teamNumber )
 	{
-		networkView.RPC("RPCAddRobotLost", RPCMode.Others, teamNumber);
+		networkView.RPC("RPCAddRobotLost", RPCMode.All, teamNumber);
 	}
 	
 	[RPC]
@@ -243,7 +243,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void AddMoney( int teamNumber, int money )
 	{
-		networkView.RPC("RPCAddMoney", RPCMode.Others, teamNumber, money);
+		networkView.RPC("RPCAddMoney", RPCMode.All, teamNumber, money);
 	}
 	
 	[RPC]
@@ -258,7 +258,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void AddScores( int teamNumber, int scores )
 	{
-		networkView.RPC("RPCAddScores", RPCMode.Others, teamNumber, scores);
+		networkView.RPC("RPCAddScores", RPCMode.All, teamNumber, scores);
 	}
 	
 	[RPC]
@@ -306,7 +306,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void SetMaxPortalPass( int maxOpponents )
 	{
-		networkView.RPC("RPCSetMaxPortalPass", RPCMode.Others, maxOpponents);
+		networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, maxOpponents);
 	}
 	
 	[RPC]
@@ -347,7 +347,7 @@ public class GameLogic : MonoBehaviour
  
 	public void SetTeamNumberWon( int teamNumber, bool matchFinished )
 	{
-		networkView.RPC("RPCTeamNumberWon", RPCMode.Others, teamNumber, matchFinished );
+		networkView.RPC("RPCTeamNumberWon", RPCMode.All, teamNumber, matchFinished );
 	}
 	
 	[RPC]
@@ -367,7 +367,7 @@ public class GameLogic : MonoBehaviour
 			// note that only server may send another RPC call
 			if ( Network.isServer )
 			{
-				networkView.RPC("RPCStopGame", RPCMode.Others);
+				networkView.RPC("RPCStopGame", RPCMode.All);
 			}
 		}
 		else
@@ -379,7 +379,7 @@ public class GameLogic : MonoBehaviour
 	
 	public void SetTeamNumberLost( int teamNumber, bool matchFinished )
 	{
-		networkView.RPC("RPCTeamNumberLost", RPCMode.Others, teamNumber, matchFinished);
+		networkView.RPC("RPCTeamNumberLost", RPCMode.All, teamNumber, matchFinished);
 	}
 	
 	[RPC]
@@ -489,7 +489,7 @@ public class GameLogic : MonoBehaviour
 	private void OnNetworkLoadedLevel()
 	{
 		// the local level is loaded send RPC
-   		networkView.RPC("RPCLevelLoadedCompletely", RPCMode.Others, Network.player);
+   		networkView.RPC("RPCLevelLoadedCompletely", RPCMode.All, Network.player);
 	}
 	
 	// this rpc function is executed on the server side (to inform the server that a player
@@ -506,8 +506,8 @@ public class GameLogic : MonoBehaviour
 		// sinleplayer game; call init and start immediately
 		if ( Network.connections.Length==0 )
 		{		
-			networkView.RPC("RPCInitGame", RPCMode.Others, 0.5f );
-			networkView.RPC("RPCStartGame", RPCMode.Others, 1.5f );
+			networkView.RPC("RPCInitGame", RPCMode.All, 0.5f );
+			networkView.RPC("RPCStartGame", RPCMode.All, 1.5f );
 		}
 		else // multiplayer game
 		{
@@ -532,8 +532,8 @@ public class GameLogic : MonoBehaviour
 				// all robots in the scene have Awake() methods to init
 				// their teams (because usually the level runs until the end
 				// independently from the level loading order)
-				networkView.RPC("RPCInitGame", RPCMode.Others, 0.5f );					
-				networkView.RPC("RPCStartGame", RPCMode.Others, 1.5f );
+				networkView.RPC("RPCInitGame", RPCMode.All, 0.5f );					
+				networkView.RPC("RPCStartGame", RPCMode.All, 1.5f );
 			}		
 		}
 	}
@@ -555,7 +555,7 @@ public class GameLogic : MonoBehaviour
 	// MUST be called on server
 	public void SetFlyingRobotWaiting( int teamNumber, bool isFlyingRobotWaiting )
 	{
-		networkView.RPC("RPCSetFlyingRobotWaiting", RPCMode.Others, teamNumber, isFlyingRobotWaiting);
+		networkView.RPC("RPCSetFlyingRobotWaiting", RPCMode.All, teamNumber, isFlyingRobotWaiting);
 	}
 	
 	[RPC]
@@ -575,7 +575,7 @@ public class GameLogic : MonoBehaviour
 	// This function here must be called on server
 	public void SetFlyingRobotEquipped( int teamNumber, bool flyingRobotEquipped )
 	{
-		networkView.RPC("RPCSetFlyingRobotEquipped", RPCMode.Others, teamNumber, flyingRobotEquipped);
+		networkView.RPC("RPCSetFlyingRobotEquipped", RPCMode.All, teamNumber, flyingRobotEquipped);
 	}
 	
 	[RPC]
@@ -603,7 +603,7 @@ public class GameLogic : MonoBehaviour
 		// exactly match the level prefix from the server(!)
 		int randomLevelPrefix = multiplayer?0:Random.Range(1, 32535);
 		
-        networkView.RPC("LoadLevelByName", RPCMode.Others, levelName, randomLevelPrefix, multiplayer);	
+        networkView.RPC("LoadLevelByName", RPCMode.All, levelName, randomLevelPrefix, multiplayer);	
 	}
 
 	

@@ -56,6 +56,8 @@ public class Government : MonoBehaviour
 	public virtual void Awake()
 	{
 		state = Government.CurrentState.Start;
+		strSpecialScore0 = ProgressString(strSpecialScore0);
+		strSpecialScore1 = ProgressString(strSpecialScore1);
 	}
 	
 	//---------------------//
@@ -283,6 +285,13 @@ public class Government : MonoBehaviour
 	{	
 		PlayerInfo p_0 = GameLogic.GetInstance().GetPlayer();
 		GameLogic.GetInstance().SetTeamNumberWon(p_0.teamNumber, true);
+	}
+	
+	public virtual void StartThisLevel()
+	{
+		state = Government.CurrentState.InGame;
+		UserStatistics.GetInstance().MatchStarted(0f);
+		GameObject.Find("LevelSettings").SendMessage("OnStartThisLevel");
 	}
 	
 	private void OnCloseBtnDown()

@@ -24,16 +24,15 @@ public class StringUtil : MonoBehaviour {
       string s = strs[i];
       int visibleCharInS = s.Replace("§", "").Length;
       
-      // A word at least maxChars wide gets "\n" at index maxChars, and only its overhang counts
+      // A word wider than maxChars gets "\n" before index maxChars, and only its overhang counts
       // toward the line.
-      if (visibleCharInS >= maxChars) {
+      if (visibleCharInS > maxChars) {
         string s1 = "";
-        for (int j=0; j<visibleCharInS; j++) {
+        for (int j=0; j<s.Length; j++) {
           if (j == maxChars) {
             s1 += "\n";
-          } else {
-            s1 += s[j];
           }
+          s1 += s[j];
         }
         s = s1;
         countChar += visibleCharInS - maxChars;
@@ -41,7 +40,7 @@ public class StringUtil : MonoBehaviour {
         countChar += visibleCharInS;
       }
       
-      if (countChar < maxChars) {
+      if (countChar < maxChars || lineStr.Count == 0) {
         lineStr.Add(s);
         
         if (i == strs.Length - 1) {

@@ -103,7 +103,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 			cleanedHitDamage -= shieldPower;
 			shieldPower -= hit.damage;
 			
-			networkView.RPC( "RPCSetShield" , RPCMode.Others , ( shieldPower < 0 ) ? 0f : shieldPower );
+			networkView.RPC( "RPCSetShield" , RPCMode.All , ( shieldPower < 0 ) ? 0f : shieldPower );
 		}
 		
 		
@@ -114,7 +114,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 		if( cleanedHitDamage >= 0f )
 		{
 			health -= cleanedHitDamage;
-			networkView.RPC( "RPCSetHealth" , RPCMode.Others , health );
+			networkView.RPC( "RPCSetHealth" , RPCMode.All , health );
 		}
 		
 		if( health <= 0f ){
@@ -154,17 +154,17 @@ public class WarriorOnHitLogic : MonoBehaviour
 			
 			Invoke( "InvokeResetEMPed" , hit.enemyKOTime );
 				
-			networkView.RPC( "RPCSetAnimation" , RPCMode.Others , "EMPResponse" );	
-			networkView.RPC( "RPCStopAttacking" , RPCMode.Others , hit.enemyKOTime );
-			networkView.RPC( "RPCStopLooking" , RPCMode.Others , hit.enemyKOTime );	
-			networkView.RPC( "RPCStopWalking" , RPCMode.Others , hit.enemyKOTime );	
-			networkView.RPC( "RPCStopStandOff" , RPCMode.Others , hit.enemyKOTime );
+			networkView.RPC( "RPCSetAnimation" , RPCMode.All , "EMPResponse" );	
+			networkView.RPC( "RPCStopAttacking" , RPCMode.All , hit.enemyKOTime );
+			networkView.RPC( "RPCStopLooking" , RPCMode.All , hit.enemyKOTime );	
+			networkView.RPC( "RPCStopWalking" , RPCMode.All , hit.enemyKOTime );	
+			networkView.RPC( "RPCStopStandOff" , RPCMode.All , hit.enemyKOTime );
 			
 			if ( IsInvoking( "InvokeResetAnimation" ) )
 				CancelInvoke( "InvokeResetAnimation" );
 			
 			Invoke( "InvokeResetAnimation" , hit.enemyKOTime );
-			networkView.RPC( "RPCCreateResponseEMP" , RPCMode.Others , hit.enemyKOTime );
+			networkView.RPC( "RPCCreateResponseEMP" , RPCMode.All , hit.enemyKOTime );
 		}
 		if( hit.weapon == EquipType.Flame )
 		{
@@ -183,23 +183,23 @@ public class WarriorOnHitLogic : MonoBehaviour
 			{	
 				bIced = false;
 				
-				networkView.RPC( "RPCStopAnimation" , RPCMode.Others , 0.1f );	
-				networkView.RPC( "RPCStopAttacking" , RPCMode.Others , 0.1f );	
-				networkView.RPC( "RPCStopLooking" , RPCMode.Others , 0.1f );	
-				networkView.RPC( "RPCStopWalking" , RPCMode.Others , 0.1f );	
-				networkView.RPC( "RPCStopStandOff" , RPCMode.Others , 0.1f );
+				networkView.RPC( "RPCStopAnimation" , RPCMode.All , 0.1f );	
+				networkView.RPC( "RPCStopAttacking" , RPCMode.All , 0.1f );	
+				networkView.RPC( "RPCStopLooking" , RPCMode.All , 0.1f );	
+				networkView.RPC( "RPCStopWalking" , RPCMode.All , 0.1f );	
+				networkView.RPC( "RPCStopStandOff" , RPCMode.All , 0.1f );
 	
 				bCanBeFlamed = false;
 				Invoke( "InvokeResetCanBeFlamed" , 1f );
 					
-				networkView.RPC( "RPCDestroyResponse" , RPCMode.Others , cResponseIceID );					
+				networkView.RPC( "RPCDestroyResponse" , RPCMode.All , cResponseIceID );					
 			}
 			else if( cOiled > 1 )
 			{
 				if( !IsInvoking( "InvokeRepeatedReduceHealth" ) )
 					InvokeRepeating( "InvokeRepeatedReduceHealth" , firstDamageAfterTimeOF , ratePerTimeOF / cOiled );
 				
-				networkView.RPC( "RPCCreateResponseFlame" , RPCMode.Others , hit.flameTime );
+				networkView.RPC( "RPCCreateResponseFlame" , RPCMode.All , hit.flameTime );
 			}
 		}
 		if( hit.weapon == EquipType.Ice )
@@ -230,17 +230,17 @@ public class WarriorOnHitLogic : MonoBehaviour
 				bCanBeIced = false;
 				Invoke( "InvokeResetCanBeIced" , 1f );
 
-				networkView.RPC( "RPCDestroyResponse" , RPCMode.Others , cResponseFlameID );					
+				networkView.RPC( "RPCDestroyResponse" , RPCMode.All , cResponseFlameID );					
 			}
 			else 
 			{
-				networkView.RPC( "RPCStopAnimation" , RPCMode.Others , hit.iceTime );	
-				networkView.RPC( "RPCStopAttacking" , RPCMode.Others , hit.iceTime );	
-				networkView.RPC( "RPCStopLooking" , RPCMode.Others , hit.iceTime );	
-				networkView.RPC( "RPCStopWalking" , RPCMode.Others , hit.iceTime );	
-				networkView.RPC( "RPCStopStandOff" , RPCMode.Others , hit.iceTime );
+				networkView.RPC( "RPCStopAnimation" , RPCMode.All , hit.iceTime );	
+				networkView.RPC( "RPCStopAttacking" , RPCMode.All , hit.iceTime );	
+				networkView.RPC( "RPCStopLooking" , RPCMode.All , hit.iceTime );	
+				networkView.RPC( "RPCStopWalking" , RPCMode.All , hit.iceTime );	
+				networkView.RPC( "RPCStopStandOff" , RPCMode.All , hit.iceTime );
 
-				networkView.RPC( "RPCCreateResponseIce" , RPCMode.Others , hit.iceTime );
+				networkView.RPC( "RPCCreateResponseIce" , RPCMode.All , hit.iceTime );
 			}
 		}
 		
@@ -248,14 +248,14 @@ public class WarriorOnHitLogic : MonoBehaviour
 		if( hit.weapon == EquipType.Laser )
 		{
 			if( bIced ){
-				networkView.RPC( "RPCDead" , RPCMode.Others );
+				networkView.RPC( "RPCDead" , RPCMode.All );
 			}
 		}
 		if( hit.weapon == EquipType.Oil )
 		{
 			cOiled ++;
 			
-			networkView.RPC( "RPCSetWalkSpeed" , RPCMode.Others , tmpRobotSpeed / cOiled );
+			networkView.RPC( "RPCSetWalkSpeed" , RPCMode.All , tmpRobotSpeed / cOiled );
 		
 			if( IsInvoking( "InvokeResetWalkSpeed" ) )
 				CancelInvoke( "InvokeResetWalkSpeed" );
@@ -263,7 +263,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 			Invoke( "InvokeResetWalkSpeed" , hit.oilBrakeTime );
 			Invoke( "InvokeDescreaseOilCounter" , hit.oilBrakeTime );
 			
-			networkView.RPC( "RPCCreateResponseOil" , RPCMode.Others , hit.oilBrakeTime );
+			networkView.RPC( "RPCCreateResponseOil" , RPCMode.All , hit.oilBrakeTime );
 		}
 		if( hit.weapon == EquipType.Converter )
 		{
@@ -310,7 +310,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 					energyBots.Add( hit );						
 					
 					if( energyBots.Count == 1 ){
-						networkView.RPC( "RPCCreateResponseEnergy" , RPCMode.Others );
+						networkView.RPC( "RPCCreateResponseEnergy" , RPCMode.All );
 					}
 				}
 				else
@@ -318,7 +318,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 					energyBots.Remove( hit );
 
 					if( energyBots.Count == 0 ){
-						networkView.RPC( "RPCDestroyResponse" , RPCMode.Others , cResponseEnergyID );					
+						networkView.RPC( "RPCDestroyResponse" , RPCMode.All , cResponseEnergyID );					
 					}
 				}
 				
@@ -328,7 +328,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 					allShieldsPower += attackTarget.shieldPower;
 				}
 				
-				networkView.RPC( "RPCSetShield" , RPCMode.Others , allShieldsPower );
+				networkView.RPC( "RPCSetShield" , RPCMode.All , allShieldsPower );
 			}
 		}
 		
@@ -368,8 +368,8 @@ public class WarriorOnHitLogic : MonoBehaviour
 			{
 				timeEMPedDestroy = Time.time;
 				
-				networkView.RPC( "RPCSetAnimation" , RPCMode.Others , "Trample" );	
-				networkView.RPC( "RPCStopAttacking" , RPCMode.Others , timeEMPedIntervall - 0.1f );
+				networkView.RPC( "RPCSetAnimation" , RPCMode.All , "Trample" );	
+				networkView.RPC( "RPCStopAttacking" , RPCMode.All , timeEMPedIntervall - 0.1f );
 				
 				Invoke( "InvokeWalkNormalAfterEMPedRobot" , timeEMPedIntervall - 0.05f );
 			
@@ -377,7 +377,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 				
 				if( warriorOnHitLogic != null ){
 					float enemyRobotNewHealth = warriorOnHitLogic.health - healthDecreaseIfEMPed;
-					empedRobotTransform.networkView.RPC( "RPCSetHealth" , RPCMode.Others , enemyRobotNewHealth );	
+					empedRobotTransform.networkView.RPC( "RPCSetHealth" , RPCMode.All , enemyRobotNewHealth );	
 				}
 				warriorStandOff.EMPedRobot = null;
 			}
@@ -403,10 +403,10 @@ public class WarriorOnHitLogic : MonoBehaviour
 				allShieldsPower += attackTarget.shieldPower;
 			}
 				
-			networkView.RPC( "RPCSetShield" , RPCMode.Others , allShieldsPower );
+			networkView.RPC( "RPCSetShield" , RPCMode.All , allShieldsPower );
 			
 			if( energyBots.Count == 0 ){
-				networkView.RPC( "RPCDestroyResponse" , RPCMode.Others , cResponseEnergyID );					
+				networkView.RPC( "RPCDestroyResponse" , RPCMode.All , cResponseEnergyID );					
 			}
 				
 			needEnergyUpdate = false;
@@ -426,7 +426,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 		
 		if(health <= 0f && sendDead == false )
 		{
-			networkView.RPC("RPCDead",RPCMode.Others);
+			networkView.RPC("RPCDead",RPCMode.All);
 		
 			sendDead = true;
 		}
@@ -443,7 +443,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 			return;
 		}
 		
-		networkView.RPC("RPCDead",RPCMode.Others);
+		networkView.RPC("RPCDead",RPCMode.All);
 		
 		sendDead = true;
 	}
@@ -512,24 +512,24 @@ public class WarriorOnHitLogic : MonoBehaviour
 	
 	private void InvokeResetAnimation()
 	{
-		networkView.RPC("RPCSetAnimation",RPCMode.Others,"Walk");	
+		networkView.RPC("RPCSetAnimation",RPCMode.All,"Walk");	
 	}
 	
 	private void InvokeResetWalkSpeed()
 	{
-		networkView.RPC( "RPCSetWalkSpeed" , RPCMode.Others , tmpRobotSpeed );	
+		networkView.RPC( "RPCSetWalkSpeed" , RPCMode.All , tmpRobotSpeed );	
 	}
 	
 	private void InvokeRepeatedReduceHealth()
 	{
 		health -= damagePerTimeOF;
 
-		networkView.RPC("RPCSetHealth",RPCMode.Others,health);
+		networkView.RPC("RPCSetHealth",RPCMode.All,health);
 	}
 	
 	private void InvokeWalkNormalAfterEMPedRobot()
 	{
-		networkView.RPC("RPCSetAnimation",RPCMode.Others,"Walk");
+		networkView.RPC("RPCSetAnimation",RPCMode.All,"Walk");
 	}
 	
 	private void InvokePrepareChangeTeam()
@@ -546,10 +546,10 @@ public class WarriorOnHitLogic : MonoBehaviour
 		}
 		
 		
-		networkView.RPC( "RPCStopAttack" , RPCMode.Others  );
-		networkView.RPC( "RPCStopWalking" , RPCMode.Others , -1f );
-		networkView.RPC( "RPCStopStandOff" , RPCMode.Others , -1f );
-		networkView.RPC( "RPCSetAnimation" , RPCMode.Others , "Converted" );
+		networkView.RPC( "RPCStopAttack" , RPCMode.All  );
+		networkView.RPC( "RPCStopWalking" , RPCMode.All , -1f );
+		networkView.RPC( "RPCStopStandOff" , RPCMode.All , -1f );
+		networkView.RPC( "RPCSetAnimation" , RPCMode.All , "Converted" );
 		
 		if( !IsInvoking( "InvokeChangeTeam" ) )
 			Invoke( "InvokeChangeTeam" , 0.5f );
@@ -581,14 +581,14 @@ public class WarriorOnHitLogic : MonoBehaviour
 				convertedNewPosition.y = convertBotTransform.position.y;
 				convertedNewPosition.z = convertBotTransform.position.z;
 				
-				networkView.RPC( "RPCSetAnimation" , RPCMode.Others , "Walk" );
-				networkView.RPC( "RPCResumeWalking" , RPCMode.Others );
-				networkView.RPC( "RPCResumeStandOff" , RPCMode.Others );
+				networkView.RPC( "RPCSetAnimation" , RPCMode.All , "Walk" );
+				networkView.RPC( "RPCResumeWalking" , RPCMode.All );
+				networkView.RPC( "RPCResumeStandOff" , RPCMode.All );
 				
-				networkView.RPC( "RPCChangeTeam" , RPCMode.Others , convertedTeamNumber );
-				networkView.RPC( "RPCWalk" , RPCMode.Others , convertedNewPosition , convertedNextPosition );
-				networkView.RPC( "RPCSetForwardVector" , RPCMode.Others , convertedNewForward );
-				networkView.RPC( "RPCSetInitialTransform" , RPCMode.Others );
+				networkView.RPC( "RPCChangeTeam" , RPCMode.All , convertedTeamNumber );
+				networkView.RPC( "RPCWalk" , RPCMode.All , convertedNewPosition , convertedNextPosition );
+				networkView.RPC( "RPCSetForwardVector" , RPCMode.All , convertedNewForward );
+				networkView.RPC( "RPCSetInitialTransform" , RPCMode.All );
 
 				convertBots.Clear();
 				
@@ -596,10 +596,10 @@ public class WarriorOnHitLogic : MonoBehaviour
 			}
 		}
 		
-		networkView.RPC( "RPCSetAnimation" , RPCMode.Others , "Walk" );
-		networkView.RPC( "RPCResumeWalking" , RPCMode.Others );
-		networkView.RPC( "RPCResumeStandOff" , RPCMode.Others );
-		networkView.RPC( "RPCSetInitialTransform" , RPCMode.Others );
+		networkView.RPC( "RPCSetAnimation" , RPCMode.All , "Walk" );
+		networkView.RPC( "RPCResumeWalking" , RPCMode.All );
+		networkView.RPC( "RPCResumeStandOff" , RPCMode.All );
+		networkView.RPC( "RPCSetInitialTransform" , RPCMode.All );
 	}
 	
 	private void InvokeDescreaseOilCounter()
@@ -610,6 +610,6 @@ public class WarriorOnHitLogic : MonoBehaviour
 			cOiled = 1f;
 		}
 
-		networkView.RPC( "RPCSetWalkSpeed" , RPCMode.Others , tmpRobotSpeed / cOiled );
+		networkView.RPC( "RPCSetWalkSpeed" , RPCMode.All , tmpRobotSpeed / cOiled );
 	}
 }

@@ -75,7 +75,7 @@ public class WarriorPortaled : MonoBehaviour
 	
 	private void InvokeOnPortaledOut()
 	{
-		networkView.RPC( "RPCPortaled" , RPCMode.Others , false );
+		networkView.RPC( "RPCPortaled" , RPCMode.All , false );
 	}
 	
 	private void OnDead()

@@ -112,6 +112,32 @@ public class WarriorResponses : MonoBehaviour
 		Invoke ("InvokeDestroyIce", iceTime);		
 	}
 
+	void OnFlameResponse(float flameTime)
+	{
+        if(firePrefab == null || fireGO != null){
+            return;
+        }
+
+		Object o = Instantiate (firePrefab, transform.position, transform.rotation);
+		fireGO = ObjectToGameObject(o);
+        fireGO.transform.parent = transform.Find(pathToSpineEff);
+        fireGO.transform.localPosition = Vector3.zero;
+		Invoke ("InvokeDestroyFlame", flameTime);
+	}
+
+	void OnEMPResponse(float enemyKOTime)
+	{
+        if(electricityPrefab == null || electricityGO != null){
+            return;
+        }
+
+		Object o = Instantiate (electricityPrefab, transform.position, transform.rotation);
+		electricityGO = ObjectToGameObject(o);
+        electricityGO.transform.parent = transform.Find(pathToSpineEff);
+        electricityGO.transform.localPosition = Vector3.zero;
+		Invoke ("InvokeDestroyEMP", enemyKOTime);
+	}
+
 	void InvokeDestroyIce()
 	{
 		Destroy (iceGO);
