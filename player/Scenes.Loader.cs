@@ -44,6 +44,7 @@ namespace Player
                 n.networkInformer = Prefab("InGameNetworkInformer", g => Add<MainMenuNetworkInformer>(g));
             });
 
+            Add<CommonInput>(Go("CommonInput"));
             Add<UserStatistics_Steam>(Go("UserStatistics"));
             Add<SteamworksIntegration>(Go("__Steamworks"), s => s.clearAchievements = false);
 

@@ -24,6 +24,7 @@ namespace Player
         {
             { "intro", Intro },
             { "loader", Loader },
+            { "empty", () => { } },
         };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }
@@ -31,7 +32,11 @@ namespace Player
         public static bool Build(string name)
         {
             Action build;
-            if (!builders.TryGetValue(name, out build)) return false;
+            if (!builders.TryGetValue(name, out build))
+            {
+                if (Index(name) < Index("level_1")) return false;
+                build = () => Level(name);
+            }
             build();
             return true;
         }

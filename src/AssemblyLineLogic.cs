@@ -151,7 +151,7 @@ public class AssemblyLineLogic : MonoBehaviour {
                 if (wps[0].container == null)
                 {
                     wps[0].container = activeContainer.transform;
-                    base.transform.root.gameObject.BroadcastMessage("OnAnimateProducer", 0.0f);
+                    base.transform.root.gameObject.BroadcastMessage("OnAnimateProducer", (object)0.0f);
                     activeContainer.SendMessage("OnEnableContainer", (wps[0].waypoint.position));
                 }
                 break;

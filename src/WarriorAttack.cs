@@ -32,6 +32,10 @@ public class WarriorAttack: MonoBehaviour {
 		headLookCtrl = (HeadLookController) GetComponent(typeof(HeadLookController));
 	}
 	
+	void Start() {
+		StopAttack();
+	}
+	
 	void OnSetAttackDistance(float attackDistance) {
 		this.attackDistance = attackDistance;
 	}

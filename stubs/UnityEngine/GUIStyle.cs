@@ -21,6 +21,7 @@ namespace UnityEngine
         public Texture2D background;
     }
 
+    [System.Serializable]
     public class GUIContent
     {
         public string text = "";
