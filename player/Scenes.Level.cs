@@ -132,8 +132,15 @@ namespace Player
             end.transform.position = new Vector3(-side * 30, 0, side * 5);
             Add<SphereCollider>(end, c => { c.isTrigger = true; c.radius = 2; });
             Add<PortalWorld>(end);
+            Add<ParticleSpiralEffect>(Go("Teleportation", end));
+            Add<ParticleEmitter>(Go("HitWave", end));
+            Add<ParticleEmitter>(Go("HitStar", end));
+            Add<MainTeleportation>(end);
             GameObject portalOut = PortalObject("PortalOut", portals, new Vector3(side * 20, 0, side * 5), end.transform, false);
             GameObject portalIn = PortalObject("PortalIn", portals, at(40, 15), portalOut.transform, true);
+            GameObject teleport = Go("Teleport", portalIn);
+            Clip(Add<Animation>(teleport), "Teleportation", 1f);
+            Add<TeleportAnimEvents>(teleport);
             GameObject trigger = Go("PortalTrigger", portalOut);
             trigger.transform.localPosition = Vector3.zero;
             Add<SphereCollider>(trigger, c => { c.isTrigger = true; c.radius = 3; });

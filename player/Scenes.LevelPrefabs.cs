@@ -27,6 +27,7 @@ namespace Player
             { "FlyRobot", "WarriorSpecialFly", "FlyLogic", "Pistol_Shoot" },
             { "SpyRobot", "WarriorSpecialSpy", "SpyLogic", "Pistol_Shoot" },
         };
+        const float BulletSpeed = 30f;
         const string ArmPath = "Skeleton:Skeleton/Skeleton:SpineRoot/Skeleton:Spine/Skeleton:SpineEff/Skeleton:LArmRoot/Skeleton:LUpperArm/Skeleton:LUnderArm/Skeleton:LArmEff";
 
         Transform hud, invisiblePlayer, container, scoreText, status, arrow, specialButton, robotInfo, upgradeInfo;
@@ -179,7 +180,7 @@ namespace Player
                 WarriorSpecialIce ice = special as WarriorSpecialIce;
                 if (ice != null) ice.canonFrontPrefab = ice.canonBackPrefab = Prefab("IceCanon", c => Scenes.Mesh(c));
                 WarriorSpecialMine mine = special as WarriorSpecialMine;
-                if (mine != null) mine.bullet = Bullet("Mine", typeof(Mine), true);
+                if (mine != null) { mine.bullet = Bullet("Mine", typeof(Mine), true); mine.speed = BulletSpeed; }
                 WarriorSpecialFly fly = special as WarriorSpecialFly;
                 if (fly != null) fly.waypoints = new List<Vector3>();
             });
@@ -206,11 +207,11 @@ namespace Player
                 if (c is EMPLogic) ((EMPLogic)c).line = line;
                 if (c is LaserLogic) ((LaserLogic)c).line = line;
                 if (c is HackLogic) ((HackLogic)c).line = line;
-                if (c is PistolLogic) ((PistolLogic)c).bullet = bullet;
-                if (c is ShotgunLogic) ((ShotgunLogic)c).bullet = bullet;
-                if (c is IceBallLogic) ((IceBallLogic)c).bullet = bullet;
-                if (c is FlyLogic) ((FlyLogic)c).bullet = bullet;
-                if (c is SpyLogic) ((SpyLogic)c).bullet = bullet;
+                if (c is PistolLogic) { ((PistolLogic)c).bullet = bullet; ((PistolLogic)c).speed = BulletSpeed; }
+                if (c is ShotgunLogic) { ((ShotgunLogic)c).bullet = bullet; ((ShotgunLogic)c).speed = BulletSpeed; }
+                if (c is IceBallLogic) { ((IceBallLogic)c).bullet = bullet; ((IceBallLogic)c).speed = BulletSpeed; }
+                if (c is FlyLogic) { ((FlyLogic)c).bullet = bullet; ((FlyLogic)c).speed = BulletSpeed; }
+                if (c is SpyLogic) { ((SpyLogic)c).bullet = bullet; ((SpyLogic)c).speed = BulletSpeed; }
             });
         }
 

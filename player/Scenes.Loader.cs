@@ -10,7 +10,8 @@ namespace Player
         {
             "BaseOpenDoorNEW", "Beat synth rhythmic dirty techno 01_SFXBible_ss00384", "BtnOnDown", "BtnOnOut", "BtnOnOver",
             "DialUpModem", "EMPShootShot", "FlameAttack", "GovernmentPopup", "MeteorExplose", "OilAttack", "RobotExplosion",
-            "Special_Arena_1", "sound61",
+            "Special_Arena_1", "sound61", "CrystalOut", "CrystalOut1", "IceRobotShootEdited", "Laser_Shoot", "MeteorBacksound",
+            "MinezookaAttack", "Pistol_Shoot", "Recycler_Shoot", "Shotgun_Shoot", "Teleport", "TubeTeleport",
         };
 
         static void Loader()

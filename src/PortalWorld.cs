@@ -77,7 +77,7 @@ public class PortalWorld : MonoBehaviour
 				else
 				{
 					UserStatistics.GetInstance().MatchStopped();
-					GameLogic.GetInstance().SetTeamNumberWon ( teamNumber, true );  
+					GameLogic.GetInstance().SetTeamNumberLost ( player.teamNumber, true );
 				}
 				
 			}

@@ -68,7 +68,7 @@ public class ResourceLogic : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if ( attackTarget.shooter )
+		if ( attackTarget != null && attackTarget.shooter )
 		{
 			Vector3 velocity = ( attackTarget.shooter.position - transform.position ).normalized;
 			// The direction is unit length, so the particle speed equals the gap to the shooter.

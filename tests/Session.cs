@@ -17,13 +17,14 @@ public sealed class Session
         Directory.CreateDirectory(folder);
     }
 
+    // A null start goes on with the running game.
     public string Run(string start, params string[] commands)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Folder, "playerprefs"));
         Environment.SetEnvironmentVariable("STEAM_ACHIEVEMENTS_FILE", Path.Combine(Folder, "achievements"));
         Environment.SetEnvironmentVariable("MUSE_STANDIN_DIR", Path.Combine(Folder, "muse"));
         StringWriter output = new StringWriter();
-        Assert.True(Player.Program.Start(start));
+        if (start != null) Assert.True(Player.Program.Start(start));
         Player.Program.Run(new StringReader(string.Join("\n", commands)), output);
         return output.ToString();
     }
