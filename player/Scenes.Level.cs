@@ -62,7 +62,12 @@ namespace Player
                 if (!tutorial) level.nextLevelIfFinished = 13;
             }
 
-            if (tutorial) Add<GovernmentTutorial>(Go("Government"), g => g.popup = prefabs.Popup(false));
+            if (tutorial)
+            {
+                ((Tutorial)level).tutorials = prefabs.TutorialPopups();
+                ((Tutorial)level).arrowInst = prefabs.Arrow();
+                Add<GovernmentTutorial>(Go("Government"), g => g.popup = prefabs.Popup(false));
+            }
             else
             {
                 Government government = (Government)Go("Government").AddComponent(SrcType("Government_" + suffix));
