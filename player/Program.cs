@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -32,6 +33,7 @@ namespace Player
         public static bool Start(string start)
         {
             Engine.Reset();
+            ForgetSingletons();
             Engine.SceneBuilder = Scenes.Build;
             Engine.SceneIndex = Scenes.Index;
             string first;
@@ -44,6 +46,15 @@ namespace Player
             }
             Engine.LoadScene(first);
             return true;
+        }
+
+        // A new start is a new process for the game: the static singleton fields of its classes (GameLogic.instance, ...)
+        // that point at objects of an earlier start are cleared, so the new scenes' Awake can claim them.
+        static void ForgetSingletons()
+        {
+            foreach (Type type in typeof(GameLogic).Assembly.GetTypes())
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!type.ContainsGenericParameters && !f.IsLiteral && !f.IsInitOnly && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
         }
 
         // Reads commands until the end of input, quit, or the game quits.
