@@ -1,5 +1,5 @@
 // The player: the engine's part that a game build has and src lacks. Its argument picks the start; then it
-// reads one command a line from standard input (click, type, key, wait, screen, quit), runs frames, and prints
+// reads one command a line from standard input (click, type, key, set, wait, screen, quit), runs frames, and prints
 // what changed on the screen.
 using System;
 using System.Collections.Generic;
@@ -24,37 +24,55 @@ namespace Player
             if (start == "userkey") { UserKey.Main(); return 0; }
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web|userkey]"); return 2; }
+            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web|web-serial|userkey]"); return 2; }
             Run(Console.In, Console.Out);
             return 0;
         }
 
-        // Resets the engine and loads the first scene of a start: "" (desktop), "video" or "web".
+        // Resets the engine and loads the first scene of a start: "" (desktop), "video", "web" or "web-serial".
         public static bool Start(string start)
         {
+            ResetScriptStatics();
             Engine.Reset();
-            ForgetSingletons();
             Engine.SceneBuilder = Scenes.Build;
             Engine.SceneIndex = Scenes.Index;
             string first;
+            Scenes.Start = start;
             switch (start)
             {
                 case "": first = "intro"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 case "video": first = "video"; Application.platform = RuntimePlatform.WindowsPlayer; break;
-                case "web": first = "web"; Application.platform = RuntimePlatform.WindowsWebPlayer; break;
+                // The Muse build's own login window shows only in a standalone player (MuseConfig.IsStandalone); in a
+                // web player the page around it signs in, and no page hosts this player.
+                case "web": case "web-serial": first = "web"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 default: return false;
             }
             Engine.LoadScene(first);
             return true;
         }
 
-        // A new start is a new process for the game: the static singleton fields of its classes (GameLogic.instance, ...)
-        // that point at objects of an earlier start are cleared, so the new scenes' Awake can claim them.
-        static void ForgetSingletons()
+        // A start in the same process (tests, a restart) begins as a new process would: the scripts' static fields
+        // get back the values their initialisers gave them (an empty collection anew).
+        static Dictionary<FieldInfo, object> initialStatics;
+
+        static void ResetScriptStatics()
         {
-            foreach (Type type in typeof(GameLogic).Assembly.GetTypes())
-                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!type.ContainsGenericParameters && !f.IsLiteral && !f.IsInitOnly && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+            if (initialStatics == null)
+            {
+                initialStatics = new Dictionary<FieldInfo, object>();
+                foreach (Type type in typeof(GameLogic).Assembly.GetTypes())
+                {
+                    if (type.IsGenericTypeDefinition) continue;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+                }
+            }
+            foreach (KeyValuePair<FieldInfo, object> initial in initialStatics)
+            {
+                System.Collections.ICollection empty = initial.Value as System.Collections.ICollection;
+                initial.Key.SetValue(null, empty != null && empty.Count == 0 ? Activator.CreateInstance(empty.GetType()) : initial.Value);
+            }
         }
 
         // Reads commands until the end of input, quit, or the game quits.
@@ -92,6 +110,17 @@ namespace Player
                     if (!GuiDriver.Click(arg) && !GuiDriver.ClickElement(arg)) { output.WriteLine("click: nothing shows \"" + arg + "\""); return true; }
                     Engine.RunSeconds(SettleSeconds);
                     break;
+                case "set":
+                    // set N VALUE: moves the N-th scrollbar on the screen (counting from 1) to VALUE.
+                    string[] parts = arg.Split(' ');
+                    int index;
+                    float value;
+                    GuiControl[] bars = GuiDriver.LastDrawn.Where(c => c.Kind == "Scrollbar").ToArray();
+                    if (parts.Length != 2 || !int.TryParse(parts[0], out index) || index < 1 || index > bars.Length
+                        || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+                        || !GuiDriver.SetValue(bars[index - 1], value)) { output.WriteLine("set: no scrollbar " + arg); return true; }
+                    Engine.RunSeconds(SettleSeconds);
+                    break;
                 case "type":
                     GuiDriver.Type(arg);
                     Engine.RunSeconds(SettleSeconds);
@@ -103,7 +132,7 @@ namespace Player
                     Engine.RunSeconds(SettleSeconds);
                     break;
                 default:
-                    output.WriteLine("commands: click TEXT, type TEXT, key NAME, wait SECONDS, screen, quit");
+                    output.WriteLine("commands: click TEXT, type TEXT, key NAME, set N VALUE, wait SECONDS, screen, quit");
                     return true;
             }
             Show(output, shown, false);

@@ -42,12 +42,16 @@ namespace Player
             Add<NetworkGame>(networkGame, n =>
             {
                 n.networkChat = ChatPrefab();
-                n.networkInformer = Prefab("InGameNetworkInformer", g => Add<MainMenuNetworkInformer>(g));
+                n.networkInformer = NetworkInformerPrefab();
             });
 
             Add<CommonInput>(Go("CommonInput"));
-            Add<UserStatistics_Steam>(Go("UserStatistics"));
-            Add<SteamworksIntegration>(Go("__Steamworks"), s => s.clearAchievements = false);
+            if (Start.StartsWith("web")) Add<UserStatistics_Muse>(Go("UserStatistics"));
+            else
+            {
+                Add<UserStatistics_Steam>(Go("UserStatistics"));
+                Add<SteamworksIntegration>(Go("__Steamworks"), s => s.clearAchievements = false);
+            }
 
             GameObject gui = Go("__GUIController");
             Picture(gui, "MainMenuBackground");

@@ -25,6 +25,8 @@ namespace Player
             { "intro", Intro },
             { "loader", Loader },
             { "empty", () => { } },
+            { "web", Web },
+            { "video", Video },
         };
 
         public static int Index(string name) { return Array.IndexOf(names, name); }
