@@ -152,3 +152,17 @@ public class LevelTests
         Assert.DoesNotContain("Error", errors.ToString());
     }
 }
+
+// The story popups' word wrap (StringUtil.BreakInLines) keeps every character.
+public class BreakInLinesTests
+{
+    [Theory]
+    [InlineData(5, "abcdefgh", "abcde\nfgh")]
+    [InlineData(10, "§Freiwilliger, hallo", "§Freiwilli\nger, hallo")]
+    [InlineData(5, "abcde fg", "abcde\nfg")]
+    [InlineData(10, "aa bb cc dd ee", "aa bb cc dd\nee")]
+    public void WrapsWithoutLosingText(int maxChars, string text, string wrapped)
+    {
+        Assert.Equal(wrapped, StringUtil.BreakInLines(maxChars, text));
+    }
+}
