@@ -111,7 +111,6 @@ namespace Player
         {
             System.Collections.Generic.List<int> ids = new System.Collections.Generic.List<int>();
             for (int i = 0; i < number; i++) ids.AddRange(perLevel[i]);
-            if (number == 12) return perLevel == levelRobots ? allRobots : allUpgrades;
             return ids.ToArray();
         }
 
