@@ -24,6 +24,7 @@ namespace Player
         {
             { "intro", Intro },
             { "loader", Loader },
+            { "empty", () => { } },
             { "web", Web },
             { "video", Video },
         };
@@ -33,7 +34,11 @@ namespace Player
         public static bool Build(string name)
         {
             Action build;
-            if (!builders.TryGetValue(name, out build)) return false;
+            if (!builders.TryGetValue(name, out build))
+            {
+                if (Index(name) < Index("level_1")) return false;
+                build = () => Level(name);
+            }
             build();
             return true;
         }
