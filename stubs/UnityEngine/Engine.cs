@@ -49,6 +49,7 @@ namespace UnityEngine.StandIn
             if (--buildDepth > 0) return;
             GameObject[] list = built.ToArray();
             built.Clear();
+            foreach (GameObject go in list) foreach (Component c in go.components) Deserialized(c, 0);
             foreach (GameObject go in list) if (IsActive(go)) AwakeObject(go);
         }
 
@@ -559,7 +560,7 @@ namespace UnityEngine.StandIn
             assetDepth = 0;
             GameObject root = CloneObject(source, null, map, pairs, made);
             assetDepth = depth;
-            foreach (var p in pairs) CopyFields(p.Key, p.Value, map, IsEngineType(p.Key.GetType()));
+            foreach (var p in pairs) { CopyFields(p.Key, p.Value, map, IsEngineType(p.Key.GetType())); Deserialized(p.Value, 0); }
             root.name = source.name + "(Clone)";
             if (position.HasValue) { root.transform.position = position.Value; root.transform.rotation = rotation.Value; }
             if (buildDepth == 0) foreach (GameObject go in made) if (IsActive(go)) AwakeObject(go);
@@ -610,6 +611,33 @@ namespace UnityEngine.StandIn
                         if (!serialized || !Serializable(f.FieldType)) continue;
                     }
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, engineLevel));
+                }
+            }
+        }
+
+        // What Unity's serializer gives a scene or prefab object: a serialized string, array, list or [Serializable]
+        // plain object is never null (empty, or a new object with its own fields so).
+        static void Deserialized(object o, int depth)
+        {
+            if (depth > 7) return;
+            for (Type type = o.GetType(); type != null && !IsEngineType(type) && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type t = f.FieldType;
+                    bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+                    if (!serialized || f.GetValue(o) != null || !Serializable(t) || typeof(Object).IsAssignableFrom(t)) continue;
+                    object value;
+                    if (t == typeof(string)) value = "";
+                    else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+                    else if (t.IsGenericType) value = Activator.CreateInstance(t);
+                    else
+                    {
+                        value = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                            ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+                        Deserialized(value, depth + 1);
+                    }
+                    f.SetValue(o, value);
                 }
             }
         }
