@@ -59,18 +59,20 @@ public class DesktopStartTests
         Assert.DoesNotContain("> screen", output);
     }
 
-    // The campaign offers the levels up to the saved progress (PlayerPrefs "level" codeword), the tutorial always.
+    // The campaign offers the levels up to the saved progress (PlayerPrefs "level" codeword), the tutorial always;
+    // the one chosen loads.
     [Fact]
     public void SingleplayerOffersTheLevelsOfTheSavedProgress()
     {
         Session session = new Session();
         session.Run("", ToMenu);
         CommonGlobalData.GetInstance().SetSinglePlayerLevel(2);
-        string output = session.Run("", Then("click Singleplayer"));
+        string output = session.Run("", Then("click Singleplayer", "wait 1"));
         string screen = Session.Last(output);
         Assert.Contains("Button: Tutorial\n", screen);
         Assert.Contains("Button: Level 2\n", screen);
         Assert.Contains("Button: Level 3 (disabled)", screen);
+        Assert.Contains("--- screen (level_2,", session.Continue("click Level 2", "click Start", "wait 1"));
     }
 
     [Fact]

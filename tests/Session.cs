@@ -36,10 +36,10 @@ public sealed class Session
         return output.ToString();
     }
 
-    // The text after the last command's echo: what the screen showed then.
+    // The last screen the output printed.
     public static string Last(string output)
     {
-        int at = output.LastIndexOf("\n> ", StringComparison.Ordinal);
+        int at = output.LastIndexOf("--- screen", StringComparison.Ordinal);
         return at < 0 ? output : output.Substring(at);
     }
 }
