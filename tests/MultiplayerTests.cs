@@ -37,13 +37,16 @@ public class MultiplayerTests
         Assert.DoesNotContain("hello all", Session.Last(output));
     }
 
-    // The lobby, opened as an accepted invitation opens it (NetworkGame.RPCShowLobby): the host's choices take
-    // effect on its own screen; the last allowed robot type can't be forbidden; Back cancels to the main menu.
+    // The lobby, opened as an accepted invitation opens it (NetworkGame.RPCShowLobby): Back cancels to the main menu;
+    // the host's choices take effect on its own screen, the last allowed robot type can't be forbidden, and HOST
+    // loads the chosen arena, which starts.
     [Fact]
-    public void LobbyChoicesTakeEffectForTheHost()
+    public void LobbyChoicesTakeEffectAndHostLoadsTheArena()
     {
         Session session = new Session();
         session.Run("", ToMenu);
+        NetworkGame.GetInstance().networkView.RPC("RPCShowLobby", RPCMode.All);
+        Assert.Contains("Button: Singleplayer", Session.Last(session.Continue("click Back")));
         NetworkGame.GetInstance().networkView.RPC("RPCShowLobby", RPCMode.All);
         string[] icons = new string[13];
         for (int i = 0; i < 13; i++) icons[i] = "click Icon_RID_" + i;
@@ -53,6 +56,8 @@ public class MultiplayerTests
         Assert.Equal(4, logic.GetMultiLevel());
         Assert.Equal(50, logic.GetMaxPortalPass());
         Assert.Equal(12, System.Linq.Enumerable.Count(System.Linq.Enumerable.Range(0, 13), i => !logic.GetMultiRobotType(i)));
-        Assert.Contains("Button: Singleplayer", Session.Last(session.Continue("click Back")));
+        session.Continue("click Host a game", "wait 5");
+        Assert.Equal("arena_mp_2", Application.loadedLevelName);
+        Assert.True(GameLogic.GetInstance().IsGameRunning());
     }
 }

@@ -179,7 +179,8 @@ namespace UnityEngine.StandIn
 
         static Vector2 Centre(Rect r) { return new Vector2(r.x + r.width / 2f, r.y + r.height / 2f); }
 
-        internal static Vector2 LocalMouse { get { return FromScreen(mouse) - Top.origin; } }
+        // Outside the current group's or scroll view's visible part the mouse is nowhere near its controls.
+        internal static Vector2 LocalMouse { get { return Top.clip.Contains(mouse) ? FromScreen(mouse) - Top.origin : new Vector2(-10000f, -10000f); } }
 
         // ---- groups and scroll views (GUI.BeginGroup / BeginScrollView) ----
         internal static void PushGroup(Rect local, Vector2 contentOffset, int scroll)
