@@ -20,16 +20,26 @@ public class WebStartTests
         Assert.Equal("alice", CommonGlobalData.GetInstance().GetNickname());
     }
 
-    // Job 2: unpaid, so demo: the main menu says so and single player offers only the tutorial and the demo level.
+    // Job 2: unpaid, so demo: the main menu says so and single player offers only the tutorial and the demo level,
+    // which plays (once the tutorial is done), and whose "next level" is itself.
     [Fact]
     public void UnpaidGameIsTheDemo()
     {
-        string output = new Session().Run("web", "click Play Demo", "wait 1", "click Play", "wait 8", "click Singleplayer");
+        Session session = new Session();
+        string output = session.Run("web", "click Play Demo", "wait 1", "click Play", "wait 8", "click Singleplayer");
         Assert.Contains("Label: 1.1 Demo", output);
         string single = Session.Last(output);
         Assert.Contains("Button: Tutorial", single);
         Assert.Contains("Button: Level 1 (disabled)", single);
         Assert.DoesNotContain("Level 2", single);
+        CommonGlobalData.GetInstance().SetSinglePlayerLevel(1);
+        session.Continue("wait 1.5", "click Level 1", "click Start", "wait 3", "click BackBtn", "wait 3");
+        Assert.Equal("level_1_demo", UnityEngine.Application.loadedLevelName);
+        Assert.True(GameLogic.GetInstance().IsGameRunning());
+        ((CommonInput)UnityEngine.Object.FindObjectOfType(typeof(CommonInput))).debug = true;   // F3 ends the level as won
+        output = session.Continue("key F3", "wait 2", "click BackBtn", "wait 2", "click Next Level", "wait 3");
+        Assert.Contains("Button: You win !", output);
+        Assert.Contains("--- screen (level_1_demo", Session.Last(output));
     }
 
     // Job 3: a blank serial keeps the way on disabled; a filled-in activation is refused with its message.
