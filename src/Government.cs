@@ -276,15 +276,13 @@ public class Government : MonoBehaviour
 	
 	public virtual void OnEndThisLevel()
 	{
-		UserStatistics uS = UserStatistics.GetInstance();
-		
-		uS.MatchStopped();
 	}
 	
 	public virtual void EndThisLevel()
 	{	
 		PlayerInfo p_0 = GameLogic.GetInstance().GetPlayer();
 		GameLogic.GetInstance().SetTeamNumberWon(p_0.teamNumber, true);
+		UserStatistics.GetInstance().MatchStopped();
 	}
 	
 	public virtual void StartThisLevel()

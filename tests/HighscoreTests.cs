@@ -51,6 +51,7 @@ public class HighscoreTests
         string screen = Screen(Menu(session, file, 6000, "click Highscores", "wait 20", "click Add to Highscores", "wait 20"));
         Assert.Contains("Label: 2\nLabel: 6000\nLabel: Zed", screen);
         Assert.Equal(3, CommonGlobalData.GetInstance().GetGameID());
+        Assert.Contains("ACH_ADDED_HIGHSCORES", File.ReadAllText(Path.Combine(session.Folder, "achievements")));
         screen = Screen(Menu(new Session(session.Folder), file, 12000, "click Highscores", "wait 20", "click Add to Highscores", "wait 20"));
         Assert.Contains("Label: 1\nLabel: 12000\nLabel: Zed", screen);
         Assert.Equal(3, File.ReadAllLines(file).Length);

@@ -17,10 +17,14 @@ public sealed class Session
         Directory.CreateDirectory(folder);
     }
 
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
+
     public string Run(string start, params string[] commands)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Folder, "playerprefs"));
         Environment.SetEnvironmentVariable("STEAM_ACHIEVEMENTS_FILE", Path.Combine(Folder, "achievements"));
+        setenv("STEAM_ACHIEVEMENTS_FILE", Path.Combine(Folder, "achievements"), 1);   // the native library reads the C environment
         Environment.SetEnvironmentVariable("MUSE_STANDIN_DIR", Path.Combine(Folder, "muse"));
         // No test dials the highscore host: without a stand-in server of its own, the proxy is a closed local port.
         if (Environment.GetEnvironmentVariable("http_proxy") == null) Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
