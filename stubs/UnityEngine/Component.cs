@@ -64,8 +64,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
@@ -73,18 +71,6 @@ namespace UnityEngine
         public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object[] args = value == null ? new object[0] : new object[] { value };
-            var m = Engine.FindMethod(GetType(), methodName, args) ?? Engine.FindMethod(GetType(), methodName, new object[0]);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            IEnumerator routine = m.Invoke(this, m.GetParameters().Length == 0 ? new object[0] : args) as IEnumerator;
-            return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
-        }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

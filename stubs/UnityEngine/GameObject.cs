@@ -114,11 +114,6 @@ namespace UnityEngine
         public void SendMessageUpwards(string methodName, object value) { Engine.Upwards(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();

@@ -37,8 +37,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 position
@@ -74,7 +72,6 @@ namespace UnityEngine
             return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
@@ -117,12 +114,6 @@ namespace UnityEngine
                 t = next;
             }
             return t;
-        }
-        public Transform FindChild(string name) { return Find(name); }
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true;
-            return false;
         }
     }
 }
