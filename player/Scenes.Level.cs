@@ -93,8 +93,10 @@ namespace Player
             {
                 GameObject camera = Go("Camera" + team, cameras);
                 camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0, 60, team == 1 ? -60 : 60);
-                camera.transform.LookAt(Vector3.zero);
+                // Over the field, a little toward its own base (its menus on screen, the idle blanks off).
+                Vector3 toward = new Vector3(team == 1 ? -10 : 10, 0, 0);
+                camera.transform.position = toward + new Vector3(0, 60, team == 1 ? -60 : 60);
+                camera.transform.LookAt(toward);
                 Add<Camera>(camera);
             }
 
@@ -129,7 +131,7 @@ namespace Player
             Func<float, float, Vector3> at = (x, z) => new Vector3(side * x, 0, side * z);
             GameObject root = Go("Base_" + team);
             root.transform.position = at(40, 30);
-            Add<UpgradeLogic>(root);
+            Add<UpgradeLogic>(root, u => u.prefabUpgradeMenu = prefabs.UpgradeMenu());
 
             GameObject portals = Go("Portals", root);
             GameObject end = Go("PortalEnd", portals);
@@ -183,7 +185,7 @@ namespace Player
             GameObject line = Go("AssemblyLine", root);
             line.transform.position = at(40, 30) + new Vector3(-20, 0, 0);
             GameObject node = Go("RobotSpawnNode", line);
-            node.transform.localPosition = new Vector3(-2, 0, 0);
+            node.transform.localPosition = new Vector3(-12, 0, 0);
             Transform wp = Go("Equipmarker", line).transform;
             wp.localPosition = Vector3.zero;
             for (int i = 1; i < 12; i++) { wp = Go("WP", wp).transform; wp.localPosition = new Vector3(1.5f, 0, 0); }
@@ -196,7 +198,7 @@ namespace Player
             Add<AssemblyLineLogic>(line, a => { a.containerPrefab = prefabs.Container(); a.robotSpawnNode = node.transform; });
 
             GameObject producer = Go("BlankRobotProducer", root);
-            producer.transform.position = line.transform.position;
+            producer.transform.position = line.transform.position + new Vector3(side * -3, 0, 0);
             Mesh(Go("trans_01", producer));
             GameObject producerDoor = Go("BlankProducerDoor", producer);
             Clip(Add<Animation>(producerDoor), "BlankProducerDoor", 1f);

@@ -30,7 +30,8 @@ namespace Player
         const float BulletSpeed = 30f;
         const string ArmPath = "Skeleton:Skeleton/Skeleton:SpineRoot/Skeleton:Spine/Skeleton:SpineEff/Skeleton:LArmRoot/Skeleton:LUpperArm/Skeleton:LUnderArm/Skeleton:LArmEff";
 
-        Transform hud, invisiblePlayer, container, scoreText, status, arrow, specialButton, robotInfo, upgradeInfo;
+        Transform hud, invisiblePlayer, container, scoreText, status, arrow, specialButton, robotInfo, upgradeInfo, equipMenu, equipTag, upgradeMenu;
+        GameObject costText;
         Transform[] warriors;
         GameObject explosion, resource;
         readonly Dictionary<string, Transform> selectors = new Dictionary<string, Transform>();
@@ -135,7 +136,7 @@ namespace Player
         {
             Transform selector;
             if (!selectors.TryGetValue(name, out selector))
-                selectors[name] = selector = Prefab(name, g => { Add<GUITexture>(g); Add<MouseSelector>(g); });
+                selectors[name] = selector = Prefab(name, g => { Picture(g, "Selector"); Add<MouseSelector>(g); });
             return selector;
         }
 
@@ -148,10 +149,56 @@ namespace Player
                 Add<NetworkView>(g);
                 Add<SphereCollider>(g, c => c.radius = 0.5f);
                 Scenes.Mesh(Go("Equip", g));
-                Add<EquippedByPlayer>(g);
+                Add<EquippedByPlayer>(g, e => { e.prefabContextMenu = EquipMenu(); e.prefabShowEquipment = EquipTag(); });
                 Add<AssemblyLineSegmentContainerLogic>(g, c => c.mouseSelector = MouseSelector("ContainerSelector"));
             }));
         }
+
+        // The equip menu a blank opens (EquipMenu adds an item per allowed robot; Item14 takes the equipment back).
+        Transform EquipMenu()
+        {
+            return equipMenu ?? (equipMenu = Prefab("EquipMenuRoot", g =>
+            {
+                GameObject menu = Go("EquipMenu", g);
+                foreach (string child in new[] { "Background", "Line1", "Line2", "Line3" }) Add<GUITexture>(Go(child, menu));
+                GameObject remove = Go("Item14", menu);
+                Picture(remove, "Icon_Empty");
+                Add<MainMenuButton>(remove);
+                Add<MessengerOnDown>(remove, m => m.msgToSend = "OnItem14BtnDown");
+                Add<EquipMenu>(menu, m =>
+                {
+                    m.popupPrefab = RobotInfoPopup();
+                    m.guiTextWithoutPixelCorrect = CostText();
+                    m.costColor = Color.white;
+                    m.costColorOver = Color.yellow;
+                    m.maxCharsPerLine = 40;
+                });
+            }));
+        }
+
+        // The tag over an equipped blank: the robot's icon and cost.
+        Transform EquipTag()
+        {
+            return equipTag ?? (equipTag = Prefab("EquipmentRoot", g =>
+            {
+                GameObject tag = Go("Equipment", g);
+                Add<GUITexture>(Go("Icon", tag));
+                Text(Go("Cost", tag), "");
+                Add<ShowEquipment>(tag);
+            }));
+        }
+
+        // The upgrade menu the blank producer opens (UpgradeMenu adds an item per allowed upgrade).
+        public Transform UpgradeMenu()
+        {
+            return upgradeMenu ?? (upgradeMenu = Prefab("UpgradeMenuRoot", g => Add<UpgradeMenu>(Go("UpgradeMenu", g), m =>
+            {
+                m.popupPrefab = UpgradeInfoPopup();
+                m.guiTextWithoutPixelCorrect = CostText();
+            })));
+        }
+
+        GameObject CostText() { return costText ?? (costText = Prefab("CostText", g => Text(g, "")).gameObject); }
 
         public Transform[] Warriors()
         {

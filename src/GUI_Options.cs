@@ -190,8 +190,8 @@ public class EquipMenu : MonoBehaviour
 	public Material costFontMaterial;
 	public Color costColor;
 	public Color costColorOver;
-	Color colorNotPayable;		
-	Color colorPayable;
+	Color colorNotPayable = new Color(0.1f, 0.1f, 0.1f, 0.5f);		
+	Color colorPayable = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	public int maxCharsPerLine;
 	void Awake()
 	{

@@ -386,13 +386,15 @@ namespace UnityEngine.StandIn
                     if (el == null || !el.enabled) continue;
                     if (el is GUIText && string.IsNullOrEmpty(((GUIText)el).text)) continue;
                     if (el is GUITexture && ((GUITexture)el).texture == null) continue;
+                    Rect r = el.GetScreenRect();   // wholly off screen: not seen, not clicked
+                    if (r.xMax < 0f || r.x > Screen.width || r.yMax < 0f || r.y > Screen.height) continue;
                     yield return el;
                 }
             }
         }
 
         // One line per control drawn in the last Repaint pass, then one per GUIText with text and GUITexture with a
-        // texture on an active object ("(hidden)" when faded to alpha 0).
+        // texture on an active object and at least partly on screen ("(hidden)" when faded to alpha 0).
         // A button drawn without text and labelled by the labels drawn over it shows as "Button: LABEL";
         // repeats of the same control at the same place (outlined labels) show once; empty labels and boxes not at all.
         public static IEnumerable<string> ScreenLines()
