@@ -1,5 +1,5 @@
 // The player: the engine's part that a game build has and src lacks. Its argument picks the start; then it
-// reads one command a line from standard input (click, type, key, set, wait, screen, quit), runs frames, and prints
+// reads one command a line from standard input (click, hover, type, key, set, wait, screen, quit), runs frames, and prints
 // what changed on the screen.
 using System;
 using System.Collections.Generic;
@@ -110,6 +110,10 @@ namespace Player
                     if (!GuiDriver.Click(arg) && !GuiDriver.ClickElement(arg)) { output.WriteLine("click: nothing shows \"" + arg + "\""); return true; }
                     Engine.RunSeconds(SettleSeconds);
                     break;
+                case "hover":
+                    if (!GuiDriver.HoverElement(arg)) { output.WriteLine("hover: nothing shows \"" + arg + "\""); return true; }
+                    Engine.RunSeconds(SettleSeconds);
+                    break;
                 case "set":
                     // set N VALUE: moves the N-th scrollbar on the screen (counting from 1) to VALUE.
                     string[] parts = arg.Split(' ');
@@ -132,7 +136,7 @@ namespace Player
                     Engine.RunSeconds(SettleSeconds);
                     break;
                 default:
-                    output.WriteLine("commands: click TEXT, type TEXT, key NAME, set N VALUE, wait SECONDS, screen, quit");
+                    output.WriteLine("commands: click TEXT, hover TEXT, type TEXT, key NAME, set N VALUE, wait SECONDS, screen, quit");
                     return true;
             }
             Show(output, shown, false);

@@ -195,6 +195,7 @@ namespace Player
             {
                 m.popupPrefab = UpgradeInfoPopup();
                 m.guiTextWithoutPixelCorrect = CostText();
+                m.offset3 = new Vector3(20, 0, 0);   // beside the producer, toward the field
             })));
         }
 

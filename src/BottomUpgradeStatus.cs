@@ -1,5 +1,5 @@
 /*
- * Hides all upgrade icons on wake; OnShowUpgradeType reveals the icon at that index and never
+ * Hides all upgrade icons on wake; OnSetUpgradeType reveals the icon at that index and never
  * hides the others.
  */
 using UnityEngine;
@@ -15,7 +15,7 @@ public class BottomUpgradeStatus : MonoBehaviour
 		}
 	}
 	
-	void OnShowUpgradeType( int upgradeType )
+	void OnSetUpgradeType( int upgradeType )
 	{
 		upgrades[upgradeType].gameObject.active = true;
 	}

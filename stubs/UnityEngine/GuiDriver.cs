@@ -54,6 +54,7 @@ namespace UnityEngine.StandIn
         static bool clickPending;
         static readonly List<Event> keyEvents = new List<Event>();
         static GameObject elementUp;                 // gets OnMouseUp/OnMouseExit at the end of the frame
+        static GameObject hovered;                   // under the mouse after a hover command
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Init()
@@ -68,7 +69,7 @@ namespace UnityEngine.StandIn
         {
             clips.Clear(); drawn = new List<GuiControl>(); lastDrawn = new List<GuiControl>();
             scrolls.Clear(); scrollRequests.Clear(); depths.Clear(); keyEvents.Clear();
-            hotControl = keyboardControl = 0; recording = false; clickPending = false; elementUp = null;
+            hotControl = keyboardControl = 0; recording = false; clickPending = false; elementUp = hovered = null;
             Event.current = null;
             Screen.Reset();
             QualitySettings.currentLevel = QualityLevel.Good;
@@ -357,6 +358,28 @@ namespace UnityEngine.StandIn
         // OnMouseUp and OnMouseExit at its end. False if there is none.
         public static bool ClickElement(string textOrName)
         {
+            GameObject go = PointAt(textOrName);
+            if (go == null) return false;
+            go.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+            if (Engine.IsActive(go)) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            elementUp = go;
+            Input.Press(KeyCode.Mouse0);
+            return true;
+        }
+
+        // The mouse moves onto that element and stays (OnMouseEnter now, OnMouseExit when it moves on).
+        public static bool HoverElement(string textOrName)
+        {
+            GameObject go = PointAt(textOrName);
+            if (go == null) return false;
+            go.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+            hovered = go;
+            return true;
+        }
+
+        // Moves the mouse to the element's centre (leaving the one hovered); its object, or null if none shows so.
+        static GameObject PointAt(string textOrName)
+        {
             GUIElement hit = null;
             foreach (GUIElement el in Elements())
             {
@@ -364,15 +387,12 @@ namespace UnityEngine.StandIn
                 bool match = (gt != null && gt.text == textOrName) || el.gameObject.name == textOrName;
                 if (match && (hit == null || el.transform.position.z >= hit.transform.position.z)) hit = el;
             }
-            if (hit == null) return false;
+            if (hit == null) return null;
+            if (hovered != null && Engine.IsActive(hovered)) hovered.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+            hovered = null;
             Rect r = hit.GetScreenRect();
             mouse = new Vector2(r.x + r.width / 2f, Screen.height - (r.y + r.height / 2f));
-            GameObject go = hit.gameObject;
-            go.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
-            if (Engine.IsActive(go)) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-            elementUp = go;
-            Input.Press(KeyCode.Mouse0);
-            return true;
+            return hit.gameObject;
         }
 
         static IEnumerable<GUIElement> Elements()

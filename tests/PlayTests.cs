@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Playing a level (desktop start): the player's own actions and the robot types' abilities.
+public class PlayTests
+{
+    // Starts the level chosen by its button with the given campaign progress, closes the story popup, runs the commands.
+    static string Play(Session session, string level, string progress, params string[] commands)
+    {
+        File.WriteAllText(Path.Combine(session.Folder, "playerprefs"), "s\tlanguage\tEnglish\ns\tlevel\t" + progress + "\n");
+        string[] start = { "wait 6.5", "key Space", "wait 1", "click Singleplayer", "wait 1", "click " + level, "click Start", "wait 3", "click BackBtn" };
+        return session.Run("", start.Concat(commands).ToArray());
+    }
+
+    static PlayerInfo Team(int team) { return GameLogic.GetInstance().GetPlayer(team); }
+
+    static UpgradeLogic Upgrades() { return GameObject.Find("/Base_1").GetComponent<UpgradeLogic>(); }
+
+    [Fact]
+    public void EquippingABlankPaysTagsItAndTheBaseReleasesThatRobot()
+    {
+        Session session = new Session();
+        string output = Play(session, "Level 1", "Cinderella", "wait 4", "click ContainerSelector(Clone)");
+        foreach (string item in new[] { "Item0", "Item1", "Item9", "Item14" }) Assert.Contains("GUITexture: " + item, Session.Last(output));
+        Team(1).money = 25;
+        output = session.Continue("click Item1");   // 30: refused
+        Assert.Contains("GUITexture: Item1", Session.Last(output));
+        Assert.Equal(25f, Team(1).money);
+        output = session.Continue("click Item0", "wait 5");   // 20
+        Assert.Contains("GUITexture: Icon\nGUIText: 20", output);
+        Assert.InRange(Team(1).money, 5, 9);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Warrior_Team"), r => r.name == "PistolRobot(Clone)");
+    }
+
+    [Fact]
+    public void BuyingAnUpgradePaysRaisesCostsAndLaterRobotsCarryIt()
+    {
+        Session session = new Session();
+        string output = Play(session, "Level 1", "Cinderella", "wait 4", "click ProducerSelector(Clone)", "hover 0", "wait 1");
+        Assert.Contains("GUIText: Speedster", Session.Last(output));
+        Team(1).money = 500;
+        session.Continue("click 0");
+        Assert.True(Upgrades().GetUpgrade(0).bought);
+        Assert.InRange(Team(1).money, 350, 352);
+        Assert.Equal(25, Upgrades().GetUnitCost(0));
+        session.Continue("click ContainerSelector(Clone)", "click Item0", "wait 5");
+        GameObject robot = GameObject.FindWithTag("Warrior_Team");
+        UpgradeItem speed = Upgrades().GetUpgrade(0);
+        Assert.Equal(speed.defaultImpact + speed.upgradeImpact, robot.GetComponent<WarriorMovement>().walkSpeed);
+    }
+}
