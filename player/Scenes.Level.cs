@@ -100,6 +100,7 @@ namespace Player
                 Add<Camera>(camera);
             }
 
+            SpecialScene(special);
             Base(1, prefabs, special);
             Base(2, prefabs, special);
 
@@ -213,7 +214,7 @@ namespace Player
             {
                 GameObject sp = Go(special, root);
                 Add<NetworkView>(sp);
-                Clip(Add<Animation>(sp), "SpecialAnimation", 5f);
+                Special(sp, special, at);
                 GameObject particle = Go("Particle", sp);
                 Add<ParticleEmitter>(particle);
                 if (team == 1) Add<SpecialLogic1>(sp, s => { s.particle = particle.transform; s.buttonPrefab = prefabs.SpecialButton(); });

@@ -123,7 +123,13 @@ namespace Player
 
         public Transform SpecialButton()
         {
-            return specialButton ?? (specialButton = Prefab("SpecialButton", g => { Picture(g, "SpecialButton"); Add<SpecialButton>(g); }));
+            return specialButton ?? (specialButton = Prefab("SpecialButton", g =>
+            {
+                g.transform.position = new Vector3(0.93f, 0.1f, 0);
+                g.transform.localScale = new Vector3(0.08f, 0.12f, 1);
+                Picture(g, "SpecialButton");
+                Add<SpecialButton>(g);
+            }));
         }
 
         public Transform InvisiblePlayer()

@@ -50,5 +50,21 @@ public class PlayTests
         GameObject robot = GameObject.FindWithTag("Warrior_Team");
         UpgradeItem speed = Upgrades().GetUpgrade(0);
         Assert.Equal(speed.defaultImpact + speed.upgradeImpact, robot.GetComponent<WarriorMovement>().walkSpeed);
+    
+    }
+
+    [Fact]
+    public void TheSpecialFiresAtItsLimitKillsTheEnemiesItHitsAndTheLimitRises()
+    {
+        Session session = new Session();
+        Play(session, "Level 5", "Waxbill", "wait 2");
+        for (int i = 0; i < 3; i++) GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 0);
+        SpecialLogic1 special = GameObject.Find("/Base_1/SpecialLevelCrystal").GetComponent<SpecialLogic1>();
+        session.Continue("wait 8", "click SpecialButton(Clone)", "wait 6");   // below the limit
+        Assert.Equal(0, Team(1).robotKilled);
+        Team(1).scores = 40000;
+        session.Continue("click SpecialButton(Clone)", "wait 6");
+        Assert.True(Team(1).robotKilled >= 2);
+        Assert.Equal(120000, special.specialLimit);
     }
 }

@@ -1,0 +1,81 @@
+// What playing a level needs beyond its start: the specials' effects (the events of their "SpecialAnimation" clip,
+// the lamps, crystals and meteors that kill what they touch).
+using System;
+using UnityEngine;
+using static Player.Build;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        // The special's clip and its effect; `at` places a point on this base's side (at(x, -5) is the enemy's lane).
+        static void Special(GameObject sp, string special, Func<float, float, Vector3> at)
+        {
+            AnimationClip clip = Clip(Add<Animation>(sp), "SpecialAnimation", 5f);
+            string[] steps = { "PlayBackgroundSound", "StartEmitLParticles", "StartLightningShoot", "Explode", "PostExplose" };
+            for (int i = 0; i < steps.Length; i++) clip.AddEvent(new AnimationEvent { time = i + 0.5f, functionName = steps[i] });
+            if (special == "SpecialWeapon")
+                Add<SpecialWeaponAnim>(sp, a =>
+                {
+                    a.specialSparksPrefab = Prefab("SpecialSparks", g => Add<ParticleEmitter>(g));
+                    // A lightning shot: a beam along its forward that kills what enters it.
+                    a.lightningShootPrefab = Prefab("LightningShoot", g =>
+                    {
+                        Add<BoxCollider>(g, c => { c.isTrigger = true; c.center = new Vector3(0, 1, 6); c.size = new Vector3(6, 2, 12); });
+                        Add<GoCollider>(g);
+                    });
+                    a.specialExplodePrefab1 = a.specialExplodePrefab2 = Prefab("SpecialExplode", g => Add<Detonator>(g));
+                });
+            else if (special == "SpecialLevelCrystal")
+                Add<SpecialCrystalAnim>(sp, a =>
+                {
+                    // The crystals break out along the enemy's lane.
+                    a.specialExplodePrefab1 = Prefab("Crystals", g =>
+                    {
+                        g.transform.position = at(-5, -5);
+                        Add<BoxCollider>(g, c => { c.isTrigger = true; c.size = new Vector3(30, 4, 4); });
+                        Add<CrystalDestroyRobots>(g);
+                    });
+                    a.crystalSmokePrefab = Prefab("CrystalSmoke", g => Add<ParticleEmitter>(g));
+                });
+            else
+                Add<SpecialMeteorAnim>(sp, a => a.specialExplodePrefab1 = Prefab("Meteors", g =>
+                {
+                    Transform explode = Prefab("MeteorExplode", e => Add<Detonator>(e));
+                    for (int i = 0; i < 5; i++)
+                    {
+                        GameObject target = Go("Target" + i, g);
+                        target.transform.position = at(-20 + 10 * i, -5);
+                        GameObject meteor = Go("Meteor" + i, g);
+                        meteor.transform.position = target.transform.position + new Vector3(0, 30, 0);
+                        Add<SphereCollider>(meteor, c => { c.isTrigger = true; c.radius = 3; });
+                        GameObject particle = Go("Particle", meteor);
+                        particle.transform.position = meteor.transform.position + new Vector3(1, 0, 0);
+                        Mesh(particle);
+                        Add<Rigidbody>(particle, r => r.useGravity = false);
+                        Add<MeteorParticleLogic>(particle);
+                        float timing = 0.3f * i;
+                        Add<MeteorLogic>(meteor, m => { m.target = target.transform; m.explode = explode; m.timing = timing; });
+                    }
+                }));
+        }
+
+        // The scene parts a special needs: the arena's two lamps (beside the lane of team 2, the AI) or the ground meteors hit.
+        static void SpecialScene(string special)
+        {
+            if (special == "SpecialWeapon")
+            {
+                GameObject statics = Go("Static");
+                for (int i = 1; i <= 2; i++)
+                {
+                    GameObject lamp = Go("LampLightningParticle", Go("LampEffect" + i, statics));
+                    lamp.transform.position = new Vector3(i == 1 ? -10 : 10, 0, 15);
+                    Add<ParticleEmitter>(lamp);
+                    Add<ParticleAnimator>(lamp);
+                }
+            }
+            if (special == "SpecialLevelHell")
+                Add<BoxCollider>(Go("GroundCollider"), c => { c.center = new Vector3(0, -1, 0); c.size = new Vector3(200, 2, 200); });
+        }
+    }
+}
