@@ -101,13 +101,14 @@ namespace Player
             }
 
             SpecialScene(special);
-            Base(1, prefabs, special);
-            Base(2, prefabs, special);
+            bool doubled = suffix.Contains("Double");
+            Base(1, prefabs, special, doubled);
+            Base(2, prefabs, special, doubled);
 
             GameObject ai = Go("PlayerOpponentAI");
             Add<NetworkView>(ai);
             Add<PlayerOpponentAI>(ai, a => a.containerPrefab = prefabs.Container());
-            Add<SquadAIControl>(ai, s => s.robots = level.allowedRobotIDs);
+            Add<SquadAIControl>(ai, s => { s.robots = level.allowedRobotIDs; if (doubled) s.Switcher = GameObject.Find("/Base_2/Switcher").transform; });
         }
 
         static int[] Upto(int[][] perLevel, int number)
@@ -126,7 +127,7 @@ namespace Player
 
         // One team's base: the root (UpgradeLogic), Basis (BaseLogic, door, markers), AssemblyLine, BlankRobotProducer,
         // the level's special and the portals. Base_2 mirrors Base_1 in x and z.
-        static void Base(int team, LevelPrefabs prefabs, string special)
+        static void Base(int team, LevelPrefabs prefabs, string special, bool doubled)
         {
             float side = team == 1 ? -1 : 1;
             Func<float, float, Vector3> at = (x, z) => new Vector3(side * x, 0, side * z);
@@ -143,15 +144,19 @@ namespace Player
             Add<ParticleEmitter>(Go("HitWave", end));
             Add<ParticleEmitter>(Go("HitStar", end));
             Add<MainTeleportation>(end);
-            GameObject portalOut = PortalObject("PortalOut", portals, new Vector3(side * 20, 0, side * 5), end.transform, false);
-            GameObject portalIn = PortalObject("PortalIn", portals, at(40, 15), portalOut.transform, true);
-            GameObject teleport = Go("Teleport", portalIn);
-            Clip(Add<Animation>(teleport), "Teleportation", 1f);
-            Add<TeleportAnimEvents>(teleport);
-            GameObject trigger = Go("PortalTrigger", portalOut);
-            trigger.transform.localPosition = Vector3.zero;
-            Add<SphereCollider>(trigger, c => { c.isTrigger = true; c.radius = 3; });
-            Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
+            GameObject portalIn = doubled ? DoublePortals(root, portals, end.transform, at) : null;
+            if (!doubled)
+            {
+                GameObject portalOut = PortalObject("PortalOut", portals, new Vector3(side * 20, 0, side * 5), end.transform, false);
+                portalIn = PortalObject("PortalIn", portals, at(40, 15), portalOut.transform, true);
+                GameObject teleport = Go("Teleport", portalIn);
+                Clip(Add<Animation>(teleport), "Teleportation", 1f);
+                Add<TeleportAnimEvents>(teleport);
+                GameObject trigger = Go("PortalTrigger", portalOut);
+                trigger.transform.localPosition = Vector3.zero;
+                Add<SphereCollider>(trigger, c => { c.isTrigger = true; c.radius = 3; });
+                Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
+            }
 
             GameObject basis = Go("Basis", root);
             basis.transform.position = at(40, 30);

@@ -1,5 +1,5 @@
 // What playing a level needs beyond its start: the specials' effects (the events of their "SpecialAnimation" clip,
-// the lamps, crystals and meteors that kill what they touch).
+// the lamps, crystals and meteors that kill what they touch) and the double portals with their switch.
 using System;
 using UnityEngine;
 using static Player.Build;
@@ -76,6 +76,50 @@ namespace Player
             }
             if (special == "SpecialLevelHell")
                 Add<BoxCollider>(Go("GroundCollider"), c => { c.center = new Vector3(0, -1, 0); c.size = new Vector3(200, 2, 200); });
+        }
+
+        // A double-portal base: PortalIn (Portal_IN) sends robots to PortalOut1 or PortalOut2 (Portal_OUT, on two
+        // lanes), which walk them on to PortalEnd; the Switcher, with its SwitcherButton, picks the exit.
+        static GameObject DoublePortals(GameObject root, GameObject portals, Transform end, Func<float, float, Vector3> at)
+        {
+            GameObject portalIn = Go("PortalIn", portals);
+            portalIn.transform.position = at(40, 15);
+            Add<NetworkView>(portalIn);
+            Add<SphereCollider>(portalIn, c => { c.isTrigger = true; c.radius = 1.5f; });
+            Portal_IN portalLogic = Add<Portal_IN>(portalIn);
+            GameObject teleport = Go("Teleport", portalIn);
+            Animation teleportAnimation = Add<Animation>(teleport);
+            foreach (string clip in new[] { "Teleportation", "RobotTeleportDoubleIn1", "RobotTeleportDoubleIn2" }) Clip(teleportAnimation, clip, 1f);
+            Add<TeleportAnimEventsDouble>(teleport);
+            Transform[] outs = new Transform[2];
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject portalOut = Go("PortalOut" + (i + 1), portals);
+                portalOut.transform.position = at(20, 5 + 10 * i);
+                Add<SphereCollider>(portalOut, c => { c.isTrigger = true; c.radius = 1.5f; });
+                Glow(portalOut);
+                Go("Flap", portalOut);
+                Add<Portal_OUT>(portalOut, p => { p.destPortal = end; p.sourcePortal.Add(portalIn.transform); });
+                portalLogic.destPortals.Add(outs[i] = portalOut.transform);
+            }
+            GameObject switcher = Go("Switcher", root);
+            Add<NetworkView>(switcher);
+            GameObject button = Go("SwitcherButton", switcher);
+            button.transform.position = new Vector3(0.93f, 0.25f, 0);
+            button.transform.localScale = new Vector3(0.08f, 0.12f, 1);
+            Picture(button, "SwitcherButton");
+            Add<SwitcherButton>(button);
+            GameObject lever = Go("Lever", switcher);
+            Animation leverAnimation = Add<Animation>(lever);
+            leverAnimation.clip = Clip(leverAnimation, "SwitchBack", 0.5f);
+            Clip(leverAnimation, "Switch", 0.5f);
+            Add<PlaySwitchAnimation>(lever);
+            Add<Switcher>(switcher, s =>
+            {
+                s.portalMain = portalIn.transform; s.portal1 = outs[0]; s.portal2 = outs[1]; s.teleport = teleport.transform;
+                s.flap1 = outs[0].Find("Flap"); s.flap2 = outs[1].Find("Flap");
+            });
+            return portalIn;
         }
     }
 }

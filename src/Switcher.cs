@@ -34,6 +34,16 @@ public class Switcher : MonoBehaviour
 	{				
 		networkView.group = 31;
 	}
+	
+	void Start ()
+	{
+		events = (TeleportAnimEventsDouble)teleport.GetComponent(typeof(TeleportAnimEventsDouble));
+		animComponent = teleport.animation;
+		effect1 = (GlowCustomEffect)portal1.GetComponentInChildren(typeof(GlowCustomEffect));
+		effect2 = (GlowCustomEffect)portal2.GetComponentInChildren(typeof(GlowCustomEffect));
+		oldColor = effect1.color;
+		portalActive = portal1;
+	}
 		
 	void OnSwitch ()
 	{

@@ -58,7 +58,7 @@ public class PlayTests
     {
         Session session = new Session();
         Play(session, "Level 5", "Waxbill", "wait 2");
-        for (int i = 0; i < 3; i++) GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 0);
+        for (int i = 0; i < 3; i++) GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 1);
         SpecialLogic1 special = GameObject.Find("/Base_1/SpecialLevelCrystal").GetComponent<SpecialLogic1>();
         session.Continue("wait 8", "click SpecialButton(Clone)", "wait 6");   // below the limit
         Assert.Equal(0, Team(1).robotKilled);
@@ -66,5 +66,22 @@ public class PlayTests
         session.Continue("click SpecialButton(Clone)", "wait 6");
         Assert.True(Team(1).robotKilled >= 2);
         Assert.Equal(120000, special.specialLimit);
+    }
+
+    [Fact]
+    public void ThePortalSwitchTogglesTheExitRobotsUse()
+    {
+        Session session = new Session();
+        Play(session, "Arena 1 Double", "belvonor.com/community", "wait 2");
+        // Out of a portal: past x -20, on PortalOut1's lane (z -5) or coming from PortalOut2 (z -15).
+        Func<bool, bool> outOf2 = two => GameObject.FindGameObjectsWithTag("Warrior_Team")
+            .Any(r => r.transform.position.x > -20 && (two ? r.transform.position.z < -9 : Math.Abs(r.transform.position.z + 5) < 0.5f));
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
+        session.Continue("wait 8");
+        Assert.True(outOf2(false) && !outOf2(true));
+        session.Continue("click SwitcherButton");
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
+        session.Continue("wait 8");
+        Assert.True(outOf2(true));
     }
 }
