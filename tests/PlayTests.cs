@@ -84,4 +84,16 @@ public class PlayTests
         session.Continue("wait 8");
         Assert.True(outOf2(true));
     }
+
+    [Fact]
+    public void TheStatusRingShowsTheRobotsBoughtUpgrades()
+    {
+        Session session = new Session();
+        Play(session, "Level 1", "Cinderella", "wait 2");
+        Upgrades().GetUpgrade(4).bought = true;
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
+        session.Continue("wait 4");
+        BottomUpgradeStatus ring = (BottomUpgradeStatus)UnityEngine.Object.FindObjectsOfType(typeof(BottomUpgradeStatus)).Last();
+        Assert.Equal(new[] { 4 }, Enumerable.Range(0, 14).Where(i => ring.upgrades[i].gameObject.active));
+    }
 }
