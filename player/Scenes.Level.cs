@@ -93,18 +93,22 @@ namespace Player
             {
                 GameObject camera = Go("Camera" + team, cameras);
                 camera.tag = "MainCamera";
-                camera.transform.position = new Vector3(0, 60, team == 1 ? -60 : 60);
-                camera.transform.LookAt(Vector3.zero);
+                // Over the field, a little toward its own base (its menus on screen, the idle blanks off).
+                Vector3 toward = new Vector3(team == 1 ? -10 : 10, 0, 0);
+                camera.transform.position = toward + new Vector3(0, 60, team == 1 ? -60 : 60);
+                camera.transform.LookAt(toward);
                 Add<Camera>(camera);
             }
 
-            Base(1, prefabs, special);
-            Base(2, prefabs, special);
+            SpecialScene(special);
+            bool doubled = suffix.Contains("Double");
+            Base(1, prefabs, special, doubled);
+            Base(2, prefabs, special, doubled);
 
             GameObject ai = Go("PlayerOpponentAI");
             Add<NetworkView>(ai);
             Add<PlayerOpponentAI>(ai, a => a.containerPrefab = prefabs.Container());
-            Add<SquadAIControl>(ai, s => s.robots = level.allowedRobotIDs);
+            Add<SquadAIControl>(ai, s => { s.robots = level.allowedRobotIDs; if (doubled) s.Switcher = GameObject.Find("/Base_2/Switcher").transform; });
         }
 
         static int[] Upto(int[][] perLevel, int number)
@@ -123,13 +127,13 @@ namespace Player
 
         // One team's base: the root (UpgradeLogic), Basis (BaseLogic, door, markers), AssemblyLine, BlankRobotProducer,
         // the level's special and the portals. Base_2 mirrors Base_1 in x and z.
-        static void Base(int team, LevelPrefabs prefabs, string special)
+        static void Base(int team, LevelPrefabs prefabs, string special, bool doubled)
         {
             float side = team == 1 ? -1 : 1;
             Func<float, float, Vector3> at = (x, z) => new Vector3(side * x, 0, side * z);
             GameObject root = Go("Base_" + team);
             root.transform.position = at(40, 30);
-            Add<UpgradeLogic>(root);
+            Add<UpgradeLogic>(root, u => u.prefabUpgradeMenu = prefabs.UpgradeMenu());
 
             GameObject portals = Go("Portals", root);
             GameObject end = Go("PortalEnd", portals);
@@ -140,15 +144,19 @@ namespace Player
             Add<ParticleEmitter>(Go("HitWave", end));
             Add<ParticleEmitter>(Go("HitStar", end));
             Add<MainTeleportation>(end);
-            GameObject portalOut = PortalObject("PortalOut", portals, new Vector3(side * 20, 0, side * 5), end.transform, false);
-            GameObject portalIn = PortalObject("PortalIn", portals, at(40, 15), portalOut.transform, true);
-            GameObject teleport = Go("Teleport", portalIn);
-            Clip(Add<Animation>(teleport), "Teleportation", 1f);
-            Add<TeleportAnimEvents>(teleport);
-            GameObject trigger = Go("PortalTrigger", portalOut);
-            trigger.transform.localPosition = Vector3.zero;
-            Add<SphereCollider>(trigger, c => { c.isTrigger = true; c.radius = 3; });
-            Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
+            GameObject portalIn = doubled ? DoublePortals(root, portals, end.transform, at) : null;
+            if (!doubled)
+            {
+                GameObject portalOut = PortalObject("PortalOut", portals, new Vector3(side * 20, 0, side * 5), end.transform, false);
+                portalIn = PortalObject("PortalIn", portals, at(40, 15), portalOut.transform, true);
+                GameObject teleport = Go("Teleport", portalIn);
+                Clip(Add<Animation>(teleport), "Teleportation", 1f);
+                Add<TeleportAnimEvents>(teleport);
+                GameObject trigger = Go("PortalTrigger", portalOut);
+                trigger.transform.localPosition = Vector3.zero;
+                Add<SphereCollider>(trigger, c => { c.isTrigger = true; c.radius = 3; });
+                Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
+            }
 
             GameObject basis = Go("Basis", root);
             basis.transform.position = at(40, 30);
@@ -183,7 +191,7 @@ namespace Player
             GameObject line = Go("AssemblyLine", root);
             line.transform.position = at(40, 30) + new Vector3(-20, 0, 0);
             GameObject node = Go("RobotSpawnNode", line);
-            node.transform.localPosition = new Vector3(-2, 0, 0);
+            node.transform.localPosition = new Vector3(-12, 0, 0);
             Transform wp = Go("Equipmarker", line).transform;
             wp.localPosition = Vector3.zero;
             for (int i = 1; i < 12; i++) { wp = Go("WP", wp).transform; wp.localPosition = new Vector3(1.5f, 0, 0); }
@@ -196,7 +204,7 @@ namespace Player
             Add<AssemblyLineLogic>(line, a => { a.containerPrefab = prefabs.Container(); a.robotSpawnNode = node.transform; });
 
             GameObject producer = Go("BlankRobotProducer", root);
-            producer.transform.position = line.transform.position;
+            producer.transform.position = line.transform.position + new Vector3(side * -3, 0, 0);
             Mesh(Go("trans_01", producer));
             GameObject producerDoor = Go("BlankProducerDoor", producer);
             Clip(Add<Animation>(producerDoor), "BlankProducerDoor", 1f);
@@ -211,7 +219,7 @@ namespace Player
             {
                 GameObject sp = Go(special, root);
                 Add<NetworkView>(sp);
-                Clip(Add<Animation>(sp), "SpecialAnimation", 5f);
+                Special(sp, special, at);
                 GameObject particle = Go("Particle", sp);
                 Add<ParticleEmitter>(particle);
                 if (team == 1) Add<SpecialLogic1>(sp, s => { s.particle = particle.transform; s.buttonPrefab = prefabs.SpecialButton(); });
