@@ -47,7 +47,7 @@ public class PlayTests
         Assert.InRange(Team(1).money, 350, 352);
         Assert.Equal(25, Upgrades().GetUnitCost(0));
         session.Continue("click ContainerSelector(Clone)", "click Item0", "wait 5");
-        GameObject robot = GameObject.FindWithTag("Warrior_Team");
+        GameObject robot = GameObject.FindGameObjectsWithTag("Warrior_Team")[0];
         UpgradeItem speed = Upgrades().GetUpgrade(0);
         Assert.Equal(speed.defaultImpact + speed.upgradeImpact, robot.GetComponent<WarriorMovement>().walkSpeed);
     
