@@ -7,15 +7,19 @@ using Xunit;
 // A single-player level from the level choice to the game-over screen (desktop start, level 1 unlocked).
 public class LevelTests
 {
-    static readonly string[] ToLevel1 = { "wait 6.5", "key Space", "wait 1", "click Singleplayer", "wait 1", "click Level 1", "click Start", "wait 3" };
+    static readonly string[] ToLevel1 = { "click Singleplayer", "wait 1.5", "click Level 1", "click Start", "wait 3" };
 
     // Starts level 1 with saved progress, closes the story popup, runs the commands; Debug errors go to Errors.
     static string Level1(Session session, StringWriter errors, params string[] commands)
     {
-        File.WriteAllText(Path.Combine(session.Folder, "playerprefs"), "s\tlanguage\tEnglish\ns\tlevel\tCinderella\n");
         TextWriter saved = Console.Error;
         Console.SetError(errors);
-        try { return session.Run("", ToLevel1.Concat(new[] { "click BackBtn" }).Concat(commands).ToArray()); }
+        try
+        {
+            session.Run("", "wait 6.5", "key Space", "wait 1");
+            CommonGlobalData.GetInstance().SetSinglePlayerLevel(1);
+            return session.Continue(ToLevel1.Concat(new[] { "click BackBtn" }).Concat(commands).ToArray());
+        }
         finally { Console.SetError(saved); }
     }
 
@@ -121,7 +125,7 @@ public class LevelTests
         ((CommonInput)UnityEngine.Object.FindObjectOfType(typeof(CommonInput))).debug = true;   // F3 ends the level as won
         string output = session.Continue("key F3", "wait 2", "click BackBtn", "wait 2");
         Assert.Contains("Button: You win !", output);
-        Assert.Contains("s\tlevel\tEvent", File.ReadAllText(Path.Combine(session.Folder, "playerprefs")));
+        Assert.Equal(2, CommonGlobalData.GetInstance().GetSinglePlayerLevel());
         output = session.Continue("click Next Level", "wait 1");
         Assert.Contains("--- screen (level_2", output);
     }
