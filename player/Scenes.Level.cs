@@ -57,17 +57,12 @@ namespace Player
             }
             else
             {
-                level.allowedRobotIDs = tutorial ? new[] { 0 } : allRobots;
-                level.allowedUpgradeIDs = tutorial ? new int[0] : allUpgrades;
+                level.allowedRobotIDs = allRobots;
+                level.allowedUpgradeIDs = allUpgrades;
                 if (!tutorial) level.nextLevelIfFinished = 13;
             }
 
-            if (tutorial)
-            {
-                ((Tutorial)level).tutorials = prefabs.TutorialPopups();
-                ((Tutorial)level).arrowInst = prefabs.Arrow();
-                Add<GovernmentTutorial>(Go("Government"), g => g.popup = prefabs.Popup(false));
-            }
+            if (tutorial) TutorialLevel((Tutorial)level, prefabs);
             else
             {
                 Government government = (Government)Go("Government").AddComponent(SrcType("Government_" + suffix));
@@ -178,10 +173,11 @@ namespace Player
                 b.mouseSelector = prefabs.MouseSelector("BaseSelector");
             });
 
-            // The line runs along +x (the containers' right): RobotSpawnNode, then Equipmarker/WP/WP...; released
-            // containers follow CurveMarker/WP/WP into BasisMarker.
+            // The line runs along the containers' right (Base_1 +x, Base_2 -x), away from BasisMarker: RobotSpawnNode,
+            // then Equipmarker/WP/WP...; released containers follow CurveMarker/WP (beside the line's end, where the AI
+            // equips and lets out) and WP into BasisMarker.
             GameObject line = Go("AssemblyLine", root);
-            line.transform.position = at(40, 30) + new Vector3(-20, 0, 0);
+            line.transform.position = at(60, 30);
             GameObject node = Go("RobotSpawnNode", line);
             node.transform.localPosition = new Vector3(-2, 0, 0);
             Transform wp = Go("Equipmarker", line).transform;
@@ -190,7 +186,8 @@ namespace Player
             Transform curve = Go("CurveMarker", line).transform;
             curve.localPosition = Vector3.zero;
             Transform cwp = Go("WP", curve).transform;
-            cwp.position = line.transform.position + new Vector3(19, 0, 4);
+            cwp.localPosition = new Vector3(18, 0, 1);
+            line.transform.rotation = Quaternion.Euler(0, team == 1 ? 0 : 180, 0);
             Go("WP", cwp).transform.position = at(30, 30);
             Add<NetworkView>(line);
             Add<AssemblyLineLogic>(line, a => { a.containerPrefab = prefabs.Container(); a.robotSpawnNode = node.transform; });

@@ -97,27 +97,6 @@ namespace Player
             }));
         }
 
-        // The tutorial's ten popups: a title and the OK button that sends OnOK<n>BtnDown.
-        public Transform[] TutorialPopups()
-        {
-            Transform[] popups = new Transform[10];
-            for (int i = 0; i < 10; i++)
-            {
-                int n = i;
-                popups[i] = Prefab("Tutorial" + n, g =>
-                {
-                    Text(Go("Title", g), "TUTORIAL_0" + n + "_TITLE");
-                    Add<MainMenuText>(g.transform.Find("Title").gameObject);
-                    GameObject ok = Go("OKBtn", g);
-                    Picture(ok, "OKBtn");
-                    Add<MainMenuButton>(ok);
-                    Add<MessengerOnDown>(ok, m => m.msgToSend = "OnOK" + n + "BtnDown");
-                    Add<MainMenuFadeEffect>(g);
-                });
-            }
-            return popups;
-        }
-
         public Transform Arrow() { return arrow ?? (arrow = Prefab("Arrow", g => Picture(g, "Arrow"))); }
 
         public Transform SpecialButton()
