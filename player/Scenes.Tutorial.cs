@@ -1,7 +1,8 @@
 // The tutorial level ("Tutorial"): the level builder's bases, AI and cameras, with Tutorial as LevelSettings and
 // GovernmentTutorial. Its inspector values follow the steps and Bob's lines: the one robot type is the recycler, the
-// start money pays for one (5 credits, so equipping the first blank robot leaves the 0 that step 4 waits for), and
-// the upgrades are the recycler's (step 8's 300 credits buy one of 300 or two of 150, leaving the 0 step 9 waits for).
+// start money pays for one (5 credits, so equipping the first blank robot leaves the 0 that popup 4 waits for), and
+// the upgrades are the recycler's (after popup 8 the player has 300 credits; one upgrade of 300 or two of 150 leave
+// the 0 that popup 9 waits for).
 using UnityEngine;
 using static Player.Build;
 
