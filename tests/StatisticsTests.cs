@@ -17,7 +17,7 @@ public class StatisticsTests
         Session session = new Session();
         session.Run("", ToMenu);
         CommonGlobalData.GetInstance().SetSinglePlayerLevel(4);
-        session.Continue("click Singleplayer", "wait 1.5", "click Level 4", "click Start", "wait 3", "click BackBtn", "wait 40");
+        session.Continue("click Singleplayer", "wait 1.5", "click Level 4", "click Start", "wait 3", "click BackBtn", "wait 60");
         ((CommonInput)Object.FindObjectOfType(typeof(CommonInput))).debug = true;   // F3 ends the level as won
         session.Continue("key F3", "wait 30");
         int[] counted = new int[Counted.Length];
