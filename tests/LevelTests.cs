@@ -77,9 +77,13 @@ public class LevelTests
         Session session = new Session();
         Level1(session, new StringWriter());
         PlayerRobots(4, 1);
-        string output = session.Continue(Enumerable.Repeat("wait 3", 10).ToArray());
-        Assert.True(Team(1).robotKilled > 0 && Team(1).scores > 0);
-        Assert.Contains("GUIText: +", output);
+        bool floated = false;   // the floating score text over the dead robot
+        for (int i = 0; i < 12 && !floated; i++)
+        {
+            session.Continue("wait 3");
+            floated = UnityEngine.Object.FindObjectsOfType(typeof(GUIText)).Any(t => ((GUIText)t).text.StartsWith("+"));
+        }
+        Assert.True(floated && Team(1).robotKilled > 0 && Team(1).scores > 0);
     }
 
     [Fact]
