@@ -39,8 +39,7 @@ public class TutorialTests
             foreach (string title in new[] { "Main Objective", "Equip A Robot", "Equip Menu" })
                 Assert.Contains("GUIText: " + title, Session.Last(session.Continue("click OKBtn", "wait 1")));
             session.Continue("click OKBtn", "wait 2");                  // a blank robot comes out; the 5 credits pay one recycler
-            Equip(9);
-            Assert.Contains("GUIText: Releasing Robots", Session.Last(session.Continue("wait 1")));
+            Assert.Contains("GUIText: Releasing Robots", Session.Last(session.Continue("click ContainerSelector(Clone)", "click Item9", "wait 1")));
             Assert.Contains("GUIText: Screen Explanation", Session.Last(session.Continue("click OKBtn", "wait 5")));
             Assert.Equal(0, TeamRobots());                              // Base_1 holds its robot back
             output = session.Continue("click OKBtn", "wait 8");
@@ -50,15 +49,11 @@ public class TutorialTests
             Assert.True(GameObject.FindObjectsOfType(typeof(ResourceLogic)).Length > 0 && Team2PortalPassed() > 2);
             Assert.Contains("GUIText: Collect Resources", output);
             session.Continue("click OKBtn", "wait 2");                  // another blank robot and 5 credits
-            Equip(9);
-            Assert.Contains("GUIText: Upgrades", session.Continue("wait 30"));   // its barrel brings 20 credits
+            Assert.Contains("GUIText: Upgrades", session.Continue("click ContainerSelector(Clone)", "click Item9", "wait 30"));   // its barrel brings 20 credits
             Assert.Contains("GUIText: Combinations", Session.Last(session.Continue("click OKBtn", "wait 1")));
             session.Continue("click OKBtn", "wait 1");
             Assert.Equal(300f, GameLogic.GetInstance().GetPlayer().money);
-            UpgradeItem health = Upgrades.GetUpgrade(4);
-            GameLogic.GetInstance().AddMoney(1, -health.cost);
-            health.bought = true;
-            Assert.Contains("GUIText: Level Interaction", Session.Last(session.Continue("wait 1")));
+            Assert.Contains("GUIText: Level Interaction", Session.Last(session.Continue("click ProducerSelector(Clone)", "click 4", "wait 1")));
             output = session.Continue("click OKBtn", "wait 15");
             Assert.Contains("GUIText: You're already", output);         // OnTutorialFinished reached GovernmentTutorial
             Assert.Contains("Button: You win !", output);
