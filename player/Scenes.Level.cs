@@ -104,6 +104,7 @@ namespace Player
             bool doubled = suffix.Contains("Double");
             Base(1, prefabs, special, doubled);
             Base(2, prefabs, special, doubled);
+            if (suffix.Contains("Trap")) { Trap(1); Trap(2); }
 
             GameObject ai = Go("PlayerOpponentAI");
             Add<NetworkView>(ai);

@@ -1,5 +1,5 @@
 // What playing a level needs beyond its start: the specials' effects (the events of their "SpecialAnimation" clip,
-// the lamps, crystals and meteors that kill what they touch) and the double portals with their switch.
+// the lamps, crystals and meteors that kill what they touch), the double portals with their switch and the traps.
 using System;
 using UnityEngine;
 using static Player.Build;
@@ -120,6 +120,24 @@ namespace Player
                 s.flap1 = outs[0].Find("Flap"); s.flap2 = outs[1].Find("Flap");
             });
             return portalIn;
+        }
+
+        // A trap arena's trap of one team: its pressure plate on the team's own lane, just out of its portal,
+        // turns on the lightning gate across the enemy's lane on the same side of the field.
+        static void Trap(int team)
+        {
+            float side = team == 1 ? -1 : 1;
+            GameObject gate = Go("LightningGate" + team);
+            gate.transform.position = new Vector3(side * 10, 0, -side * 5);
+            Add<BoxCollider>(gate, c => { c.center = new Vector3(0, 1, 0); c.size = new Vector3(1, 4, 6); });
+            Add<LightningGate>(gate, g => { g.line = Add<LineRenderer>(gate); g.gate1Offset = new Vector3(0, 1, -3); g.gate2Offset = new Vector3(0, 1, 3); });
+            GameObject plate = Go("GateButton" + team);
+            plate.transform.position = new Vector3(side * 10, 0, side * 5);
+            Add<BoxCollider>(plate, c => { c.isTrigger = true; c.size = new Vector3(10, 2, 4); });
+            Add<MeshRenderer>(plate, r => r.sharedMaterial = new Material((Shader)null));
+            Add<GlowCustomEffect>(plate, g => g.color = Color.red);
+            Add<GateButtonEffect>(plate);
+            Add<GateButton>(plate, b => b.linkedGate = gate.transform);
         }
     }
 }

@@ -9,6 +9,11 @@ public class GateButtonEffect : MonoBehaviour {
 	GlowCustomEffect effect;
 	Color col;
 	
+	void Start() {
+		effect = (GlowCustomEffect)GetComponent(typeof(GlowCustomEffect));
+		col = effect.color;
+	}
+	
 	void OnSetActive() {
 		effect.color = col;
 	}

@@ -96,4 +96,18 @@ public class PlayTests
         BottomUpgradeStatus ring = (BottomUpgradeStatus)UnityEngine.Object.FindObjectsOfType(typeof(BottomUpgradeStatus)).Last();
         Assert.Equal(new[] { 4 }, Enumerable.Range(0, 14).Where(i => ring.upgrades[i].gameObject.active));
     }
+
+    [Fact]
+    public void ThePressurePlateTurnsTheLightningGateOnAndItKillsWhatEnters()
+    {
+        Session session = new Session();
+        Play(session, "Arena 1 Trap", "belvonor.com/community", "wait 10");
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)0);   // its plate guards the lane the AI's robots come by
+        GlowCustomEffect plate = GameObject.Find("GateButton1").GetComponent<GlowCustomEffect>();
+        session.Continue("wait 8.5");
+        Assert.True(GameObject.Find("LightningGate1").collider.isTrigger && plate.color.Equals(Color.red));
+        session.Continue("wait 8");
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ResourceLogic)), r => Math.Abs(((ResourceLogic)r).transform.position.x + 9) < 2);
+        Assert.Equal(Color.black, plate.color);
+    }
 }
