@@ -36,6 +36,7 @@ namespace Player
         GameObject explosion, resource;
         readonly Dictionary<string, Transform> selectors = new Dictionary<string, Transform>();
         readonly Transform[] popups = new Transform[2];
+        readonly Dictionary<string, Transform> responses = new Dictionary<string, Transform>();
 
         static Type SrcType(string name) { return typeof(LevelBehaviour).Assembly.GetType(name); }
 
@@ -245,7 +246,12 @@ namespace Player
                 Add<WarriorNetwork>(g);
                 Add<WarriorOnHitLogic>(g);
                 Add<WarriorPortaled>(g);
-                Add<WarriorResponses>(g);
+                Add<WarriorResponses>(g, r =>
+                {
+                    r.icePrefab = Response("IceResponse", typeof(IceResponse)); r.oilPrefab = Response("OilResponse", typeof(OilResponse));
+                    r.energyPrefab = Response("EnergyResponse", typeof(EnergyResponse));
+                    r.firePrefab = Response("FireResponse", null); r.electricityPrefab = Response("EMPResponse", typeof(EMPResponse));
+                });
                 Add<WarriorStandOff>(g);
                 Add<BottomStatusController>(g, s => s.statusPrefab = Status());
                 WarriorSpecialBase special = (WarriorSpecialBase)g.AddComponent(SrcType(robots[type, 1]));
@@ -330,6 +336,22 @@ namespace Player
                 Add<ParticleEmitter>(Go("Particles", g));
                 Add<ResourceLogic>(g);
             }).gameObject);
+        }
+
+        // The effect a hit robot wears while iced, oiled, shielded, burning or stunned; most swap in their material.
+        Transform Response(string name, Type logic)
+        {
+            Transform response;
+            if (!responses.TryGetValue(name, out response)) responses[name] = response = Prefab(name, g =>
+            {
+                Add<ParticleEmitter>(g);
+                Component c = logic == null ? null : g.AddComponent(logic);
+                Material material = new Material((Shader)null) { name = name };
+                if (c is IceResponse) ((IceResponse)c).response = material;
+                if (c is OilResponse) ((OilResponse)c).response = material;
+                if (c is EnergyResponse) ((EnergyResponse)c).response = material;
+            });
+            return response;
         }
 
         Transform ScoreText()

@@ -110,4 +110,30 @@ public class PlayTests
         Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ResourceLogic)), r => Math.Abs(((ResourceLogic)r).transform.position.x + 9) < 2);
         Assert.Equal(Color.black, plate.color);
     }
+
+    [Fact]
+    public void EachRobotTypesEffectShowsOnTheEnemiesAndTheField()
+    {
+        Session session = new Session();
+        Play(session, "Level 12", "belvonor.com/community", "wait 2");
+        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
+        System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
+        for (int t = 0; t < 30; t++)
+        {
+            float money = Team(1).money;
+            session.Continue("wait 1");
+            foreach (WarriorOnHitLogic w in UnityEngine.Object.FindObjectsOfType(typeof(WarriorOnHitLogic)))
+            {
+                if (w.bEMPed) seen.Add("stunned");
+                if (w.bFlamed) seen.Add("burning");
+                if (w.shieldPower > 0) seen.Add("shielded");
+                if (w.tag == "Warrior_Team" && w.name == "PistolRobot(Clone)") seen.Add("converted");
+                seen.Add(w.transform.Find("polymsh1").renderer.material.name);
+            }
+            if (UnityEngine.Object.FindObjectOfType(typeof(Mine)) != null) seen.Add("mine");
+            if (Team(1).money > money + 10) seen.Add("barrel collected");
+        }
+        Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "stunned", "burning", "shielded", "converted", "IceResponse",
+            "OilResponse", "EnergyResponse", "mine", "barrel collected" });
+    }
 }
