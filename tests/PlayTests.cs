@@ -96,4 +96,44 @@ public class PlayTests
         BottomUpgradeStatus ring = (BottomUpgradeStatus)UnityEngine.Object.FindObjectsOfType(typeof(BottomUpgradeStatus)).Last();
         Assert.Equal(new[] { 4 }, Enumerable.Range(0, 14).Where(i => ring.upgrades[i].gameObject.active));
     }
+
+    [Fact]
+    public void ThePressurePlateTurnsTheLightningGateOnAndItKillsWhatEnters()
+    {
+        Session session = new Session();
+        Play(session, "Arena 1 Trap", "belvonor.com/community", "wait 10");
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)0);   // its plate guards the lane the AI's robots come by
+        GlowCustomEffect plate = GameObject.Find("GateButton1").GetComponent<GlowCustomEffect>();
+        session.Continue("wait 8.5");
+        Assert.True(GameObject.Find("LightningGate1").collider.isTrigger && plate.color.Equals(Color.red));
+        session.Continue("wait 8");
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ResourceLogic)), r => Math.Abs(((ResourceLogic)r).transform.position.x + 9) < 2);
+        Assert.Equal(Color.black, plate.color);
+    }
+
+    [Fact]
+    public void EachRobotTypesEffectShowsOnTheEnemiesAndTheField()
+    {
+        Session session = new Session();
+        Play(session, "Level 12", "belvonor.com/community", "wait 2");
+        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
+        System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
+        for (int t = 0; t < 30; t++)
+        {
+            float money = Team(1).money;
+            session.Continue("wait 1");
+            foreach (WarriorOnHitLogic w in UnityEngine.Object.FindObjectsOfType(typeof(WarriorOnHitLogic)))
+            {
+                if (w.bEMPed) seen.Add("stunned");
+                if (w.bFlamed) seen.Add("burning");
+                if (w.shieldPower > 0) seen.Add("shielded");
+                if (w.tag == "Warrior_Team" && w.name == "PistolRobot(Clone)") seen.Add("converted");
+                seen.Add(w.transform.Find("polymsh1").renderer.material.name);
+            }
+            if (UnityEngine.Object.FindObjectOfType(typeof(Mine)) != null) seen.Add("mine");
+            if (Team(1).money > money + 10) seen.Add("barrel collected");
+        }
+        Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "stunned", "burning", "shielded", "converted", "IceResponse",
+            "OilResponse", "EnergyResponse", "mine", "barrel collected" });
+    }
 }
