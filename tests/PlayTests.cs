@@ -8,11 +8,12 @@ using Xunit;
 public class PlayTests
 {
     // Starts the level chosen by its button with the given campaign progress, closes the story popup, runs the commands.
-    static string Play(Session session, string level, string progress, params string[] commands)
+    static string Play(Session session, string level, int progress, params string[] commands)
     {
-        File.WriteAllText(Path.Combine(session.Folder, "playerprefs"), "s\tlanguage\tEnglish\ns\tlevel\t" + progress + "\n");
-        string[] start = { "wait 6.5", "key Space", "wait 1", "click Singleplayer", "wait 1", "click " + level, "click Start", "wait 3", "click BackBtn" };
-        return session.Run("", start.Concat(commands).ToArray());
+        session.Run("", "wait 6.5", "key Space", "wait 1");
+        CommonGlobalData.GetInstance().SetSinglePlayerLevel(progress);
+        string[] start = { "click Singleplayer", "wait 1.5", "click " + level, "click Start", "wait 3", "click BackBtn" };
+        return session.Continue(start.Concat(commands).ToArray());
     }
 
     static PlayerInfo Team(int team) { return GameLogic.GetInstance().GetPlayer(team); }
@@ -23,7 +24,7 @@ public class PlayTests
     public void EquippingABlankPaysTagsItAndTheBaseReleasesThatRobot()
     {
         Session session = new Session();
-        string output = Play(session, "Level 1", "Cinderella", "wait 4", "click ContainerSelector(Clone)");
+        string output = Play(session, "Level 1", 1, "wait 4", "click ContainerSelector(Clone)");
         foreach (string item in new[] { "Item0", "Item1", "Item9", "Item14" }) Assert.Contains("GUITexture: " + item, Session.Last(output));
         Team(1).money = 25;
         output = session.Continue("click Item1");   // 30: refused
@@ -39,7 +40,7 @@ public class PlayTests
     public void BuyingAnUpgradePaysRaisesCostsAndLaterRobotsCarryIt()
     {
         Session session = new Session();
-        string output = Play(session, "Level 1", "Cinderella", "wait 4", "click ProducerSelector(Clone)", "hover 0", "wait 1");
+        string output = Play(session, "Level 1", 1, "wait 4", "click ProducerSelector(Clone)", "hover 0", "wait 1");
         Assert.Contains("GUIText: Speedster", Session.Last(output));
         Team(1).money = 500;
         session.Continue("click 0");
@@ -57,7 +58,7 @@ public class PlayTests
     public void TheSpecialFiresAtItsLimitKillsTheEnemiesItHitsAndTheLimitRises()
     {
         Session session = new Session();
-        Play(session, "Level 5", "Waxbill", "wait 2");
+        Play(session, "Level 5", 5, "wait 2");
         for (int i = 0; i < 3; i++) GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 1);
         SpecialLogic1 special = GameObject.Find("/Base_1/SpecialLevelCrystal").GetComponent<SpecialLogic1>();
         session.Continue("wait 8", "click SpecialButton(Clone)", "wait 6");   // below the limit
@@ -72,7 +73,7 @@ public class PlayTests
     public void ThePortalSwitchTogglesTheExitRobotsUse()
     {
         Session session = new Session();
-        Play(session, "Arena 1 Double", "belvonor.com/community", "wait 2");
+        Play(session, "Arena 1 Double", 13, "wait 2");
         // Out of a portal: past x -20, on PortalOut1's lane (z -5) or coming from PortalOut2 (z -15).
         Func<bool, bool> outOf2 = two => GameObject.FindGameObjectsWithTag("Warrior_Team")
             .Any(r => r.transform.position.x > -20 && (two ? r.transform.position.z < -9 : Math.Abs(r.transform.position.z + 5) < 0.5f));
@@ -89,7 +90,7 @@ public class PlayTests
     public void TheStatusRingShowsTheRobotsBoughtUpgrades()
     {
         Session session = new Session();
-        Play(session, "Level 1", "Cinderella", "wait 2");
+        Play(session, "Level 1", 1, "wait 2");
         Upgrades().GetUpgrade(4).bought = true;
         GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
         session.Continue("wait 4");
@@ -101,13 +102,19 @@ public class PlayTests
     public void ThePressurePlateTurnsTheLightningGateOnAndItKillsWhatEnters()
     {
         Session session = new Session();
-        Play(session, "Arena 1 Trap", "belvonor.com/community", "wait 10");
-        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)0);   // its plate guards the lane the AI's robots come by
-        GlowCustomEffect plate = GameObject.Find("GateButton1").GetComponent<GlowCustomEffect>();
-        session.Continue("wait 8.5");
-        Assert.True(GameObject.Find("LightningGate1").collider.isTrigger && plate.color.Equals(Color.red));
+        Play(session, "Arena 1 Trap", 13);
+        // An AI recycler comes down the lane the gate guards; a player's recycler steps on the plate as it gets there.
+        GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 9);
         session.Continue("wait 8");
-        Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ResourceLogic)), r => Math.Abs(((ResourceLogic)r).transform.position.x + 9) < 2);
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 9);
+        GlowCustomEffect plate = GameObject.Find("GateButton1").GetComponent<GlowCustomEffect>();
+        Func<bool> on = () => GameObject.Find("LightningGate1").collider.isTrigger && plate.color.Equals(Color.red);
+        for (int t = 0; t < 40 && !on(); t++) session.Continue("wait 0.5");
+        Assert.True(on());
+        Func<bool> killed = () => UnityEngine.Object.FindObjectsOfType(typeof(ResourceLogic)).Any(r => Math.Abs(((ResourceLogic)r).transform.position.x + 9) < 2);
+        for (int t = 0; t < 60 && !killed(); t++) session.Continue("wait 0.5");
+        Assert.True(killed());
+        session.Continue("wait 20");
         Assert.Equal(Color.black, plate.color);
     }
 
@@ -115,10 +122,11 @@ public class PlayTests
     public void EachRobotTypesEffectShowsOnTheEnemiesAndTheField()
     {
         Session session = new Session();
-        Play(session, "Level 12", "belvonor.com/community", "wait 2");
+        Play(session, "Level 12", 13, "wait 2");
         foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
         System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
-        for (int t = 0; t < 30; t++)
+        string[] all = { "stunned", "burning", "shielded", "converted", "IceResponse", "OilResponse", "EnergyResponse", "mine", "barrel collected" };
+        for (int t = 0; t < 60 && !all.All(seen.Contains); t++)
         {
             float money = Team(1).money;
             session.Continue("wait 1");
@@ -133,7 +141,6 @@ public class PlayTests
             if (UnityEngine.Object.FindObjectOfType(typeof(Mine)) != null) seen.Add("mine");
             if (Team(1).money > money + 10) seen.Add("barrel collected");
         }
-        Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "stunned", "burning", "shielded", "converted", "IceResponse",
-            "OilResponse", "EnergyResponse", "mine", "barrel collected" });
+        Assert.Subset(seen, new System.Collections.Generic.HashSet<string>(all));
     }
 }
