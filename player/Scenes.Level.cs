@@ -154,6 +154,28 @@ namespace Player
                 Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
             }
 
+            // On this team's lane: the fly's take-off (a fly stops there and carries the next team-mate through the air
+            // to WP1), then SpyJump (gives a spy the opponent and its way on) and the SpyPoint by the enemy base, where it steals.
+            GameObject fly = Go("FlyJump", root);
+            GameObject takeOff = Go("FlyJumpTrigger", fly);
+            takeOff.transform.position = at(10, 5);
+            Add<BoxCollider>(takeOff, c => { c.isTrigger = true; c.size = new Vector3(0.2f, 4, 4); });
+            FlyJumpLogic flyJump = Add<FlyJumpLogic>(takeOff, f => f.teamNumber = team);
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject flyWp = Go("WP" + i, fly);
+                flyWp.transform.position = at(3 - 8 * i, 5) + new Vector3(0, 2 - 2 * i, 0);
+                flyJump.wayToFlyWPs.Add(flyWp.transform);
+            }
+            GameObject spyJump = Go("SpyJump", root);
+            spyJump.transform.position = at(-10, 5);
+            Add<BoxCollider>(spyJump, c => { c.isTrigger = true; c.size = new Vector3(1, 4, 4); });
+            Add<SpyJumpLogic>(spyJump, s => s.opponentTeamNumber = 3 - team);
+            GameObject spyPoint = Go("SpyPoint", root);
+            spyPoint.tag = "SpyPoint";
+            spyPoint.transform.position = at(-20, 5);
+            Add<BoxCollider>(spyPoint, c => { c.isTrigger = true; c.size = new Vector3(1, 4, 4); });
+
             GameObject basis = Go("Basis", root);
             basis.transform.position = at(40, 30);
             Add<NetworkView>(basis);

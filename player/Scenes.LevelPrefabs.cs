@@ -208,12 +208,17 @@ namespace Player
                 Clip(animation, "Dead", 1f, WrapMode.ClampForever);
                 Clip(animation, "EMPResponse", 1f, WrapMode.ClampForever);
                 Clip(animation, "Converted", 1.5f);
-                Clip(animation, "SpyDown", 1.5f);
-                Clip(animation, "FlyUp", 1.5f);
+                // The spy's and the fly's clips end with their OnParentToSkelet event (the fly then turns to "FlyIdle").
+                AnimationClip spyDown = Clip(animation, "SpyDown", 1.5f), flyUp = Clip(animation, "FlyUp", 1.5f);
+                if (type == 12) spyDown.AddEvent(new AnimationEvent { time = 1.4f, functionName = "OnParentToSkelet" });
+                if (type == 11)
+                    foreach (string e in new[] { "OnParentToSkelet", "animCrossFade" }) flyUp.AddEvent(new AnimationEvent { time = 1.4f, functionName = e });
                 // Tall enough that WarriorStandOff's ray (1 up, 0.75 back) starts inside the robot itself.
                 Add<SphereCollider>(g, c => { c.center = new Vector3(0, 1, 0); c.radius = 1.5f; });
                 Transform bone = g.transform;
                 foreach (string part in ArmPath.Split('/')) bone = Go(part, bone).transform;
+                // FlyUp lifts the fly's skeleton over the robots behind it; OnParentToSkelet then moves the robot up there.
+                if (type == 11) g.transform.Find("Skeleton:Skeleton").localPosition = new Vector3(0, 2, 0);
                 Scenes.Mesh(Go("polymsh1", g));
                 if (type == 8) Add<NetworkView>(Go("MineTarget", g));
                 Add<HeadLookController>(g);

@@ -123,13 +123,18 @@ public class PlayTests
     {
         Session session = new Session();
         Play(session, "Level 12", 13, "wait 2");
-        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
+        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9, 11, 12, 5 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
         System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
-        string[] all = { "stunned", "burning", "shielded", "converted", "IceResponse", "OilResponse", "EnergyResponse", "mine", "barrel collected" };
+        string[] all = { "stunned", "burning", "shielded", "converted", "IceResponse", "OilResponse", "EnergyResponse", "mine", "barrel collected", "carried", "laser beam", "money stolen" };
         for (int t = 0; t < 60 && !all.All(seen.Contains); t++)
         {
             float money = Team(1).money;
+            bool spyDown = UnityEngine.Object.FindObjectsOfType(typeof(WarriorSpecialSpy)).Any(s => ((Component)s).animation.IsPlaying("SpyDown"));
+            if (spyDown) Team(2).money = 500;   // more than the spy takes (100)
             session.Continue("wait 1");
+            if (spyDown && Team(1).money >= money + 100) seen.Add("money stolen");
+            if (UnityEngine.Object.FindObjectsOfType(typeof(WarriorSpecialFly)).Any(f => ((WarriorSpecialFly)f).robotToTransport != null)) seen.Add("carried");
+            if (UnityEngine.Object.FindObjectsOfType(typeof(LaserLogic)).Any(l => ((LaserLogic)l).widthFactor > 0)) seen.Add("laser beam");
             foreach (WarriorOnHitLogic w in UnityEngine.Object.FindObjectsOfType(typeof(WarriorOnHitLogic)))
             {
                 if (w.bEMPed) seen.Add("stunned");
