@@ -72,7 +72,7 @@ namespace Player
                 c.HighscoresP = Prefab("Highscores", g => Add<GUIHighscores>(g));
                 c.CreateMultiplayerGameP = Prefab("CreateMultiplayerGame", g => { Add<NetworkView>(g); Add<GUICreateMultiplayerGame>(g); });
                 c.OptionsP = Prefab("Options", g => Add<GUIOptions>(g, o => o.bgPicture = Tex("OptionsBackground")));
-                c.CreditsP = Prefab("Credits", g => Add<GUICredits>(g, o => { o.pic4sdkLogo = Tex("4sdkLogo"); o.picSelraniaGamesLogo = Tex("SelraniaGamesLogo"); }));
+                c.CreditsP = Prefab("Credits", g => Add<GUICredits>(g, o => { o.pic4sdkLogo = Tex("CreditsLogo1"); o.picSelraniaGamesLogo = Tex("CreditsLogo2"); }));
                 c.QuitP = Prefab("Quit", g => Add<GUIQuit>(g));
                 c.InGameP = Prefab("InGame", g => Add<GUIInGame>(g));
                 c.GameOverP = Prefab("GameOver", g => Add<GUIGameOver>(g));

@@ -45,7 +45,7 @@ public class DesktopStartTests
     public void CreditsScrollAndBackReturnsToTheMenu()
     {
         string output = new Session().Run("", Then("click Credits", "wait 3", "click Back"));
-        Assert.Contains("Texture: 4sdkLogo\n", output);
+        Assert.Contains("Texture: CreditsLogo1\n", output);
         Assert.Contains("Button: Singleplayer", Session.Last(output));
     }
 

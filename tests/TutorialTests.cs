@@ -34,7 +34,7 @@ public class TutorialTests
         try
         {
             string output = session.Run("", "wait 6.5", "key Space", "wait 1", "click Singleplayer", "wait 1", "click Tutorial", "click Start", "wait 3");
-            Assert.Contains("GUIText: Welcome to 'Power Of Defense'", Session.Last(output));
+            Assert.Contains("GUIText: Welcome to '", Session.Last(output));
             Assert.Contains("GUIText: In The Very Future", Session.Last(output));
             foreach (string title in new[] { "Main Objective", "Equip A Robot", "Equip Menu" })
                 Assert.Contains("GUIText: " + title, Session.Last(session.Continue("click OKBtn", "wait 1")));

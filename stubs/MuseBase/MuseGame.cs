@@ -8,8 +8,8 @@ namespace MuseBase
         {
         }
 
-        // The game's own name for itself (Locale, TUTORIAL_00_TITLE).
-        public string Title { get { return "Power Of Defense"; } }
+        // The service's name for the game; the stand-in holds no catalogue, so a plain one.
+        public string Title { get { return "the game"; } }
 
         public bool FullVersionPurchased { get { return false; } }
     }
