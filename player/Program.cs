@@ -20,20 +20,22 @@ namespace Player
 
         public static int Main(string[] args)
         {
-            string start = args.Length > 0 ? args[0] : "";
+            string start = string.Join(" ", args);
             if (start == "userkey") { UserKey.Main(); return 0; }
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web|web-serial|userkey]"); return 2; }
+            if (!Start(start)) { Console.Error.WriteLine("usage: Player [video|web [NAME]|web-serial|userkey]"); return 2; }
             Run(Console.In, Console.Out);
             return 0;
         }
 
-        // Resets the engine and loads the first scene of a start: "" (desktop), "video", "web" or "web-serial".
+        // Resets the engine and loads the first scene of a start: "" (desktop), "video", "web", "web NAME" or "web-serial".
         public static bool Start(string start)
         {
             ResetScriptStatics();
             Engine.Reset();
+            string signedIn = start.StartsWith("web ") ? start.Substring(4).Trim() : null;
+            if (signedIn != null) start = "web";
             Engine.SceneBuilder = Scenes.Build;
             Engine.SceneIndex = Scenes.Index;
             string first;
@@ -43,9 +45,14 @@ namespace Player
                 case "": first = "intro"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 case "video": first = "video"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 // The Muse build's own login window shows only in a standalone player (MuseConfig.IsStandalone); in a
-                // web player the page around it signs in, and no page hosts this player.
+                // web player the page around it signs in: "web NAME", the player as that page, signs NAME in first.
                 case "web": case "web-serial": first = "web"; Application.platform = RuntimePlatform.WindowsPlayer; break;
                 default: return false;
+            }
+            if (signedIn != null)
+            {
+                Application.platform = RuntimePlatform.WindowsWebPlayer;
+                MuseBase.LoginManager.Login(signedIn, "");
             }
             Engine.LoadScene(first);
             return true;

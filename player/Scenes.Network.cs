@@ -19,6 +19,7 @@ namespace Player
             return Prefab("InGameNetworkInformer", root =>
             {
                 GameObject informer = Go("Transform", root);
+                informer.transform.localPosition = new Vector3(0.5f, 0f, 0f);   // the list (at local y 1.03 and up) slides down from the top
                 Add<MainMenuNetworkInformer>(informer, m =>
                 {
                     m.invites = invite;
@@ -26,13 +27,14 @@ namespace Player
                     m.costFont = new Font();
                     m.costFontMaterial = new Material((Shader)null);
                 });
-                Button(informer, "AbortBtn", "OnAbortBtnDown");
-                GameObject status = Button(informer, "Status", "OnStatusBtnDown");
+                Place(Button(informer, "AbortBtn", "OnAbortBtnDown"), 0.14f, 0.97f, 0.06f, 0.04f);
+                GameObject status = Place(Button(informer, "Status", "OnStatusBtnDown"), 0f, 0.97f, 0.2f, 0.04f);
                 GameObject text = Go("Text", status);
-                Text(text, "");
+                Text(text, "").anchor = TextAnchor.MiddleCenter;
                 Add<MainMenuTextfield>(text, t => t.isEditable = false);
-                Picture(Go("Background", informer), "Background");
-                Picture(Go("AdditionalBackground", informer), "AdditionalBackground");
+                Add<MainMenuText>(text, t => t.retrieveLocale = false);
+                Place(Picture(Go("Background", informer), "Background").gameObject, 0f, 1.2f, 0.2f, 0.45f);
+                Place(Picture(Go("AdditionalBackground", informer), "AdditionalBackground").gameObject, 0f, 0.97f, 0.3f, 0.06f);
                 Button(informer, "NextBtn", "OnNextBtnDown");
                 Button(informer, "PrevBtn", "OnPrevBtnDown");
             });
@@ -46,6 +48,13 @@ namespace Player
             Add<MainMenuButton>(button);
             Add<MessengerOnDown>(button, m => m.msgToSend = msg);
             return button;
+        }
+
+        static GameObject Place(GameObject go, float x, float y, float width, float height)
+        {
+            go.transform.localPosition = new Vector3(x, y, 1f);
+            go.transform.localScale = new Vector3(width, height, 1f);
+            return go;
         }
 
         static void InviteButton(GameObject panel, string name, string msg)

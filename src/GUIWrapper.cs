@@ -198,7 +198,7 @@ public class GUIWrapper : MonoBehaviour {
 		  tempStr = GUI.TextField(position, tempStr+blinker, maxLength+blinker.Length);
 		  
 		  if(blinker == ".") {
-			  tempStr = (tempStr.Length > text.Length && tempStr[text.Length] == '.') ? tempStr.Remove(text.Length, 1) : tempStr.Substring(0, tempStr.Length-1);
+			  tempStr = (tempStr.Length > text.Length && tempStr[text.Length] == '.') ? tempStr.Remove(text.Length, 1) : tempStr.Substring(0, Mathf.Max(0, tempStr.Length-1));
 		  }
 		}
 		

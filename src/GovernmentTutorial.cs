@@ -174,10 +174,9 @@ public class GovernmentTutorial : MonoBehaviour {
 	
 	void EndTutorial()
 	{
-		UserStatistics.GetInstance().MatchStopped();
-		
 		PlayerInfo pi = GameLogic.GetInstance().GetPlayer();	
 		GameLogic.GetInstance().SetTeamNumberWon( pi.teamNumber, true );
+		UserStatistics.GetInstance().MatchStopped();
 	}
 	
 	public GameObject ObjectToGameObject(Object obj)

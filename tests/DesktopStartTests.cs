@@ -41,6 +41,20 @@ public class DesktopStartTests
         Assert.Contains("Button: Einzelspieler", second);
     }
 
+    // Backspace in an emptied nickname field leaves it empty, whatever the caret's blink.
+    [Fact]
+    public void BackspaceInAnEmptiedFieldLeavesItEmpty()
+    {
+        System.Collections.Generic.List<string> commands = new System.Collections.Generic.List<string>(Then("click Options", "click Game", "click DefaultUser"));
+        for (int i = 0; i < 16; i++) commands.AddRange(new[] { "key Backspace", "wait 0.1" });
+        System.IO.StringWriter errors = new System.IO.StringWriter();
+        System.IO.TextWriter saved = System.Console.Error;
+        System.Console.SetError(errors);
+        try { Assert.Contains("TextField: (textfield)", Session.Last(new Session().Run("", commands.ToArray()))); }
+        finally { System.Console.SetError(saved); }
+        Assert.DoesNotContain("Exception", errors.ToString());
+    }
+
     [Fact]
     public void CreditsScrollAndBackReturnsToTheMenu()
     {

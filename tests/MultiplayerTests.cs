@@ -27,6 +27,18 @@ public class MultiplayerTests
         Assert.True(Network.isServer);
     }
 
+    // A host another peer registered on the master server is found; the status opens the list with its entry.
+    [Fact]
+    public void AHostFoundOnTheMasterServerShowsInTheList()
+    {
+        Session session = new Session();
+        session.Run("", Then("click Multiplayer", "click Find...", "wait 1"));
+        MasterServer.OtherHosts.Add(new HostData { gameType = CommonGlobalData.GetInstance().uniqueGameType, gameName = "Bob", ip = new[] { "192.0.2.7" }, port = 25000 });
+        string output = session.Continue("wait 4", "screen", "click Status", "wait 2");
+        Assert.Contains("GUIText: 1 found", output);
+        Assert.Contains("GUIText: Bob", Session.Last(output));   // the list slid down onto the screen
+    }
+
     // Return opens the chat input, the typed line goes out with Return and shows as "nickname: text" for 15 s.
     [Fact]
     public void ChatSendsATypedLineAndShowsItForItsTime()

@@ -58,6 +58,7 @@ public class TutorialTests
             Assert.Contains("GUIText: You're already", output);         // OnTutorialFinished reached GovernmentTutorial
             Assert.Contains("Button: You win !", output);
             Assert.Equal(1, GameLogic.GetInstance().GetPlayer().gameWon);
+            Assert.Equal(new[] { 1, 0 }, new[] { UserStatistics.GetInstance().GetStatInt("SumMatchesWon"), UserStatistics.GetInstance().GetStatInt("SumMatchesLost") });
         }
         finally { Console.SetError(saved); }
         Assert.DoesNotContain("Error", errors.ToString());

@@ -53,20 +53,26 @@ public class WebStartTests
         Assert.Null(MuseBase.MuseGames.User);
     }
 
-    // Jobs 4 and 5: a signed-in user's scores and stats go to the stand-in (type "Demo"); the next start's launcher
-    // shows them on the leaderboard, no news, and buying leaves the game unpaid.
+    // Jobs 4 and 5: a signed-in user's scores, stats and achievements go to the stand-in (type "Demo"); the next
+    // start's launcher, signed in by its page, shows them: the leaderboard, the user's progress; no news, and buying
+    // leaves the game unpaid.
     [Fact]
     public void ScoresGoToMuseAndTheLauncherShowsThem()
     {
         Session session = new Session();
         session.Run("web", SignIn[0], SignIn[1], SignIn[2], SignIn[3], SignIn[4], "wait 1", "click Play", "wait 8");
         UserStatistics.GetInstance().AddStatInt("SumScores", 1200);
+        UserStatistics.GetInstance().MatchStarted(0f);
+        GameLogic.GetInstance().GetPlayer().money = 1001f;   // a match with more than 1000 credits
+        session.Continue("wait 2");
         string data = File.ReadAllText(Path.Combine(session.Folder, "muse", "data.txt"));
         Assert.Contains("score\t1\t0\tDemo\t1200", data);
         Assert.Contains("data\t1\tSumScores\t1200", data);
-        string output = session.Run("web", "wait 1", "click BuyNow", "click Play Demo");
+        string output = session.Run("web alice", "wait 1", "click BuyNow");
         Assert.Contains("GUIText: alice", output);
         Assert.Contains("GUIText: 1200", output);
+        Assert.Contains("GUIText: +++achi_accomplished+++\nHold more than 1000 credits (1/1)", output);
+        Assert.Contains("GUIText: Win the first arena (0/1)", output);
         Assert.Contains("GUIText: +++achi_unlock_pro+++", Session.Last(output));
         Assert.False(MuseBase.MuseGames.Game.FullVersionPurchased);
     }

@@ -1,6 +1,6 @@
-// Stand-in for the game's highscore web service (http://highscores.example/content/pod_highscores.php, posted to by
-// GUIHighscores and Highscores): a plain HTTP server on 127.0.0.1 that keeps the scores in a text file, one
-// "id|score|nickname|yyyy-MM-dd HH:mm:ss" a line. It takes POST forms with field "type":
+// Stand-in for the game's highscore web service (http://highscores.example/content/pod_highscores.php) as GUIHighscores
+// posts to it (with its salt; Highscores hashes with another secret and is refused): a plain HTTP server on 127.0.0.1
+// that keeps the scores in a text file, one "id|score|nickname|yyyy-MM-dd HH:mm:ss" a line. It takes POST forms with field "type":
 //   Get                          -> "score|nickname|datetime|..." for the ten best, best first
 //   Best    id                   -> "score|nickname|datetime|rank" of that entry ("" if unknown)
 //   GetRank score                -> the rank that score has ("1" + the number of better entries)

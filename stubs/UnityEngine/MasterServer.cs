@@ -28,6 +28,8 @@ namespace UnityEngine
     {
         static HostData registered;
         static readonly List<HostData> received = new List<HostData>();
+        // Hosts that other peers registered (no other peer runs here: a test registers them).
+        public static readonly List<HostData> OtherHosts = new List<HostData>();
 
         public static string ipAddress;
         public static int port;
@@ -37,6 +39,7 @@ namespace UnityEngine
         {
             registered = null;
             received.Clear();
+            OtherHosts.Clear();
             ipAddress = "";
             port = 0;
             dedicatedServer = false;
@@ -71,6 +74,7 @@ namespace UnityEngine
         {
             received.Clear();
             if (registered != null && registered.gameType == gameTypeName) received.Add(registered.Copy());
+            foreach (HostData other in OtherHosts) if (other.gameType == gameTypeName) received.Add(other.Copy());
         }
 
         public static HostData[] PollHostList() { return received.ToArray(); }
