@@ -154,23 +154,30 @@ namespace Player
                 Add<PortalTrigger>(trigger, p => p.portalFrom = portalIn.transform);
             }
 
-            // On this team's lane: the fly's take-off (a fly stops there and carries the next team-mate through the air
-            // to WP1), then SpyJump (gives a spy the opponent and its way on) and the SpyPoint by the enemy base, where it steals.
-            GameObject fly = Go("FlyJump", root);
-            GameObject takeOff = Go("FlyJumpTrigger", fly);
-            takeOff.transform.position = at(10, 5);
-            Add<BoxCollider>(takeOff, c => { c.isTrigger = true; c.size = new Vector3(0.2f, 4, 4); });
-            FlyJumpLogic flyJump = Add<FlyJumpLogic>(takeOff, f => f.teamNumber = team);
-            for (int i = 0; i < 2; i++)
+            // On each route out of a portal (a double base's exit 2 at at(20, 15) walks straight to PortalEnd at at(-30, 5)):
+            // the fly's take-off (a fly stops there and carries the next team-mate through the air to WP1), then SpyJump
+            // (gives a spy the opponent and its way on); the SpyPoint by the enemy base, where it steals, is on both.
+            for (int exit = 1; exit <= (doubled ? 2 : 1); exit++)
             {
-                GameObject flyWp = Go("WP" + i, fly);
-                flyWp.transform.position = at(3 - 8 * i, 5) + new Vector3(0, 2 - 2 * i, 0);
-                flyJump.wayToFlyWPs.Add(flyWp.transform);
+                float zOut = exit == 1 ? 5 : 15;
+                Func<float, float, Vector3> route = (x, y) => at(x, 5 + (zOut - 5) * (x + 30) / 50) + new Vector3(0, y, 0);
+                string suffix = exit == 1 ? "" : "2";
+                GameObject fly = Go("FlyJump" + suffix, root);
+                GameObject takeOff = Go("FlyJumpTrigger", fly);
+                takeOff.transform.position = route(10, 0);
+                Add<BoxCollider>(takeOff, c => { c.isTrigger = true; c.size = new Vector3(0.2f, 4, 4); });
+                FlyJumpLogic flyJump = Add<FlyJumpLogic>(takeOff, f => f.teamNumber = team);
+                for (int i = 0; i < 2; i++)
+                {
+                    GameObject flyWp = Go("WP" + i, fly);
+                    flyWp.transform.position = route(3 - 8 * i, 2 - 2 * i);
+                    flyJump.wayToFlyWPs.Add(flyWp.transform);
+                }
+                GameObject spyJump = Go("SpyJump" + suffix, root);
+                spyJump.transform.position = route(-10, 0);
+                Add<BoxCollider>(spyJump, c => { c.isTrigger = true; c.size = new Vector3(1, 4, 4); });
+                Add<SpyJumpLogic>(spyJump, s => s.opponentTeamNumber = 3 - team);
             }
-            GameObject spyJump = Go("SpyJump", root);
-            spyJump.transform.position = at(-10, 5);
-            Add<BoxCollider>(spyJump, c => { c.isTrigger = true; c.size = new Vector3(1, 4, 4); });
-            Add<SpyJumpLogic>(spyJump, s => s.opponentTeamNumber = 3 - team);
             GameObject spyPoint = Go("SpyPoint", root);
             spyPoint.tag = "SpyPoint";
             spyPoint.transform.position = at(-20, 5);

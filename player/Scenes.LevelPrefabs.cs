@@ -158,6 +158,7 @@ namespace Player
                     m.costColor = Color.white;
                     m.costColorOver = Color.yellow;
                     m.maxCharsPerLine = 40;
+                    m.offset3 = new Vector3(32, 0, 0);   // toward the field: the whole menu on screen from the blank's coming in
                 });
             }));
         }

@@ -21,13 +21,15 @@ public class PlayTests
     static UpgradeLogic Upgrades() { return GameObject.Find("/Base_1").GetComponent<UpgradeLogic>(); }
 
     [Fact]
-    public void EquippingABlankPaysTagsItAndTheBaseReleasesThatRobot()
+    public void EquippingTheFrontBlankPaysTagsItAndTheBaseReleasesThatRobot()
     {
         Session session = new Session();
-        string output = Play(session, "Level 1", 1, "wait 4", "click ContainerSelector(Clone)");
+        string output = Play(session, "Level 1", 1, "wait 1", "click ContainerSelector(Clone)");   // the first blank, still coming in
         foreach (string item in new[] { "Item0", "Item1", "Item9", "Item14" }) Assert.Contains("GUITexture: " + item, Session.Last(output));
+        output = session.Continue("click ContainerSelector(Clone)", "wait 9");   // its menu closes; a second blank comes in behind it
+        Assert.Contains("GUITexture: ContainerSelector(Clone) #2", Session.Last(output));   // the front one, on the right
         Team(1).money = 25;
-        output = session.Continue("click Item1");   // 30: refused
+        output = session.Continue("click ContainerSelector(Clone) #2", "click Item1");   // 30: refused
         Assert.Contains("GUITexture: Item1", Session.Last(output));
         Assert.Equal(25f, Team(1).money);
         output = session.Continue("click Item0", "wait 5");   // 20
@@ -70,7 +72,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void ThePortalSwitchTogglesTheExitRobotsUse()
+    public void ThePortalSwitchTogglesTheExitRobotsUseAndExit2sSpyStealsAndFlyCarries()
     {
         Session session = new Session();
         Play(session, "Arena 1 Double", 13, "wait 2");
@@ -81,9 +83,18 @@ public class PlayTests
         session.Continue("wait 8");
         Assert.True(outOf2(false) && !outOf2(true));
         session.Continue("click SwitcherButton");
-        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
-        session.Continue("wait 8");
-        Assert.True(outOf2(true));
+        foreach (int type in new[] { 12, 11, 1 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
+        bool two = false, carried = false, stolen = false;
+        for (int t = 0; t < 60 && !(two && carried && stolen); t++)
+        {
+            Team(2).money = 500;   // more than the spy takes (100)
+            float money = Team(1).money;
+            session.Continue("wait 0.5");
+            two |= outOf2(true);
+            stolen |= Team(1).money >= money + 100;
+            carried |= UnityEngine.Object.FindObjectsOfType(typeof(WarriorSpecialFly)).Any(f => ((WarriorSpecialFly)f).robotToTransport != null && ((Component)f).transform.position.z < -9);
+        }
+        Assert.True(two && carried && stolen);
     }
 
     [Fact]

@@ -379,6 +379,7 @@ namespace UnityEngine.StandIn
         }
 
         // Moves the mouse to the element's centre (leaving the one hovered); its object, or null if none shows so.
+        // "TEXT #N" (or "TEXT N") is the N-th of the elements the screen shows as TEXT, counted left to right.
         static GameObject PointAt(string textOrName)
         {
             GUIElement hit = null;
@@ -388,12 +389,23 @@ namespace UnityEngine.StandIn
                 bool match = (gt != null && gt.text == textOrName) || el.gameObject.name == textOrName;
                 if (match && (hit == null || el.transform.position.z >= hit.transform.position.z)) hit = el;
             }
+            int space = textOrName.LastIndexOf(' '), n;
+            if (hit == null && space > 0 && int.TryParse(textOrName.Substring(space + 1).TrimStart('#'), out n) && n >= 1)
+                hit = LeftToRight(textOrName.Substring(0, space)).ElementAtOrDefault(n - 1);
             if (hit == null) return null;
             if (hovered != null && Engine.IsActive(hovered)) hovered.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
             hovered = null;
             Rect r = hit.GetScreenRect();
             mouse = new Vector2(r.x + r.width / 2f, Screen.height - (r.y + r.height / 2f));
             return hit.gameObject;
+        }
+
+        static string Label(GUIElement el) { GUIText gt = el as GUIText; return gt != null ? gt.text : el.gameObject.name; }
+
+        // The elements shown as label, left to right on the screen.
+        static List<GUIElement> LeftToRight(string label)
+        {
+            return Elements().Where(el => Label(el) == label).OrderBy(el => { Rect r = el.GetScreenRect(); return r.x + r.width / 2f; }).ToList();
         }
 
         static IEnumerable<GUIElement> Elements()
@@ -415,7 +427,8 @@ namespace UnityEngine.StandIn
         }
 
         // One line per control drawn in the last Repaint pass, then one per GUIText with text and GUITexture with a
-        // texture on an active object and at least partly on screen ("(hidden)" when faded to alpha 0).
+        // texture on an active object and at least partly on screen ("(hidden)" when faded to alpha 0; " #N" after
+        // the N-th, left to right, of two or more shown alike).
         // A button drawn without text and labelled by the labels drawn over it shows as "Button: LABEL";
         // repeats of the same control at the same place (outlined labels) show once; empty labels and boxes not at all.
         public static IEnumerable<string> ScreenLines()
@@ -449,7 +462,9 @@ namespace UnityEngine.StandIn
             {
                 GUIText gt = el as GUIText;
                 float alpha = gt != null ? gt.material.color.a : ((GUITexture)el).color.a;
-                lines.Add((gt != null ? "GUIText: " + gt.text : "GUITexture: " + el.gameObject.name) + (alpha <= 0f ? " (hidden)" : ""));
+                List<GUIElement> alike = LeftToRight(Label(el));
+                lines.Add((gt != null ? "GUIText: " : "GUITexture: ") + Label(el) + (alike.Count > 1 ? " #" + (alike.IndexOf(el) + 1) : "")
+                    + (alpha <= 0f ? " (hidden)" : ""));
             }
             return lines;
         }
