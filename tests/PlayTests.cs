@@ -87,11 +87,13 @@ public class PlayTests
         bool two = false, carried = false, stolen = false;
         for (int t = 0; t < 60 && !(two && carried && stolen); t++)
         {
-            Team(2).money = 500;   // more than the spy takes (100)
+            foreach (GameObject own in GameObject.FindGameObjectsWithTag("Warrior_Team")) own.GetComponent<WarriorOnHitLogic>().health = 100f;   // the route, not the fight, is tested
             float money = Team(1).money;
+            bool spyDown = UnityEngine.Object.FindObjectsOfType(typeof(WarriorSpecialSpy)).Any(s => ((Component)s).animation.IsPlaying("SpyDown"));
+            if (spyDown) Team(2).money = 500;   // more than the spy takes (100)
             session.Continue("wait 0.5");
             two |= outOf2(true);
-            stolen |= Team(1).money >= money + 100;
+            stolen |= spyDown && Team(1).money >= money + 100;
             carried |= UnityEngine.Object.FindObjectsOfType(typeof(WarriorSpecialFly)).Any(f => ((WarriorSpecialFly)f).robotToTransport != null && ((Component)f).transform.position.z < -9);
         }
         Assert.True(two && carried && stolen);
