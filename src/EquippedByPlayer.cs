@@ -60,7 +60,7 @@ public class EquippedByPlayer : MonoBehaviour
 		
 		iRobotID = -1;
 		if (instPrefabShowEquipment != null)
-        	Destroy(instPrefabShowEquipment);
+        	Destroy(ObjectToGameObject(instPrefabShowEquipment));
 	}
 	
 	private void OnCheckMoveToBase()
@@ -110,7 +110,7 @@ public class EquippedByPlayer : MonoBehaviour
 		}
 		else
 		{
-			Destroy(instPrefabContextMenu);
+			Destroy(ObjectToGameObject(instPrefabContextMenu));
 		}
 	}
 	
@@ -123,7 +123,7 @@ public class EquippedByPlayer : MonoBehaviour
 	{
 		if(instPrefabContextMenu != null)
 		{
-			Destroy(instPrefabContextMenu);
+			Destroy(ObjectToGameObject(instPrefabContextMenu));
 		}
 	}
 

@@ -373,7 +373,7 @@ public class EquipMenu : MonoBehaviour
 		{
 			currentRobot.SendMessage("OnSetMenuState", iRobotID);
 		}
-		Destroy(transform.parent);
+		Destroy(transform.parent.gameObject);
 	}
 	
 	void Update()
@@ -387,7 +387,7 @@ public class EquipMenu : MonoBehaviour
 		OnUpgradeLogicChanged();
 		if (Input.GetMouseButtonDown(1))
 		{
-			Destroy(transform.parent);
+			Destroy(transform.parent.gameObject);
 		}
 	}
 	
@@ -418,7 +418,7 @@ public class EquipMenu : MonoBehaviour
 	void OutProceed()
 	{
 		if (currentPopupObj != null)
-			Destroy(currentPopupObj);
+			Destroy(ObjectToGameObject(currentPopupObj));
 	}
 	
 	void OnItem00BtnDown() 
@@ -508,7 +508,7 @@ public class EquipMenu : MonoBehaviour
 				GameLogic.GetInstance().SetFlyingRobotEquipped(teamNumber, false);
 			}
 		}
-		Destroy(transform.parent);
+		Destroy(transform.parent.gameObject);
 	}
 	
 	void OnItem00BtnOver() 

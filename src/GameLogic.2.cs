@@ -652,7 +652,7 @@ public class GameLogic : MonoBehaviour
 	{
 		if ( instLoadingScreen != null )
 		{
-			Destroy(instLoadingScreen);
+			Destroy(((Transform) instLoadingScreen).gameObject);
 		}
 	}
 	

@@ -131,7 +131,7 @@ public class GameOver : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		Application.LoadLevel( "empty" );
-		Destroy(transform.root, 0.5f);
+		Destroy(transform.root.gameObject, 0.5f);
 		GameLogic.GetInstance().ClearPlayers();
 
 		if( instMainMenu == null )

@@ -342,7 +342,7 @@ public class Government : MonoBehaviour
 	{	
 		foreach (UnityEngine.Object o in openInstances)
 		{
-			Destroy(o);
+			Destroy(ObjectToGameObject(o));
 		}
 	}
 	

@@ -85,7 +85,7 @@ public class GovernmentInfo : MonoBehaviour
 
 		ready = true;
 		
-		Destroy( transform.parent, 2.5f );
+		Destroy( transform.parent.gameObject, 2.5f );
 	}
 	
 }

@@ -239,7 +239,7 @@ public class Highscores : MonoBehaviour
 	
 	private void OnExitBtnDown()
 	{
-		Destroy( transform.root );
+		Destroy( transform.root.gameObject );
 		SendMessage( "OnSetFade", false );
 		transform.parent.gameObject.BroadcastMessage("OnBlockGUI", true);
 	}

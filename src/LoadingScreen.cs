@@ -20,7 +20,7 @@ public class LoadingScreen : MonoBehaviour
 		transform.root.BroadcastMessage("OnSetFade", false);
 		
 		// destroy loading screen after a set time
-		Destroy(transform.root, time);
+		Destroy(transform.root.gameObject, time);
 	}
 
 	void OnGameStarted()

@@ -49,7 +49,7 @@ public class MainMenuCredits : MonoBehaviour
 	
 	void InvokeDestroyPrefab()
 	{
-		Destroy(transform.root);
+		Destroy(transform.root.gameObject);
 	}
 	
 	void Proceed(int index)

@@ -51,7 +51,7 @@ public class MainMenuMultiplayer : MonoBehaviour {
 	void OnBackBtnDown() {
 		SendMessage ("OnSetFade", false);
 		transform.parent.gameObject.BroadcastMessage ("OnBlockGUI", true);
-		Destroy (transform.root, 0.2f);
+		Destroy (transform.root.gameObject, 0.2f);
 	}
 	void OnFindMultiplayerGameBtnDown()
 	{
@@ -65,7 +65,7 @@ public class MainMenuMultiplayer : MonoBehaviour {
 		NetworkGame.GetInstance().AddFindMultiplayerGame(data);
 
 		SendMessage("OnSetFade",false);	//hide login screen		
-		Destroy (transform.root, 0.2f);
+		Destroy (transform.root.gameObject, 0.2f);
 	}
 	
 }

@@ -520,7 +520,7 @@ public class MainMenuNetworkInformer : MonoBehaviour
 	
 	private void DestroyAfterTime()
 	{
-		Destroy(transform.root, 0.2f);
+		Destroy(transform.root.gameObject, 0.2f);
 		base.SendMessage("OnSetFade", false);	
 	}
 	

@@ -228,7 +228,7 @@ public class MainMenuOptions : MonoBehaviour {
 
 	void	InvokeDestroyPrefab()
 	{
-		Object.Destroy(transform.root);
+		Object.Destroy(transform.root.gameObject);
 	}
 	
 	

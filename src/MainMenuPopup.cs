@@ -86,7 +86,7 @@ public class MainMenuPopup : MonoBehaviour {
 			}
 		}
 		
-		Object.Destroy(transform.root);
+		Object.Destroy(transform.root.gameObject);
 	}
 	
 }

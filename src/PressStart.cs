@@ -131,7 +131,7 @@ public class PressStart : MonoBehaviour
     private void ExitPressStart()
     {
         GameObject anno = GameObject.Find("/MainMenu(Clone)");
-        Destroy(transform.root);
+        Destroy(transform.root.gameObject);
         if (anno == null)
         {
             Instantiate(this.mainMenu, Vector3.zero, Quaternion.identity);

@@ -84,7 +84,7 @@ public class ShowEquipment : MonoBehaviour
         }
         else
         {
-            Destroy(transform.parent);
+            Destroy(transform.parent.gameObject);
         }
     }
 
@@ -96,7 +96,7 @@ public class ShowEquipment : MonoBehaviour
             PlayerInfo info = GameLogic.GetInstance().GetPlayer((Network.player));
             GameLogic.GetInstance().AddMoney(info.teamNumber, remainingMoney);
             OnShowRobotEquipment(-1);
-            Destroy(transform.root);
+            Destroy(transform.root.gameObject);
         }
     }
 

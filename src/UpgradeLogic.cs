@@ -285,7 +285,7 @@ public class UpgradeLogic : MonoBehaviour
 		}
 		else
 		{
-			Object.Destroy(instPrefabUpgradeMenu);
+			Object.Destroy(ObjectToGameObject(instPrefabUpgradeMenu));
 		}
 	}
 		
@@ -293,7 +293,7 @@ public class UpgradeLogic : MonoBehaviour
 	{
 		if(instPrefabUpgradeMenu != null)
 		{
-			Object.Destroy(instPrefabUpgradeMenu);
+			Object.Destroy(ObjectToGameObject(instPrefabUpgradeMenu));
 		}
 	}
 

@@ -255,7 +255,7 @@ public class UpgradeMenu : MonoBehaviour
     {
         if (currentPopupObj != null)
         {
-            Destroy(currentPopupObj);
+            Destroy(ObjectToGameObject(currentPopupObj));
         }
     }
     #endregion
@@ -276,7 +276,7 @@ public class UpgradeMenu : MonoBehaviour
 #endif
         if (Input.GetMouseButtonDown(1))
         {
-            Destroy(transform.root);
+            Destroy(transform.root.gameObject);
         }
 
         if (upgradeLogic == null)
@@ -470,7 +470,7 @@ public class UpgradeMenu : MonoBehaviour
 	
 	private void OnItem14BtnDown()
     {
-        Destroy(transform.root);
+        Destroy(transform.root.gameObject);
     }
     #endregion
     #region Utils

@@ -119,7 +119,7 @@ public class VillainInfo : MonoBehaviour
         audio.pitch = 0.5f;
         SoundController.GetInstance().PlaySound("GovernmentPopup");
         ready = true;
-        Destroy(transform.parent, 2.5f);
+        Destroy(transform.parent.gameObject, 2.5f);
     }
 
 

@@ -477,7 +477,7 @@ public class __MainMenuMultiplayer : MonoBehaviour {
     
     void OnConnectedToServer() {
         // On a successful connection, the whole screen is removed.
-        Destroy (transform.root);
+        Destroy (transform.root.gameObject);
     }
     
     
@@ -657,13 +657,13 @@ public class __MainMenuMultiplayer : MonoBehaviour {
     //
     void InvokeDestroyPrefab() {
         // Runs 0.2 seconds after OnBackBtnDown and removes the whole screen.
-        Destroy (transform.root);
+        Destroy (transform.root.gameObject);
     }
 
     void InvokeHostGame() {
         // Opens the host-game screen and removes this one.
         Instantiate (prefabHostGame, Vector3.zero, Quaternion.identity);
-        Destroy (transform.root);
+        Destroy (transform.root.gameObject);
     }
 
     

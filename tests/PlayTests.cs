@@ -28,12 +28,14 @@ public class PlayTests
         foreach (string item in new[] { "Item0", "Item1", "Item9", "Item14" }) Assert.Contains("GUITexture: " + item, Session.Last(output));
         output = session.Continue("click ContainerSelector(Clone)", "wait 9");   // its menu closes; a second blank comes in behind it
         Assert.Contains("GUITexture: ContainerSelector(Clone) #2", Session.Last(output));   // the front one, on the right
+        Assert.DoesNotContain("GUITexture: Item0", Session.Last(output));
         Team(1).money = 25;
         output = session.Continue("click ContainerSelector(Clone) #2", "click Item1");   // 30: refused
         Assert.Contains("GUITexture: Item1", Session.Last(output));
         Assert.Equal(25f, Team(1).money);
         output = session.Continue("click Item0", "wait 5");   // 20
         Assert.Contains("GUITexture: Icon\nGUIText: 20", output);
+        Assert.DoesNotContain("GUITexture: Item0", Session.Last(output));   // the menu closed
         Assert.InRange(Team(1).money, 5, 9);
         Assert.Single(GameObject.FindGameObjectsWithTag("Warrior_Team"), r => r.name == "PistolRobot(Clone)");
     }
@@ -44,8 +46,11 @@ public class PlayTests
         Session session = new Session();
         string output = Play(session, "Level 1", 1, "wait 4", "click ProducerSelector(Clone)", "hover 0", "wait 1");
         Assert.Contains("GUIText: Speedster", Session.Last(output));
+        Assert.DoesNotContain("GUITexture: 3\n", Session.Last(session.Continue("click ProducerSelector(Clone)")));   // a second click closes the menu
         Team(1).money = 500;
-        session.Continue("click 0");
+        output = session.Continue("click ProducerSelector(Clone)", "hover 0", "wait 1", "click 0", "hover BaseSelector(Clone)", "wait 1");
+        Assert.DoesNotContain("GUIText: Speedster", Session.Last(output));   // the popup left with the mouse
+        Assert.DoesNotContain("GUITexture: 3\n", Session.Last(output));   // buying closed the menu
         Assert.True(Upgrades().GetUpgrade(0).bought);
         Assert.InRange(Team(1).money, 350, 352);
         Assert.Equal(25, Upgrades().GetUnitCost(0));

@@ -420,6 +420,7 @@ namespace UnityEngine.StandIn
         internal static void Destroy(Object obj, float t)
         {
             if (obj == null) return;
+            if (obj is Transform) { RefuseTransform(obj); return; }
             if (t > 0f) timedDoom.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
             else if (!doomed.Contains(obj)) doomed.Add(obj);
         }
@@ -427,7 +428,7 @@ namespace UnityEngine.StandIn
         internal static void DestroyNow(Object obj)
         {
             if (obj == null) return;
-            if (obj is Transform tr) obj = tr.gameObject;
+            if (obj is Transform) { RefuseTransform(obj); return; }
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
@@ -439,6 +440,12 @@ namespace UnityEngine.StandIn
             }
             if (obj is Component comp) { DestroyComponent(comp); comp.gameObject.components.Remove(comp); return; }
             obj.destroyed = true;
+        }
+
+        // As the engine: a Transform is never destroyed on its own; the caller must give its game object.
+        static void RefuseTransform(Object obj)
+        {
+            Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. Destroying the transform component is not allowed.");
         }
 
         static void DestroyComponent(Component c)
