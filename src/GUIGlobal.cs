@@ -22,10 +22,6 @@ public class GUIGlobal : MonoBehaviour
 				}
 			}
 		}
-		Component[] components = root.gameObject.GetComponentsInChildren(typeof(Transform), true);
-		foreach (Transform c in components)
-		{
-			c.Translate(0, 0, z);			
-		}				
+		root.Translate(0, 0, z);
 	}
 }

@@ -66,7 +66,7 @@ public class ChooseQuality : MonoBehaviour
 
 public class ChooseResolution : MonoBehaviour
 {
-	private bool fullscreen;
+	private bool fullscreen = Screen.fullScreen;
 	Resolution[] allResolutions = Screen.resolutions;
 	int currentIndex = -1;
 	string resStr = "";

@@ -125,6 +125,8 @@ public class Highscores : MonoBehaviour
 			if ( www.error != null )
 			{
 				error.guiText.text = www.error;
+			}else{
+				StartCoroutine ( getScores () );
 			}
 			
 			addScoreBtn.gameObject.SetActiveRecursively( false );
@@ -233,7 +235,6 @@ public class Highscores : MonoBehaviour
 		}else
 		{
 			StartCoroutine ( postScores () );
-			StartCoroutine ( getScores () );
 		}
 	}
 	

@@ -120,7 +120,7 @@ public class Locale : MonoBehaviour
 
     void InitLanguages(Language language)
     {
-        if (language != Language.German && language != Language.French && language != Language.Spain)
+        if (language != Language.German)
         {
             lang["MULTI_DESC"] = "You can also play Singleplayer while searching for multiplayer games.";
             lang["MULTI_AUTOCONNECT"] = "Connect Automatically";

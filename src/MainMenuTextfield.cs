@@ -34,15 +34,17 @@ public class MainMenuTextfield : MonoBehaviour {
 		textfields = (MainMenuTextfield[])GameObject.FindObjectsOfType(typeof(MainMenuTextfield));
 		
 		float		shortestDistance = 1000.0f;
+		nextTextfield = gameObject;
 		foreach(MainMenuTextfield curTextfield in textfields)
 		{
-			if (curTextfield.transform.root != transform.root)
+			if (curTextfield.transform.root != transform.root || curTextfield == this)
 			{
 				continue;
 			}
 			
 			if (Vector3.Distance(curTextfield.transform.position, transform.position)<shortestDistance)
 			{
+				shortestDistance = Vector3.Distance(curTextfield.transform.position, transform.position);
 				nextTextfield = curTextfield.gameObject;
 			}
 		}

@@ -14,7 +14,7 @@ public class MessengerUI : MonoBehaviour {
 
 	void	OnMouseDown()
 	{
-		if (blocked)
+		if (blocked || !sendOnDown)
 			return;
 			
 		transform.root.BroadcastMessage(msgToSend+"Down", SendMessageOptions.DontRequireReceiver);
@@ -26,7 +26,7 @@ public class MessengerUI : MonoBehaviour {
 
 	void	OnMouseOver()
 	{
-		if (blocked)
+		if (blocked || !sendOnOver)
 			return;
 
 		transform.root.BroadcastMessage(msgToSend+"Over", SendMessageOptions.DontRequireReceiver);
@@ -38,7 +38,7 @@ public class MessengerUI : MonoBehaviour {
 
 	void	OnMouseExit()
 	{
-		if (blocked)
+		if (blocked || !sendOnOut)
 			return;
 
 		transform.root.BroadcastMessage(msgToSend+"Out", SendMessageOptions.DontRequireReceiver);

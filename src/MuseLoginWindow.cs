@@ -11,7 +11,7 @@ public class MuseLoginWindow : MonoBehaviour
     public bool serialRegistrationEnabled = false;
     public bool standaloneDemoEnabled = false;
     public GUISkin assignSkin;
-    Rect userDataRect;
+    Rect userDataRect = new Rect(0, 0, 400, 50);
     MuseWindow loginWindow;
     static bool initialAwake = true;
 
@@ -360,8 +360,9 @@ public class MuseLoginWindow : MonoBehaviour
 
         GUILayout.Space(20);
 
-        GUILayout.Label("Enter the e-mail address you used to purchase " + MuseGames.Game.Title +
-                        ".  Your serial code will be re-sent to that address.", "WelcomeText");
+        if (MuseGames.Game != null)
+            GUILayout.Label("Enter the e-mail address you used to purchase " + MuseGames.Game.Title +
+                            ".  Your serial code will be re-sent to that address.", "WelcomeText");
 
         GUILayout.Space(20);
         GUILayout.Label("E-Mail", "LoginHeaders");

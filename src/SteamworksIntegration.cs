@@ -85,7 +85,6 @@ public class SteamworksIntegration : MonoBehaviour
 	void OnLevelWasLoaded(int levelIndex) {
 		if(Application.loadedLevelName == "loader") {
 			InitSteamworks();
-			inited = true;
 		}
 	}
 	
@@ -112,6 +111,7 @@ public class SteamworksIntegration : MonoBehaviour
 			Application.Quit();
 			return;
 		}
+		inited = true;
 		
 		if(demoMode == true) {
 			return;

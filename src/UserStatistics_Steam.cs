@@ -87,7 +87,6 @@ public class UserStatistics_Steam : UserStatistics {
 		
 		if(connectWithSteam == true) {
 			InitSteamworks();
-			steam_inited = true;
 			
 			CancelInvoke("CheckSteamLoaded");
 		}
@@ -115,6 +114,7 @@ public class UserStatistics_Steam : UserStatistics {
 			Application.Quit();
 			return;
 		}
+		steam_inited = true;
 		
 		if(CommonGlobalData.GetInstance().IsGameDemoVersion() == true) {
 			return;

@@ -21,6 +21,17 @@ public class DesktopStartTests
         Assert.Contains("Label: 1.1", menu);
     }
 
+    // A saved French language preference (the installer's choice) has no table of its own: the menu shows the English one.
+    [Fact]
+    public void AFrenchLanguagePreferenceShowsTheEnglishMenu()
+    {
+        Session session = new Session();
+        System.IO.File.WriteAllText(System.IO.Path.Combine(session.Folder, "playerprefs"), "s\tlanguage\tFrench\n");
+        string menu = Session.Last(session.Run("", ToMenu));
+        Assert.Contains("Button: Singleplayer", menu);
+        Assert.Contains("Button: Exit", menu);
+    }
+
     // Every option is saved through CommonGlobalData and shown again after a restart; a nickname longer than the
     // field takes is cut at 25 characters.
     [Fact]

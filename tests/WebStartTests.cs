@@ -6,13 +6,19 @@ public class WebStartTests
     static readonly string[] SignIn = { "click Username", "type alice", "click Password", "type pw", "click Login" };
 
     // Job 1: the login window comes first; signing in under a name leads through Play and the logo to the main
-    // menu, and the nickname is the Muse user's. Guest play is the job 2 test's way in.
+    // menu, and the nickname is the Muse user's; the corner widget (showLoginButton) welcomes the user and logs out.
+    // Guest play is the job 2 test's way in.
     [Fact]
     public void SigningInLeadsToTheMainMenuUnderTheMuseName()
     {
-        string output = new Session().Run("web", SignIn);
+        Session session = new Session();
+        string output = session.Run("web", SignIn);
         Assert.Contains("Button: Login (disabled)", output);
         Assert.Contains("Button: Play Demo", output);
+        MuseLoginWindow.Instance.showLoginButton = true;
+        output = session.Continue("wait 1", "click MuseLogoutWidget");
+        Assert.Contains("Label: Welcome, alice\n", output);
+        Assert.Contains("Button: Login", Session.Last(output));
         string menu = Session.Last(new Session().Run("web", new[] { "click Play Demo", "wait 1", "click Play", "wait 8" }));
         Assert.Contains("Button: Singleplayer", menu);
         output = new Session().Run("web", SignIn[0], SignIn[1], SignIn[2], SignIn[3], SignIn[4], "wait 1", "click Play", "wait 8");
