@@ -350,11 +350,6 @@ public class EquipMenu : MonoBehaviour
 			{
 				return;
 			}
-			GameLogic.GetInstance().SetFlyingRobotEquipped(teamNumber, true);
-		}
-		if (equipState == 11 && iRobotID != 11)
-		{
-			GameLogic.GetInstance().SetFlyingRobotEquipped(teamNumber, false);
 		}
 		int cost = upgradeLogic.GetUnitCost(iRobotID);
 		
@@ -367,6 +362,14 @@ public class EquipMenu : MonoBehaviour
 		if (lp.money < cost)
 		{
 			return;
+		}
+		if (iRobotID == 11)
+		{
+			GameLogic.GetInstance().SetFlyingRobotEquipped(teamNumber, true);
+		}
+		if (equipState == 11 && iRobotID != 11)
+		{
+			GameLogic.GetInstance().SetFlyingRobotEquipped(teamNumber, false);
 		}
 		GameLogic.GetInstance().AddMoney(lp.teamNumber, -cost);
 		if (currentRobot != null)

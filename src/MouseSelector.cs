@@ -37,7 +37,7 @@ public class MouseSelector : MonoBehaviour
 			
 		}
 		
-		if ( origDistFac > 0 )
+		if ( origDistFac > 0 && target )
 		{
 			currentDistFac = Vector3.Distance ( target.position, cameraTransform.position );
 		}

@@ -52,6 +52,7 @@ public class ShowEquipment : MonoBehaviour
             #endif
         }
 
+        costs.Clear();
         for (int i = 0; i < upgradeLogic.GetCountRobots(); i++)
         {
             int cost = upgradeLogic.GetUnitCost(i);

@@ -113,7 +113,7 @@ public class Tutorial : LevelBehaviour
 		tutorials[5].gameObject.BroadcastMessage("OnSetFade",false);
 		
 		Destroy(tutorials[5].gameObject, 0.25f);
-		tutorialStep++;
+		Invoke("InvokeSetArrow1", 0.25f);
 	}
 	
 	void InvokeSetArrow1()

@@ -69,7 +69,7 @@ public class Villain : MonoBehaviour
 		
 		go.BroadcastMessage("OnSetText", strSpecialScore00);
 		
-		Invoke("Show_01", 7.5f);
+		Invoke("Show_Special01", 7.5f);
 	}
 	
 	public virtual void Show_Special01()

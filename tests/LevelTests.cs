@@ -169,6 +169,7 @@ public class BreakInLinesTests
     [InlineData(10, "§Freiwilliger, hallo", "§Freiwilli\nger, hallo")]
     [InlineData(5, "abcde fg", "abcde\nfg")]
     [InlineData(10, "aa bb cc dd ee", "aa bb cc dd\nee")]
+    [InlineData(5, "abcdefghij kl", "abcde\nfghij\nkl")]
     public void WrapsWithoutLosingText(int maxChars, string text, string wrapped)
     {
         Assert.Equal(wrapped, StringUtil.BreakInLines(maxChars, text));

@@ -41,6 +41,22 @@ public class PlayTests
     }
 
     [Fact]
+    public void TheFlyCountsAsEquippedOnlyOnceItIsPaidFor()
+    {
+        Session session = new Session();
+        Play(session, "Level 4", 4, "wait 1", "click ContainerSelector(Clone)");
+        Team(1).money = 10;
+        Assert.Contains("GUITexture: Item11", Session.Last(session.Continue("click Item11")));   // 180: refused, the menu stays
+        Assert.Equal(10f, Team(1).money);
+        Assert.False(Team(1).flyingRobotEquipped);
+        Team(1).money = 200;
+        session.Continue("click Item11", "wait 1");
+        Assert.True(Team(1).flyingRobotEquipped);
+        object tag = UnityEngine.Object.FindObjectsOfType(typeof(ShowEquipment)).Single();   // the fly's tag keeps one cost per robot type
+        Assert.Equal(Upgrades().GetCountRobots(), ((System.Collections.Generic.List<int>)typeof(ShowEquipment).GetField("costs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tag)).Count);
+    }
+
+    [Fact]
     public void BuyingAnUpgradePaysRaisesCostsAndLaterRobotsCarryIt()
     {
         Session session = new Session();

@@ -42,8 +42,11 @@ public class TutorialTests
             Assert.Contains("GUIText: Releasing Robots", Session.Last(session.Continue("click ContainerSelector(Clone)", "click Item9", "wait 1")));
             Assert.Contains("GUIText: Screen Explanation", Session.Last(session.Continue("click OKBtn", "wait 5")));
             Assert.Equal(0, TeamRobots());                              // Base_1 holds its robot back
-            output = session.Continue("click OKBtn", "wait 8");
-            Assert.Equal(1, TeamRobots());                              // ... until step 5's popup is closed
+            session.Continue("click OKBtn", "wait 0.5");
+            Assert.NotNull(GameObject.Find("Arrow(Clone)"));            // step 5's popup closed: the arrow points at the base
+            output = session.Continue("wait 7.5");
+            Assert.Equal(1, TeamRobots());                              // ... and lets its robot out
+            Assert.Null(GameObject.Find("Arrow(Clone)"));               // the arrow goes with it
             Assert.Contains("GUIText: Connection", output);             // Bob dials up
             output = session.Continue("wait 50");                       // the AI's five pistols kill the recycler and pass
             Assert.True(GameObject.FindObjectsOfType(typeof(ResourceLogic)).Length > 0 && Team2PortalPassed() > 2);
