@@ -601,7 +601,7 @@ public class GameLogic : MonoBehaviour
 		// the level prefix seems to be responsible for matching RPC calls
 		// between client (and server) - so, RPCs from the client must
 		// exactly match the level prefix from the server(!)
-		int randomLevelPrefix = multiplayer?0:Random.Range(1, 32535);
+		int randomLevelPrefix = multiplayer?Random.Range(1, 32535):0;
 		
         networkView.RPC("LoadLevelByName", RPCMode.All, levelName, randomLevelPrefix, multiplayer);	
 	}

@@ -395,6 +395,7 @@ public class MainMenuNetworkInformer : MonoBehaviour
 			if(gos[i] == null)
 			{
 				gos.Remove(gos[i]);
+				i--;
 			}
 		}
 		
@@ -513,6 +514,13 @@ public class MainMenuNetworkInformer : MonoBehaviour
 
 		entries.Remove(go.gameObject);
 		hostData.Remove(data);		
+		
+		for(int i = 0; i < entries.Count; i++)
+		{
+			entries[i].transform.localPosition = new Vector3(0f, 1.03f+(i%10)*0.045f, 3f);
+			((MessengerOnDown)entries[i].GetComponent(typeof(MessengerOnDown))).msgToSend = "OnEntry" + (i%10) + "BtnDown";
+			entries[i].SetActiveRecursively(i >= tblFrom && i < tblFrom+10);
+		}
 		
 		OnStatusBtnDown();
 		OnStatusBtnDown();

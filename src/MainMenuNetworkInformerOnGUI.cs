@@ -61,6 +61,7 @@ public class MainMenuNetworkInformerOnGUI : MonoBehaviour {
         for (int i = 0; i < gos.Count; i++) {
             if (gos[i] == null) {
                 gos.Remove(gos[i]);
+                i--;
             }     
         }
             

@@ -160,11 +160,11 @@ public class NetworkGame : MonoBehaviour
 		
 		Network.useNat = !Network.HavePublicAddress();
 		
-		if(Network.connections.Length==0)
-			return;
-		
 		string sKey = "I" + Network.player.ipAddress.ToString()+":"+Network.player.port.ToString();
-		networkView.RPC("RPCInvitationCanceled", RPCMode.Server, sKey);
+		if(Network.connections.Length!=0)
+			networkView.RPC("RPCInvitationCanceled", RPCMode.Server, sKey);
+		else if(networkInformerT!= null)
+			networkInformerT.BroadcastMessage("OnInvitationCanceled", key);
 		
 		//close again on server side
 		for(int iCon=0; iCon<Network.connections.Length; iCon++)
@@ -414,6 +414,7 @@ public class NetworkGame : MonoBehaviour
 		
 		if(hostConnectingTo!=null)
 		{
+			GameLogic.GetInstance().UnPauseGame(true);
 			if(hostConnectingTo.ip.Length>0 && hostConnectingTo.port!=0)
 			{
 				string sKey = "I" + hostConnectingTo.ip[0]+":"+hostConnectingTo.port.ToString();
@@ -494,7 +495,7 @@ public class NetworkGame : MonoBehaviour
 	{
 		PlayerInfo userInfo = GameLogic.GetInstance().GetPlayer(player);
 		userInfo.nickName = nickname;
-		if(Network.player != player)
+		if(Network.player != player && Network.isServer)
 		{
 			string ownNickName = CommonGlobalData.GetInstance().GetNickname();
 			networkView.RPC("RPCSyncUserData", RPCMode.All, Network.player, ownNickName);
@@ -536,7 +537,8 @@ public class NetworkGame : MonoBehaviour
 	void RPCInviteRejected(string id, NetworkMessageInfo info)
 	{
 		Network.CloseConnection(info.sender, true);
-		autoConnectDenier.Add(hostConnectingTo);
+		if(hostConnectingTo!=null)
+			autoConnectDenier.Add(hostConnectingTo);
 		hostConnectingTo = null;
 		
 		Network.useNat = !Network.HavePublicAddress();

@@ -56,7 +56,7 @@ public class __MainMenuMultiplayer : MonoBehaviour {
 
     /// <summary>
     /// Password passed to Network.Connect; it stays empty until the password panel's connect button
-    /// supplies a non-empty text.
+    /// supplies a non-empty text, and is emptied again whenever an entry is selected or deselected.
     /// </summary>
     string enteredPassword = "";
     MainMenuTextfield passwdTextfield = null;
@@ -522,7 +522,8 @@ public class __MainMenuMultiplayer : MonoBehaviour {
     //
     void OnSelectedEntry (int index) {
         // A negative index clears the selection; otherwise index is the absolute list index sent
-        // earlier through OnSetIndex.
+        // earlier through OnSetIndex. Either way a password typed before is dropped.
+        enteredPassword = "";
         if (index < 0) {
             selectedEntry = null; 
             return;

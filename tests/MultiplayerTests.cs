@@ -39,6 +39,27 @@ public class MultiplayerTests
         Assert.Contains("GUIText: Bob", Session.Last(output));   // the list slid down onto the screen
     }
 
+    // Invitations from the list: a rejection that comes after its invitation was cleared leaves the search going; an
+    // invitation cancelled while it connects resumes the game and frees the list for the next; once a found host has
+    // left (its entry times out), the entry of the one below moves up and invites that host, and its failure resumes the game.
+    [Fact]
+    public void InvitationsFromTheListOfFoundHosts()
+    {
+        Session session = new Session();
+        session.Run("", Then("click Multiplayer", "click Find...", "wait 1"));
+        NetworkGame.GetInstance().networkView.RPC("RPCInviteRejected", RPCMode.All, "I192.0.2.9:25000");
+        foreach (string name in new[] { "Bob", "Carol" })
+            MasterServer.OtherHosts.Add(new HostData { gameType = CommonGlobalData.GetInstance().uniqueGameType, gameName = name, ip = new[] { name == "Bob" ? "192.0.2.7" : "192.0.2.8" }, port = 25000 });
+        Assert.Contains("GUIText: 2 found", session.Continue("wait 4"));
+        GameObject.Find("InGameNetworkInformer(Clone)/Transform").SendMessage("OnEntry0BtnDown");   // Bob's entry, then its Cancel
+        NetworkGame.GetInstance().InvitationCanceled("I192.0.2.7:25000");
+        Assert.Equal(1f, Time.timeScale);
+        MasterServer.OtherHosts.RemoveAt(0);
+        string output = session.Continue("wait 70", "click Status", "wait 2", "click Carol", "click Status", "wait 1");
+        Assert.Contains("GUIText: Inviting player...\nGUIText: Carol\nGUIText: Failed to connect", Session.Last(output).Replace("\r", ""));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
     // Return opens the chat input, the typed line goes out with Return and shows as "nickname: text" for 15 s.
     [Fact]
     public void ChatSendsATypedLineAndShowsItForItsTime()
