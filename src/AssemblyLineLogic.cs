@@ -144,12 +144,12 @@ public class AssemblyLineLogic : MonoBehaviour {
             // The break limits each call to one container.
             if (container[i].isActive == false)
             {
-                container[i].isActive = true;
                 GameObject activeContainer = container[i].container.gameObject;
                 // A container enters only while the first waypoint is free; the 0.0f is the
                 // producer's door delay in seconds.
                 if (wps[0].container == null)
                 {
+                    container[i].isActive = true;
                     wps[0].container = activeContainer.transform;
                     base.transform.root.gameObject.BroadcastMessage("OnAnimateProducer", (object)0.0f);
                     activeContainer.SendMessage("OnEnableContainer", (wps[0].waypoint.position));

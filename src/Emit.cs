@@ -7,9 +7,10 @@ public class Emit : MonoBehaviour {
 	}
 	
 	public void SetEmit(bool isEmitted) {
+		bool started = isEmitted && !particleEmitter.emit;
 		particleEmitter.emit = isEmitted;
 
-		if (isEmitted) {
+		if (started) {
 			PlayAttackSound();
 		}
 	}

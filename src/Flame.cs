@@ -9,10 +9,11 @@ public class Flame : MonoBehaviour {
 	}
 
 	public void FlameEmit(bool isFlame) {
+		bool started = isFlame && !isFlameL;
 		isFlameL = isFlame;
 		particleEmitter.emit = isFlameL;
 
-		if (isFlame) {
+		if (started) {
 			PlayAttackSound();
 		}
 	}

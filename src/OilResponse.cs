@@ -19,6 +19,12 @@ public class OilResponse : MonoBehaviour
 		robotMesh.gameObject.renderer.material = response;
 	}
 	
+	void OnEnable ()
+	{
+		if (robotMesh != null)
+			robotMesh.gameObject.renderer.material = response;
+	}
+	
 	void OnDisable ()
 	{
 		robotMesh.gameObject.renderer.material = normal;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public struct SerialProduceWarrior
 {
@@ -179,7 +180,7 @@ public class PlayerOpponentAI : MonoBehaviour
 		float maxDist = 100;
 		for(int i = 0; i < equipRobots.Count; i++)
 		{
-			if(Vector3.Distance(transform.position, equipRobots[i].transform.position) < maxDist)
+			if(equipRobots[i] != null && Vector3.Distance(transform.position, equipRobots[i].transform.position) < maxDist)
 			{
 				maxDist = Vector3.Distance(transform.position, equipRobots[i].transform.position);
 				EquippedByPlayer scriptEquipByPlayer = (EquippedByPlayer)equipRobots[i].GetComponent(typeof(EquippedByPlayer));
@@ -318,9 +319,9 @@ public class PlayerOpponentAI : MonoBehaviour
 		string[] parsedStr = s2.Split(':');
 		
 		if(parsedStr.Length > 0)
-			time = float.Parse(parsedStr[0]);
+			time = float.Parse(parsedStr[0], CultureInfo.InvariantCulture);
 		if(parsedStr.Length > 1)
-			probability = float.Parse(parsedStr[1]);
+			probability = float.Parse(parsedStr[1], CultureInfo.InvariantCulture);
 		if(parsedStr.Length > 2)
 			strEvent = parsedStr[2];
 		if(parsedStr.Length > 3)

@@ -196,7 +196,7 @@ public class SoundController : MonoBehaviour
 				if(Time.time - sf.timeLastPlay < this.timeForNormalization) //for normalization
 				{
 					audio.volume = this.soundVolume / 100f; 
-					audio.volume = audio.volume / 0.5f;
+					audio.volume = audio.volume * 0.5f;
 					sf.timeLastPlay = Time.time;
 					audio.Play();
 					break;

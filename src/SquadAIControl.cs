@@ -88,9 +88,9 @@ public class SquadAIControl : MonoBehaviour
 	
 	void GroupLogic() {
 		if (curDifficultyLevel > maxDifficulty*0.5f)
-			currentGroup = Random.Range(maxGroups / 2 + 1, maxGroups);
+			currentGroup = Random.Range(maxGroups / 2 + 1, maxGroups + 1);
 		else
-			currentGroup = Random.Range(1, maxGroups / 2);
+			currentGroup = Random.Range(1, maxGroups / 2 + 1);
 		if (currentGroup < 1)
 			currentGroup = 1;
 		if (currentGroup > maxGroups)

@@ -46,7 +46,7 @@ public class WarriorSpecialRecycler : WarriorSpecialBase {
 		
 		switch (upgradeID) {
 		case 0:
-			lastWalkSpeed = uItem.upgradeImpact;
+			lastWalkSpeed = value;
 			break;
 		}
 	} 

@@ -1,5 +1,5 @@
 /*
- * Builds per-player waypoint chains from the scene on first use and returns the base-route
+ * Builds per-player waypoint chains from each scene on first use and returns the base-route
  * waypoint that follows a given one. Each chain is read by descending from
  * "/LevelLogic/P{n}_WP2Base" through nested children named "Waypoint" (or "FlyWaypoint"), so list
  * order is path order.
@@ -19,9 +19,11 @@ public static class WaypointsUtility {
     public static List<Transform>[] wayToFlyWPs = new List<Transform>[maxPlayers];
     
   private static bool classInited = false;
+  private static GameObject levelLogic; // the scene object the chains were read under
     
     private static void Init() {
         const string pathStr = "/LevelLogic/";
+        levelLogic = GameObject.Find("/LevelLogic");
         for (int idx = 0; idx < maxPlayers; idx++) {
             wayToBaseWPs[idx] = new List<Transform>();
             wayToFlyWPs[idx] = new List<Transform>();
@@ -51,7 +53,7 @@ public static class WaypointsUtility {
     }
 
     public static Transform GetNextWayPoint(int teamNumber, Transform who, WaypointAI currentTarget, Transform currentTransform) {
-      if(!classInited) {
+      if(!classInited || levelLogic == null) {
         Init();
       }
       

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -65,10 +67,43 @@ public class LevelTests
     [Fact]
     public void TheAIProducesEquipsAndReleasesItsRobots()
     {
-        Level1(new Session(), new StringWriter(), "wait 20");
+        Session session = new Session();
+        Level1(session, new StringWriter(), "wait 20");
         GameObject[] robots = GameObject.FindGameObjectsWithTag("Warrior_Opponent");
         Assert.NotEmpty(robots);
         Assert.Contains(robots, r => r.transform.position.z < 10);   // out of its portal, on the way
+        // Each wave queues 3, 4 or 5 blanks (groups 1-3 early in the level, 4-6 later); a blank due in 1000 s holds the queue.
+        GameObject ai = GameObject.Find("PlayerOpponentAI");
+        PlayerOpponentAI opponent = ai.GetComponent<PlayerOpponentAI>();
+        opponent.SetGlobalTimer(Time.time);
+        opponent.ParseCommand("1000:1:P");
+        session.Continue("wait 6");
+        HashSet<int> waves = new HashSet<int>();
+        for (int i = 0, queued = opponent.cProduceWarriorsQueue; i < 30; i++)
+        {
+            ai.SendMessage("OnPauseTime", (object)0f);   // the pause is over: the next frame sends a wave
+            session.Continue();
+            waves.Add(opponent.cProduceWarriorsQueue - queued);
+            queued = opponent.cProduceWarriorsQueue;
+        }
+        Assert.Contains(5, waves);
+        // A command in the documented dotted format reads the same on a machine with a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            opponent.SetGlobalTimer(Time.time);
+            opponent.ParseCommand("0.5:1.0:U:3");
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        session.Continue("wait 1");
+        Assert.True(Team(2).gameObj.transform.root.GetComponent<UpgradeLogic>().GetUpgrade(3).bought);
+    }
+
+    // How many of the sound's pooled sources (SoundController's children SOUND_0 ... SOUND_5) are playing.
+    static int Playing(string sound)
+    {
+        return SoundController.GetInstance().transform.Cast<Transform>().Count(t => t.name.StartsWith(sound + "_") && t.audio.isPlaying);
     }
 
     [Fact]
@@ -76,14 +111,25 @@ public class LevelTests
     {
         Session session = new Session();
         Level1(session, new StringWriter());
+        PlayerRobots(1, 3);   // a flamethrower and an oil sprayer: an attack starts its sound once
+        PlayerRobots(1, 6);
         PlayerRobots(4, 1);
         bool floated = false;   // the floating score text over the dead robot
-        for (int i = 0; i < 12 && !floated; i++)
+        int sprays = 0, sounds = 0;
+        for (int i = 0; i < 72 && !(floated && sprays > 2); i++)
         {
-            session.Continue("wait 3");
-            floated = UnityEngine.Object.FindObjectsOfType(typeof(GUIText)).Any(t => ((GUIText)t).text.StartsWith("+"));
+            session.Continue("wait 0.5");
+            floated |= UnityEngine.Object.FindObjectsOfType(typeof(GUIText)).Any(t => ((GUIText)t).text.StartsWith("+"));
+            if (UnityEngine.Object.FindObjectsOfType(typeof(Flame)).Any(f => ((Flame)f).particleEmitter.emit)
+                || UnityEngine.Object.FindObjectsOfType(typeof(Emit)).Any(e => ((Emit)e).particleEmitter.emit))
+            {
+                sprays++;
+                sounds = Math.Max(sounds, Math.Max(Playing("FlameAttack"), Playing("OilAttack")));
+            }
         }
         Assert.True(floated && Team(1).robotKilled > 0 && Team(1).scores > 0);
+        Assert.True(sprays > 2);
+        Assert.InRange(sounds, 1, 2);   // not restarted on every frame of the attack (that keeps all 6 sources playing)
     }
 
     [Fact]

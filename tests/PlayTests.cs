@@ -58,7 +58,15 @@ public class PlayTests
         GameObject robot = GameObject.FindGameObjectsWithTag("Warrior_Team")[0];
         UpgradeItem speed = Upgrades().GetUpgrade(0);
         Assert.Equal(speed.defaultImpact + speed.upgradeImpact, robot.GetComponent<WarriorMovement>().walkSpeed);
-    
+        // A recycler held on its way (as a portal's queue holds it) is sent on at its upgraded speed.
+        GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 9);
+        session.Continue("wait 4");
+        WarriorMovement recycler = ((Component)UnityEngine.Object.FindObjectOfType(typeof(WarriorSpecialRecycler))).GetComponent<WarriorMovement>();
+        recycler.networkView.RPC("RPCStopWalking", RPCMode.All, -1f);
+        session.Continue("wait 5");
+        Assert.False(recycler.stopped);
+        speed = Upgrades().GetUpgrade(9, 0);
+        Assert.Equal(speed.defaultImpact + speed.upgradeImpact, recycler.walkSpeed);
     }
 
     [Fact]
@@ -74,6 +82,20 @@ public class PlayTests
         session.Continue("click SpecialButton(Clone)", "wait 6");
         Assert.True(Team(1).robotKilled >= 2);
         Assert.Equal(120000, special.specialLimit);
+    }
+
+    [Fact]
+    public void TheLampsLightningShotsTravelOutwards()
+    {
+        Session session = new Session();
+        Play(session, "Level 1", 1, "wait 2");
+        Team(1).scores = 40000;
+        session.Continue("click SpecialButton(Clone)", "wait 2.5");   // the shots leave the lamps 2.5 s into the special
+        Transform[] shots = UnityEngine.Object.FindObjectsOfType(typeof(GoCollider)).Select(g => ((GoCollider)g).transform).ToArray();
+        Vector3[] from = shots.Select(t => t.position).ToArray();
+        session.Continue("wait 1");
+        Assert.Equal(8, shots.Length);
+        for (int i = 0; i < shots.Length; i++) Assert.True(Vector3.Dot(shots[i].position - from[i], shots[i].forward) > 0.5f);
     }
 
     [Fact]
