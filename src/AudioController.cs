@@ -150,7 +150,7 @@ public class AudioController : MonoBehaviour {
 			}
 			
 			if(tempSoundVolume < 0)
-				tempSoundVolume = 0.3f;
+				tempSoundVolume = 0f;
 			
 			for (int i = 0; i < audioNodesGUI.Count; i++) {
 				if(audioNodesGUI[i].source != null) {
@@ -179,7 +179,7 @@ public class AudioController : MonoBehaviour {
 			}
 			
 			if(tempSoundVolumeRobot < 0)
-				tempSoundVolumeRobot = 0.3f;
+				tempSoundVolumeRobot = 0f;
 			
 			for (int i = 0; i < audioNodesRobot.Count; i++) {
 				if(audioNodesRobot[i].source != null) {

@@ -62,7 +62,7 @@ public class Portal_IN : MonoBehaviour
 			return;
 		}
 		
-		if ( other.transform == currentRobot ) 
+		if ( other.transform == currentRobot || robotWaiting.Contains ( other.transform ) ) 
 		{
 			return;
 		}
@@ -95,11 +95,14 @@ public class Portal_IN : MonoBehaviour
 				{
 					Transform toTransfer = robotWaiting[robotWaiting.Count-1];
 										
-					TransferRobot ( toTransfer, destPortals[i] );					
-					
-					destPortals[i].gameObject.BroadcastMessage ( "OnTakeUpRobot", toTransfer );
-					
-					destFrees[i] = false;
+					if ( toTransfer != null )
+					{
+						TransferRobot ( toTransfer, destPortals[i] );					
+						
+						destPortals[i].gameObject.BroadcastMessage ( "OnTakeUpRobot", toTransfer );
+						
+						destFrees[i] = false;
+					}
 					robotWaiting.Remove(robotWaiting[robotWaiting.Count-1]);
 				}
 				else 

@@ -498,6 +498,7 @@ public class WarriorOnHitLogic : MonoBehaviour
 	private void InvokeResetFlamed()
 	{
 		bFlamed = false;
+		CancelInvoke( "InvokeRepeatedReduceHealth" );
 	}
 	
 	private void InvokeResetCanBeIced()
@@ -595,6 +596,8 @@ public class WarriorOnHitLogic : MonoBehaviour
 				return;
 			}
 		}
+		
+		convertBots.Clear();
 		
 		networkView.RPC( "RPCSetAnimation" , RPCMode.All , "Walk" );
 		networkView.RPC( "RPCResumeWalking" , RPCMode.All );

@@ -87,6 +87,21 @@ public class PlayTests
         GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
         session.Continue("wait 8");
         Assert.True(outOf2(false) && !outOf2(true));
+        // Exit 1 held by a stunned robot: the next one waits at the entrance and is killed there; the queue drops it quietly.
+        Portal_IN entrance = GameObject.Find("PortalIn").GetComponent<Portal_IN>();
+        Portal_OUT exit1 = GameObject.Find("PortalOut1").GetComponent<Portal_OUT>();
+        for (int i = 0; i < 2; i++) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", 1);
+        for (int t = 0; t < 500 && exit1.robots.Count == 0; t++) session.Continue("wait 0.02");
+        exit1.robots[0].SendMessage("OnHit", new AttackTarget { weapon = EquipType.EMP, teamNumber = 2, enemyKOTime = 8 });
+        for (int t = 0; t < 20 && entrance.robotWaiting.Count == 0; t++) session.Continue("wait 0.5");
+        entrance.robotWaiting[0].GetComponent<WarriorOnHitLogic>().health = 0;
+        StringWriter errors = new StringWriter();
+        TextWriter saved = Console.Error;
+        Console.SetError(errors);
+        try { session.Continue("wait 10"); }
+        finally { Console.SetError(saved); }
+        Assert.Empty(entrance.robotWaiting);
+        Assert.DoesNotContain("Exception", errors.ToString());
         session.Continue("click SwitcherButton");
         foreach (int type in new[] { 12, 11, 1 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
         bool two = false, carried = false, stolen = false;
@@ -165,5 +180,41 @@ public class PlayTests
             if (Team(1).money > money + 10) seen.Add("barrel collected");
         }
         Assert.Subset(seen, new System.Collections.Generic.HashSet<string>(all));
+    }
+
+    // Hit as the weapons hit: an oiled robot burns only while the flame lasts, a stunned one is trampled by the next
+    // one, and an enemy whose first converter dies is still converted by the next one.
+    [Fact]
+    public void BurningEndsAStunnedRobotIsTrampledAndAConversionOutlivesADeadConverter()
+    {
+        Session session = new Session();
+        Play(session, "Level 12", 13, "wait 2");
+        for (int i = 0; i < 3; i++) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)0);
+        Func<GameObject[]> own = () => GameObject.FindGameObjectsWithTag("Warrior_Team").OrderByDescending(r => r.transform.position.x).ToArray();
+        Func<int, float, bool> past = (i, x) => own().Length > i && own()[i].transform.position.x > x;
+        Func<GameObject, WarriorOnHitLogic> onHit = robot => robot.GetComponent<WarriorOnHitLogic>();
+        Action<GameObject, EquipType, GameObject> hit = (robot, weapon, shooter) => robot.SendMessage("OnHit", new AttackTarget
+            { weapon = weapon, teamNumber = 2, shooter = shooter ? shooter.transform : null, enemyKOTime = 6, oilBrakeTime = 2, flameTime = 1, oppositeTime = 2 });
+        for (int t = 0; t < 40 && !past(0, -21); t++) session.Continue("wait 0.5");   // out of its portal
+        hit(own()[0], EquipType.Oil, null);
+        hit(own()[0], EquipType.Flame, null);
+        session.Continue("wait 2");
+        Assert.Equal(95f, onHit(own()[0]).health);
+        for (int t = 0; t < 40 && !past(1, -17); t++) session.Continue("wait 0.5");   // clear of the exit
+        GameObject stunned = own()[1];
+        hit(stunned, EquipType.EMP, null);
+        session.Continue("wait 3");
+        Assert.True(onHit(stunned).health < 100);
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Warrior_Opponent");
+        GameObject.Find("/Base_2/Basis").SendMessage("OnWarriorInBase", 1);
+        for (int t = 0; t < 20 && GameObject.FindGameObjectsWithTag("Warrior_Opponent").Length == enemies.Length; t++) session.Continue("wait 0.5");
+        GameObject enemy = GameObject.FindGameObjectsWithTag("Warrior_Opponent").Except(enemies).Single();
+        GameObject first = own()[0];
+        hit(enemy, EquipType.Converter, first);
+        onHit(first).health = 0;   // it dies before the conversion ends
+        for (int t = 0; t < 6; t++) { onHit(enemy).health = 100; session.Continue("wait 0.5"); }
+        hit(enemy, EquipType.Converter, own()[0]);
+        for (int t = 0; t < 6; t++) { onHit(enemy).health = 100; session.Continue("wait 0.5"); }
+        Assert.Equal("Warrior_Team", enemy.tag);
     }
 }
