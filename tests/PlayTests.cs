@@ -194,7 +194,7 @@ public class PlayTests
     {
         Session session = new Session();
         Play(session, "Level 12", 13, "wait 2");
-        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9, 11, 12, 5 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
+        foreach (int type in new[] { 2, 4, 6, 3, 7, 10, 8, 9, 11, 12, 5, 6 }) GameObject.Find("/Base_1/Basis").SendMessage("OnWarriorInBase", (object)type);
         System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
         string[] all = { "stunned", "burning", "shielded", "converted", "IceResponse", "OilResponse", "EnergyResponse", "mine", "barrel collected", "carried", "laser beam", "money stolen" };
         for (int t = 0; t < 60 && !all.All(seen.Contains); t++)
@@ -217,7 +217,7 @@ public class PlayTests
             if (UnityEngine.Object.FindObjectOfType(typeof(Mine)) != null) seen.Add("mine");
             if (Team(1).money > money + 10) seen.Add("barrel collected");
         }
-        Assert.Subset(seen, new System.Collections.Generic.HashSet<string>(all));
+        Assert.Empty(all.Except(seen));
     }
 
     // Hit as the weapons hit: an oiled robot burns only while the flame lasts, a stunned one is trampled by the next
