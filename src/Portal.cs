@@ -155,7 +155,7 @@ public class Portal : MonoBehaviour
 		if ( invokeRobots.Count > 0 ) 
 		{
 			// dequeue collider
-			invokedRobot = (Transform)invokeRobots[0];
+			invokedRobot = invokeRobots[0];
 			invokeRobots.Remove(invokedRobot);
 			
 			// resume robot
