@@ -304,22 +304,16 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                     // Everything is set to true for default.
                     if (GameLogic.GetInstance().GetMultiRobotType(i))
                     {
-                        Color c;
-						c = new Color(1f, 1f, 1f, 1f);
-						GUI.color = c;
+						GUI.color = new Color(1f, 1f, 1f, 1f);
                     } else 
 					{
-						Color c;
-						c = new Color(0.2f, 0.2f, 0.2f, 1f);												
-						GUI.color = c;
+						GUI.color = new Color(0.2f, 0.2f, 0.2f, 1f);
 					}
 
 					GUI.DrawTexture(thumbnailRobotRect, robotThumbs[i]);
 				}						
 
-				Color oldC;
-				oldC = new Color(1f, 1f, 1f, 1f);
-				GUI.color = oldC;
+				GUI.color = new Color(1f, 1f, 1f, 1f);
 				
 				currentX = 0;
 				currentY = 0;
