@@ -69,11 +69,11 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 			thumbsOver[7] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/GUI/Backgrounds/Arena_3_Over", typeof (Texture2D));
         
             // Load Robot IconsRobot.
-            robotThumbs = new Texture2D[13];
-            robotThumbsOver = new Texture2D[13];
+            robotThumbs = new Texture2D[(int)EnumRobotType.NUM_ROBOT_TYPES];
+            robotThumbsOver = new Texture2D[(int)EnumRobotType.NUM_ROBOT_TYPES];
 
             // (0)PISTOL, (1)SHOTGUN, (2)EMP, (3)FLAME, (4)ICE, (5)LASER, (6)OIL, (7)CONVERTER, (8)MINE, (9)RECYCLER, (10)ENERGY, (11)FLY, (12)SPY
-            for (int i = 0; i < 13 ; ++i) {
+            for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i) {
                 robotThumbs[i] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_RID_" + i.ToString(),typeof (Texture2D));
                 robotThumbsOver[i] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_RID_" + i.ToString() + "_Over",typeof (Texture2D));
             }
@@ -101,7 +101,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 				// Show your current state
 				GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.All, GameLogic.GetInstance().GetMultiLevel());
                 GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, GameLogic.GetInstance().GetMaxPortalPass());
-                for (int i = 0; i < 13 ; ++i)
+                for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i)
                 {
                     GameLogic.GetInstance().networkView.RPC("RPCSetMultiRobotType", RPCMode.All, i, GameLogic.GetInstance().GetMultiRobotType(i));
                 }
@@ -295,7 +295,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                 int currentX = 0;
                 int currentY = 0;
             
-                for (int i = 0; i < 13 ; ++i)
+                for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i)
                 {
 					currentX = (i%entryPerLine) * 64;
 	                currentY = ((i%entryPerLine) == 0) ? currentY + 64 : currentY;
@@ -317,7 +317,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 				
 				currentX = 0;
 				currentY = 0;
-				for(int i=0;i<13; i++) {
+				for(int i=0;i<(int)EnumRobotType.NUM_ROBOT_TYPES; i++) {
 					currentX = (i%entryPerLine) * 64;
 	                currentY = ((i%entryPerLine) == 0) ? currentY + 64 : currentY;
 					Rect thumbnailRobotRect = new Rect(currentX, currentY, 64, 64);
@@ -384,7 +384,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                                     GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.All, i);
                                 } else {
                                     int robotCount = 0;
-                                    for(int h = 0; h < 13; ++h) {
+                                    for(int h = 0; h < (int)EnumRobotType.NUM_ROBOT_TYPES; ++h) {
                                         if(GameLogic.GetInstance().GetMultiRobotType(h)) {
                                             robotCount++;
                                         }
