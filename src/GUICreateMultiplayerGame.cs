@@ -413,26 +413,26 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                 Rect sliderRect = new Rect(0, 50, 600, 64);
 
 
-                int tempLe = (int)GUI.HorizontalScrollbar(sliderRect, maxPortalThrough, 30.0f, 1.0f, 130.0f);
+                int newMaxPortalThrough = (int)GUI.HorizontalScrollbar(sliderRect, maxPortalThrough, 30.0f, 1.0f, 130.0f);
                 
-                if(tempLe != maxPortalThrough && !CommonGlobalData.GetInstance().IsGameDemoVersion()){
+                if(newMaxPortalThrough != maxPortalThrough && !CommonGlobalData.GetInstance().IsGameDemoVersion()){
                     // Send Info over Network to all players.
                     foreach (PlayerInfo player in GameLogic.GetInstance().GetPlayerList())
                     {
-                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, tempLe);
+                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, newMaxPortalThrough);
                     }
                 }
 
                 GUI.EndGroup();
 
 
-                Rect precEnvList = new Rect(0, 450, 800, 500);
-                GUI.BeginGroup(precEnvList);
+                Rect connectionContainer = new Rect(0, 450, 800, 500);
+                GUI.BeginGroup(connectionContainer);
 
             
 
-                Rect precEnvListTitle = new Rect(5, 5, 500, 35);
-                GUIWrapper.Label(precEnvListTitle, "Connection:" , new GUIStyle("text"));
+                Rect connectionTitle = new Rect(5, 5, 500, 35);
+                GUIWrapper.Label(connectionTitle, "Connection:" , new GUIStyle("text"));
 
 
                 List<PlayerInfo> playerList = GameLogic.GetInstance().GetPlayerList();
@@ -442,8 +442,8 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                     String addon = (playerList[a].isPlayerSide) ? "(You)" : "";
                     addon += (playerList[a].isClientAndReady) ? " - [ready]" : "";
 
-                    Rect precEnv = new Rect(5, (a+1) * 50, 500, 50);
-                    GUIWrapper.Label(precEnv, " - " + playerList[a].nickName + addon, new GUIStyle("text_small"));
+                    Rect playerRect = new Rect(5, (a+1) * 50, 500, 50);
+                    GUIWrapper.Label(playerRect, " - " + playerList[a].nickName + addon, new GUIStyle("text_small"));
                 }
 
                 GUI.EndGroup();
