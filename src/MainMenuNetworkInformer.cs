@@ -401,7 +401,7 @@ public class MainMenuNetworkInformer : MonoBehaviour
 		
 		for(int i=0;i<gos.Count;i++)
 		{
-			gos[i].transform.localPosition = new Vector3(0f, 0.875f-(0.15f * (float)i), 1f);			
+			gos[i].transform.localPosition = new Vector3(0f, 0.875f-(0.15f * i), 1f);			
 		}
 		
 		if(stopped)
@@ -529,7 +529,7 @@ public class MainMenuNetworkInformer : MonoBehaviour
 	private void DestroyAfterTime()
 	{
 		Destroy(transform.root.gameObject, 0.2f);
-		base.SendMessage("OnSetFade", false);	
+		SendMessage("OnSetFade", false);	
 	}
 	
 	public GameObject ObjectToGameObject(Object obj)
