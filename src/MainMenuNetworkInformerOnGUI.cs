@@ -70,11 +70,11 @@ public class MainMenuNetworkInformerOnGUI : MonoBehaviour {
         // so that the first menu messages doesnt leave a gap
         //
         for (int i = 0; i < gos.Count; i++) {
-            Transform transformip = gos[i].transform;
+            Transform goTransform = gos[i].transform;
             // Restacks the surviving objects top-down, 0.15 apart: index 0 at y 0.875, index 1 at
             // 0.725, index 2 at 0.575.
             Vector3 pos = new Vector3(0.0f,0.875f-(0.15f*i),1.0f);
-            transformip.localPosition = pos;
+            goTransform.localPosition = pos;
         }   
         
         if (stopped) {
