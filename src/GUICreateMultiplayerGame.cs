@@ -69,11 +69,11 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 			thumbsOver[7] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/GUI/Backgrounds/Arena_3_Over", typeof (Texture2D));
         
             // Load Robot IconsRobot.
-            robotThumbs = new Texture2D[13];
-            robotThumbsOver = new Texture2D[13];
+            robotThumbs = new Texture2D[(int)EnumRobotType.NUM_ROBOT_TYPES];
+            robotThumbsOver = new Texture2D[(int)EnumRobotType.NUM_ROBOT_TYPES];
 
             // (0)PISTOL, (1)SHOTGUN, (2)EMP, (3)FLAME, (4)ICE, (5)LASER, (6)OIL, (7)CONVERTER, (8)MINE, (9)RECYCLER, (10)ENERGY, (11)FLY, (12)SPY
-            for (int i = 0; i < 13 ; ++i) {
+            for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i) {
                 robotThumbs[i] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_RID_" + i.ToString(),typeof (Texture2D));
                 robotThumbsOver[i] = (Texture2D) ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_RID_" + i.ToString() + "_Over",typeof (Texture2D));
             }
@@ -101,7 +101,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
 				// Show your current state
 				GameLogic.GetInstance().networkView.RPC("RPCSetMultiLevelIndex", RPCMode.All, GameLogic.GetInstance().GetMultiLevel());
                 GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, GameLogic.GetInstance().GetMaxPortalPass());
-                for (int i = 0; i < 13 ; ++i)
+                for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i)
                 {
                     GameLogic.GetInstance().networkView.RPC("RPCSetMultiRobotType", RPCMode.All, i, GameLogic.GetInstance().GetMultiRobotType(i));
                 }
@@ -295,7 +295,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                 int currentX = 0;
                 int currentY = 0;
             
-                for (int i = 0; i < 13 ; ++i)
+                for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES ; ++i)
                 {
 					currentX = (i%entryPerLine) * 64;
 	                currentY = ((i%entryPerLine) == 0) ? currentY + 64 : currentY;
@@ -304,26 +304,20 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                     // Everything is set to true for default.
                     if (GameLogic.GetInstance().GetMultiRobotType(i))
                     {
-                        Color c;
-						c = new Color(1f, 1f, 1f, 1f);
-						GUI.color = c;
+						GUI.color = new Color(1f, 1f, 1f, 1f);
                     } else 
 					{
-						Color c;
-						c = new Color(0.2f, 0.2f, 0.2f, 1f);												
-						GUI.color = c;
+						GUI.color = new Color(0.2f, 0.2f, 0.2f, 1f);
 					}
 
 					GUI.DrawTexture(thumbnailRobotRect, robotThumbs[i]);
 				}						
 
-				Color oldC;
-				oldC = new Color(1f, 1f, 1f, 1f);
-				GUI.color = oldC;
+				GUI.color = new Color(1f, 1f, 1f, 1f);
 				
 				currentX = 0;
 				currentY = 0;
-				for(int i=0;i<13; i++) {
+				for(int i=0;i<(int)EnumRobotType.NUM_ROBOT_TYPES; i++) {
 					currentX = (i%entryPerLine) * 64;
 	                currentY = ((i%entryPerLine) == 0) ? currentY + 64 : currentY;
 					Rect thumbnailRobotRect = new Rect(currentX, currentY, 64, 64);
@@ -390,7 +384,7 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                                     GameLogic.GetInstance().networkView.RPC("RPCMultiToggleRobotType", RPCMode.All, i);
                                 } else {
                                     int robotCount = 0;
-                                    for(int h = 0; h < 13; ++h) {
+                                    for(int h = 0; h < (int)EnumRobotType.NUM_ROBOT_TYPES; ++h) {
                                         if(GameLogic.GetInstance().GetMultiRobotType(h)) {
                                             robotCount++;
                                         }
@@ -419,26 +413,26 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                 Rect sliderRect = new Rect(0, 50, 600, 64);
 
 
-                int tempLe = (int)GUI.HorizontalScrollbar(sliderRect, maxPortalThrough, 30.0f, 1.0f, 130.0f);
+                int newMaxPortalThrough = (int)GUI.HorizontalScrollbar(sliderRect, maxPortalThrough, 30.0f, 1.0f, 130.0f);
                 
-                if(tempLe != maxPortalThrough && !CommonGlobalData.GetInstance().IsGameDemoVersion()){
+                if(newMaxPortalThrough != maxPortalThrough && !CommonGlobalData.GetInstance().IsGameDemoVersion()){
                     // Send Info over Network to all players.
                     foreach (PlayerInfo player in GameLogic.GetInstance().GetPlayerList())
                     {
-                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, tempLe);
+                        GameLogic.GetInstance().networkView.RPC("RPCSetMaxPortalPass", RPCMode.All, newMaxPortalThrough);
                     }
                 }
 
                 GUI.EndGroup();
 
 
-                Rect precEnvList = new Rect(0, 450, 800, 500);
-                GUI.BeginGroup(precEnvList);
+                Rect connectionContainer = new Rect(0, 450, 800, 500);
+                GUI.BeginGroup(connectionContainer);
 
             
 
-                Rect precEnvListTitle = new Rect(5, 5, 500, 35);
-                GUIWrapper.Label(precEnvListTitle, "Connection:" , new GUIStyle("text"));
+                Rect connectionTitle = new Rect(5, 5, 500, 35);
+                GUIWrapper.Label(connectionTitle, "Connection:" , new GUIStyle("text"));
 
 
                 List<PlayerInfo> playerList = GameLogic.GetInstance().GetPlayerList();
@@ -448,8 +442,8 @@ public class GUICreateMultiplayerGame : MonoBehaviour {
                     String addon = (playerList[a].isPlayerSide) ? "(You)" : "";
                     addon += (playerList[a].isClientAndReady) ? " - [ready]" : "";
 
-                    Rect precEnv = new Rect(5, (a+1) * 50, 500, 50);
-                    GUIWrapper.Label(precEnv, " - " + playerList[a].nickName + addon, new GUIStyle("text_small"));
+                    Rect playerRect = new Rect(5, (a+1) * 50, 500, 50);
+                    GUIWrapper.Label(playerRect, " - " + playerList[a].nickName + addon, new GUIStyle("text_small"));
                 }
 
                 GUI.EndGroup();
