@@ -67,8 +67,8 @@ public class FlyJumpLogic : MonoBehaviour {
 		if (col.name == "FlyRobot(Clone)") {
 			col.gameObject.networkView.RPC("RPCWalk", RPCMode.All, new Vector3(col.transform.position.x, col.transform.position.y, col.transform.position.z),
 					lastWaypoint.position);
-			col.gameObject.networkView.RPC("RPCStopWalking", RPCMode.All, (float)-1f);
-			col.gameObject.networkView.RPC("RPCStopStandOff", RPCMode.All, (float)-1f);
+			col.gameObject.networkView.RPC("RPCStopWalking", RPCMode.All, -1f);
+			col.gameObject.networkView.RPC("RPCStopStandOff", RPCMode.All, -1f);
 			col.gameObject.networkView.RPC("RPCSetAnimation", RPCMode.All, "FlyUp");
 			col.gameObject.networkView.RPC("RPCSetNullLookTarget", RPCMode.All);
 			
@@ -102,8 +102,8 @@ public class FlyJumpLogic : MonoBehaviour {
 			
 			col.gameObject.networkView.RPC("RPCWalk", RPCMode.All, new Vector3(col.transform.position.x, col.transform.position.y, col.transform.position.z),
 					lastWaypoint.position);
-			col.gameObject.networkView.RPC("RPCStopWalking", RPCMode.All, (float)-1f);
-			col.gameObject.networkView.RPC("RPCStopStandOff", RPCMode.All, (float)-1f);
+			col.gameObject.networkView.RPC("RPCStopWalking", RPCMode.All, -1f);
+			col.gameObject.networkView.RPC("RPCStopStandOff", RPCMode.All, -1f);
 			
 			col.gameObject.networkView.RPC("RPCSetAnimation", RPCMode.All, "FlyIdle");
 			col.gameObject.networkView.RPC("RPCSetNullLookTarget", RPCMode.All);
@@ -118,7 +118,7 @@ public class FlyJumpLogic : MonoBehaviour {
 		// The head robot is addressed before it is removed, and it receives the unit's network
 		// view ID to carry.
 		flyBotsInAir[0].networkView.RPC("RPCTransportRobot", RPCMode.All, col.networkView.viewID);
-		flyBotsInAir[0].networkView.RPC("RPCStopStandOff", RPCMode.All, (float)-1f);
+		flyBotsInAir[0].networkView.RPC("RPCStopStandOff", RPCMode.All, -1f);
 		
 		flyBotsInAir.Remove(flyBotsInAir[0]);
 		
