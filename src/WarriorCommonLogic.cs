@@ -9,7 +9,7 @@ public class WarriorCommonLogic: MonoBehaviour {
 
 	void OnSetTeam(int teamNumber) {
 		this.teamNumber = teamNumber;
-		PlayerInfo playerInfo = (PlayerInfo) GameLogic.GetInstance().GetPlayer(Network.player);
+		PlayerInfo playerInfo = GameLogic.GetInstance().GetPlayer(Network.player);
 		tag = "Warrior";
 		if (playerInfo!=null && playerInfo.teamNumber==teamNumber) {
 			tag += "_Team";
