@@ -12,8 +12,8 @@ public class EMPFlashEnemy : MonoBehaviour {
 	
 	}
 
-	void OnSetPosition(Vector3 isEmit) {
-		transform.position = isEmit;
+	void OnSetPosition(Vector3 position) {
+		transform.position = position;
 	}
 
 	void LaserFlashEmitEnemy() {

@@ -7,8 +7,8 @@ public class HackFlashEnemy : MonoBehaviour {
 		particleEmitter.emit = false;
 	}
 	
-	void OnSetPosition(Vector3 isEmit) {
-		transform.position = isEmit;
+	void OnSetPosition(Vector3 position) {
+		transform.position = position;
 	}
 
 	void LaserFlashEmitEnemy() {

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class LaserFlashEnemy : MonoBehaviour {
 
-	void OnSetPosition(Vector3 isEmit) {
-		transform.position = isEmit;
+	void OnSetPosition(Vector3 position) {
+		transform.position = position;
 	}
 
 	void LaserFlashEmitEnemy() {
