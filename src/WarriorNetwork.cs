@@ -178,9 +178,9 @@ public class WarriorNetwork : MonoBehaviour
 	[RPC]
 	private void RPCAttack(NetworkViewID viewID) 
 	{
-		NetworkView shooterNetworkView = NetworkView.Find( viewID );
+		NetworkView targetNetworkView = NetworkView.Find( viewID );
 		
-		SendMessage( "OnAttack" , shooterNetworkView.transform , SendMessageOptions.DontRequireReceiver );
+		SendMessage( "OnAttack" , targetNetworkView.transform , SendMessageOptions.DontRequireReceiver );
 	}
 	
 	[RPC]
