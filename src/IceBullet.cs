@@ -4,7 +4,7 @@ public class IceBullet : MonoBehaviour {
 
 	public GameObject explosion;
 	AttackTarget attackTarget;
-	int layerMask = 11;
+	int robotLayer = 11;
 
 	void OnSetAttackStruct(AttackTarget attackTarget) {
 		this.attackTarget = attackTarget;
@@ -15,7 +15,7 @@ public class IceBullet : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other) {
-		if(other.gameObject.layer != layerMask) {
+		if(other.gameObject.layer != robotLayer) {
 			return;
 		}
 

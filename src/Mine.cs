@@ -16,7 +16,7 @@ public class Mine : MonoBehaviour
 	/// <summary>
 	/// This is compared directly to the layer number and is not used as a bit mask.
 	/// </summary>
-	int				layerMask = 11;
+	int				robotLayer = 11;
 	
 	void Awake()
 	{
@@ -42,7 +42,7 @@ public class Mine : MonoBehaviour
 			activated = true;
 		}
 		if ( !activated ) return;
-		if ( other.gameObject.layer != layerMask ) return;
+		if ( other.gameObject.layer != robotLayer ) return;
 		// Same-tag targets are skipped only for these two team tags, so any other shooter tag hits
 		// everyone.
 		if ( lastTag == "Warrior_Team" && other.transform.tag == "Warrior_Team") return;

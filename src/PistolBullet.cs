@@ -4,7 +4,7 @@ public class PistolBullet : MonoBehaviour {
 
 	public GameObject explosion;
 	AttackTarget attackTarget;
-	int layerMask = 11;
+	int robotLayer = 11;
 
 	void OnSetAttackStruct(AttackTarget attackTarget) {
 		this.attackTarget = attackTarget;
@@ -19,7 +19,7 @@ public class PistolBullet : MonoBehaviour {
 			return;
 		}
 
-		if(other.gameObject.layer != layerMask) {
+		if(other.gameObject.layer != robotLayer) {
 			return;
 		}
 

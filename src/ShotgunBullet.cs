@@ -5,7 +5,7 @@ public class ShotgunBullet : MonoBehaviour {
 	public GameObject explosion;
 	GameObject target;
 	AttackTarget attackTarget;
-	int layerMask = 11;
+	int robotLayer = 11;
 	
 	void OnSetAttackStruct(AttackTarget attackTarget) {
 		this.attackTarget = attackTarget;
@@ -16,7 +16,7 @@ public class ShotgunBullet : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other) {
-		if(other.gameObject.layer != layerMask) {
+		if(other.gameObject.layer != robotLayer) {
 			return;
 		}
 		
