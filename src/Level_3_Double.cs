@@ -14,8 +14,8 @@ public class Level_3_Double : LevelBehaviour
 
 		aiControl.BroadcastMessage("OnActivateAI");
 
-		GameObject governmentLevel11 = GameObject.Find("Government");
+		GameObject government = GameObject.Find("Government");
 
-		governmentLevel11.SendMessage("OnSetSpecialLimit", specialLimit1);
+		government.SendMessage("OnSetSpecialLimit", specialLimit1);
 	}
 }

@@ -14,7 +14,7 @@ public class Level_3_Trap : LevelBehaviour
 		aiControl = GameObject.Find("PlayerOpponentAI");
 		aiControl.BroadcastMessage("OnActivateAI");
 
-		GameObject governmentLevel11 = GameObject.Find("Government");
-		governmentLevel11.SendMessage("OnSetSpecialLimit", specialLimit1);
+		GameObject government = GameObject.Find("Government");
+		government.SendMessage("OnSetSpecialLimit", specialLimit1);
 	}
 }

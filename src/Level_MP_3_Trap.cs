@@ -4,9 +4,9 @@ public class Level_MP_3_Trap : LevelBehaviour
 {
 	private void OnStartThisLevel()
 	{
-		GameObject governmentLevel11 = GameObject.Find("Government");
+		GameObject government = GameObject.Find("Government");
 
-		governmentLevel11.SendMessage("OnSetSpecialLimit", specialLimit1);
+		government.SendMessage("OnSetSpecialLimit", specialLimit1);
 
         //if we are not a server we return
         if (!Network.isServer)
