@@ -401,7 +401,7 @@ public class GameLogic : MonoBehaviour
 			// point of view
 			int teamNumberWon = -1;
 			int countOpen = 0;
-			int countWon = 0;
+			int countLost = 0;
 			for ( int i=0; i < playerInfo.Count; ++i )
 			{
 				if ( playerInfo[i].gameWon == -1 )
@@ -412,7 +412,7 @@ public class GameLogic : MonoBehaviour
 				
 				if ( playerInfo[i].gameWon == 0 )
 				{
-					countWon++;
+					countLost++;
 				}
 				
 				if ( playerInfo[i].gameWon == 1 )
@@ -422,7 +422,7 @@ public class GameLogic : MonoBehaviour
 			}
 			
 			// singleplayer game
-			if ( countOpen == 1 && countWon > 0 )
+			if ( countOpen == 1 && countLost > 0 )
 			{
 				SetTeamNumberWon(teamNumberWon, matchFinished);
 			}
@@ -443,21 +443,17 @@ public class GameLogic : MonoBehaviour
 	
 	private void InvokeInitGame()
 	{
-		GameObject go;
 		foreach ( GameObject item in FindObjectsOfType(typeof(GameObject)))
 		{
-			go = (GameObject)item;
-			go.SendMessage("OnGameInited", SendMessageOptions.DontRequireReceiver); 
+			item.SendMessage("OnGameInited", SendMessageOptions.DontRequireReceiver); 
 		}  	
 	}
 	
 	private void InvokeStartGame()
 	{
-		GameObject go;
 		foreach ( GameObject item in FindObjectsOfType(typeof(GameObject)))
 		{
-			go = (GameObject)item;
-			go.SendMessage("OnGameStarted", SendMessageOptions.DontRequireReceiver); 
+			item.SendMessage("OnGameStarted", SendMessageOptions.DontRequireReceiver); 
 		}  	
 	}
 	
@@ -478,11 +474,9 @@ public class GameLogic : MonoBehaviour
 	
 	private void InvokeStopGame()
 	{
-		GameObject go;
 		foreach ( GameObject item in FindObjectsOfType(typeof(GameObject)))
 		{
-			go = (GameObject)item;
-			go.SendMessage("OnGameOver", SendMessageOptions.DontRequireReceiver); 
+			item.SendMessage("OnGameOver", SendMessageOptions.DontRequireReceiver); 
 		}  	
 	}
 	
