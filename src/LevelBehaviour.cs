@@ -38,13 +38,13 @@ public class LevelBehaviour : MonoBehaviour
 
         // send message for all
 
-        GameObject go_0;
+        GameObject go;
         UnityEngine.Object[] oa = FindObjectsOfType(typeof(GameObject));
 
         for (int i = 0; i < oa.Length; i++)
         {
-            go_0 = (GameObject)oa[i];
-            go_0.SendMessage("OnNetworkLoadedLevel", SendMessageOptions.DontRequireReceiver);
+            go = (GameObject)oa[i];
+            go.SendMessage("OnNetworkLoadedLevel", SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -121,16 +121,16 @@ public class LevelBehaviour : MonoBehaviour
 			{
 				GameLogic.GetInstance().AddMoney(p.teamNumber, startMoney);
 
-                GameObject p_0 = GameObject.Find("/Base_" + p.teamNumber + "/InvisiblePlayer(Clone)");
+                GameObject playerController = GameObject.Find("/Base_" + p.teamNumber + "/InvisiblePlayer(Clone)");
 
-				if (p_0 != null) 
+				if (playerController != null) 
 				{								
 					// disable some default player methods
 
-					p_0.networkView.RPC ("RPCDeactivateMoneyPerTime", RPCMode.All);			
-					p_0.networkView.RPC ("RPCDeactivateRobotProduction", RPCMode.All);
+					playerController.networkView.RPC ("RPCDeactivateMoneyPerTime", RPCMode.All);			
+					playerController.networkView.RPC ("RPCDeactivateRobotProduction", RPCMode.All);
 					
-					playerControllers.Add (p_0);
+					playerControllers.Add (playerController);
 				}	
 			}
 					
@@ -138,7 +138,7 @@ public class LevelBehaviour : MonoBehaviour
 
 			if (GameLogic.GetInstance().isMultiplayerGame == false) 
 			{
-				playerControl = (GameObject) playerControllers[0];			// always zero
+				playerControl = playerControllers[0];			// always zero
 				
 				if (aiControl == null) 
 				{
