@@ -80,12 +80,12 @@ public class Government : MonoBehaviour
 	{		
 		// get the instances
 		
-		GameObject goBase1_0 = transform.Find("/Base_1").gameObject;	
-		UpgradeLogic upgradeLogic_0 = (UpgradeLogic) goBase1_0.GetComponent(typeof(UpgradeLogic));
+		GameObject goBase1 = transform.Find("/Base_1").gameObject;	
+		UpgradeLogic upgradeLogic = (UpgradeLogic) goBase1.GetComponent(typeof(UpgradeLogic));
 				
 		// get the infos
 				
-		RobotType robotType = upgradeLogic_0.GetRobotType(iRobotID);
+		RobotType robotType = upgradeLogic.GetRobotType(iRobotID);
 		string strRobotName = Locale.GetInstance().GetValue(robotType.strRobotName);
 		
 		string strRobotDesc = Locale.GetInstance().GetValue(robotType.strRobotDesc);
@@ -93,25 +93,25 @@ public class Government : MonoBehaviour
 
 		// instance the info
 		
-		UnityEngine.Object obj = (UnityEngine.Object) Instantiate(this.robotInfoPopup, Vector3.zero, Quaternion.identity);
+		UnityEngine.Object obj = Instantiate(this.robotInfoPopup, Vector3.zero, Quaternion.identity);
 		openInstances.Add (obj);
 
-		GameObject go_0 = ObjectToGameObject(obj);		
-		Transform goTrans_0 = go_0.transform;
-		goTrans_0.position = new Vector3(0.6f, 0.12f, 0);
+		GameObject popupGo = ObjectToGameObject(obj);		
+		Transform goTrans = popupGo.transform;
+		goTrans.position = new Vector3(0.6f, 0.12f, 0);
 				
-		go_0.BroadcastMessage("OnSetRobotTexture", pic);			
-		go_0.BroadcastMessage("OnSetTopic", strRobotName);
-		go_0.BroadcastMessage("OnSetDesc", strRobotDesc);
+		popupGo.BroadcastMessage("OnSetRobotTexture", pic);			
+		popupGo.BroadcastMessage("OnSetTopic", strRobotName);
+		popupGo.BroadcastMessage("OnSetDesc", strRobotDesc);
 		
-		List<UpgradeItem> li = upgradeLogic_0.GetInvolvedUpgrades(iRobotID);
+		List<UpgradeItem> li = upgradeLogic.GetInvolvedUpgrades(iRobotID);
 		
 		foreach (UpgradeItem upgradeItem in li)
 		{
-			go_0.BroadcastMessage("OnShowUpgrade", upgradeItem);
+			popupGo.BroadcastMessage("OnShowUpgrade", upgradeItem);
 		}
 		
-		Destroy (go_0, duration);
+		Destroy (popupGo, duration);
 	}
 
 	//---------------------//
@@ -120,14 +120,14 @@ public class Government : MonoBehaviour
 	{
 		// get the instances
 		
-		GameObject goBase1_0 = transform.Find("/Base_1").gameObject;
+		GameObject goBase1 = transform.Find("/Base_1").gameObject;
 	
-		UpgradeLogic upgradeLogic_0 = (UpgradeLogic) goBase1_0.GetComponent(typeof(UpgradeLogic));
+		UpgradeLogic upgradeLogic = (UpgradeLogic) goBase1.GetComponent(typeof(UpgradeLogic));
 		
 		// get the infos
 		
 		
-		UpgradeItem upgradeItem = upgradeLogic_0.GetUpgrade(iUpgradeID);
+		UpgradeItem upgradeItem = upgradeLogic.GetUpgrade(iUpgradeID);
 		string strUpgradeName = Locale.GetInstance().GetValue(upgradeItem.strUpgradeName);
 		string strUpgradeDesc = Locale.GetInstance().GetValue(upgradeItem.strUpgradeDesc);
 				
@@ -159,20 +159,20 @@ public class Government : MonoBehaviour
 		// instance the info
 
 		
-		UnityEngine.Object obj = (UnityEngine.Object) Instantiate(this.upgradeInfoPopup, Vector3.zero, Quaternion.identity);
+		UnityEngine.Object obj = Instantiate(this.upgradeInfoPopup, Vector3.zero, Quaternion.identity);
 		openInstances.Add (obj);
 		
-		GameObject go_0 = ObjectToGameObject(obj);		
-		Transform goTrans_0 = go_0.transform;
-		goTrans_0.position = new Vector3(0.45f, 0.12f, 0);
+		GameObject popupGo = ObjectToGameObject(obj);		
+		Transform goTrans = popupGo.transform;
+		goTrans.position = new Vector3(0.45f, 0.12f, 0);
 				
-		go_0.BroadcastMessage("OnSetUpgradeID", iUpgradeID);	
-		go_0.BroadcastMessage("OnSetTopic", strUpgradeName);
-		go_0.BroadcastMessage("OnSetDesc", strUpgradeDesc);
-		go_0.BroadcastMessage("OnSetCost", upgradeItem.cost);
-		go_0.BroadcastMessage("OnSetTexture", pic);
+		popupGo.BroadcastMessage("OnSetUpgradeID", iUpgradeID);	
+		popupGo.BroadcastMessage("OnSetTopic", strUpgradeName);
+		popupGo.BroadcastMessage("OnSetDesc", strUpgradeDesc);
+		popupGo.BroadcastMessage("OnSetCost", upgradeItem.cost);
+		popupGo.BroadcastMessage("OnSetTexture", pic);
 		
-		Destroy (go_0, duration);
+		Destroy (popupGo, duration);
 	}
 	
 	//---------------------//
@@ -180,19 +180,19 @@ public class Government : MonoBehaviour
 	
 	public virtual void CheckGlobalLogic()
 	{
-		PlayerInfo p_0 = null;
+		PlayerInfo p = null;
 		
 		if ( GameLogic.GetInstance() != null )
 		{
-			p_0 = GameLogic.GetInstance().GetPlayer();
+			p = GameLogic.GetInstance().GetPlayer();
 		}
 		
-		if ( p_0 == null ) 
+		if ( p == null ) 
 		{
 			return;
 		}
 
-		if ( p_0.scores >= specialLimit )
+		if ( p.scores >= specialLimit )
 		{
 			specialLimit = specialLimit + ( ( multiplier += 1 ) * initialSpecialLimit );
 			
@@ -255,7 +255,7 @@ public class Government : MonoBehaviour
 		
 	public virtual void ShowPopup()
 	{
-		UnityEngine.Object o = (UnityEngine.Object) Instantiate(popup, Vector3.zero, Quaternion.identity);
+		UnityEngine.Object o = Instantiate(popup, Vector3.zero, Quaternion.identity);
 		
 		go = ObjectToGameObject(o);
 		
@@ -280,8 +280,8 @@ public class Government : MonoBehaviour
 	
 	public virtual void EndThisLevel()
 	{	
-		PlayerInfo p_0 = GameLogic.GetInstance().GetPlayer();
-		GameLogic.GetInstance().SetTeamNumberWon(p_0.teamNumber, true);
+		PlayerInfo p = GameLogic.GetInstance().GetPlayer();
+		GameLogic.GetInstance().SetTeamNumberWon(p.teamNumber, true);
 		UserStatistics.GetInstance().MatchStopped();
 	}
 	
@@ -300,14 +300,14 @@ public class Government : MonoBehaviour
 		Invoke ("Show_End", 0);		
 		SendMessage("OnStartOrEndLevel");
 		
-		GameObject go_0 = GameObject.Find ("/Villain");
+		GameObject villain = GameObject.Find ("/Villain");
 		
-		if (go_0 != null)
+		if (villain != null)
 		{
-			go_0.BroadcastMessage ("OnBlockGUI", true, SendMessageOptions.DontRequireReceiver);
-			go_0.SendMessage ("OnCancelAllInvokes");
-			go_0.SendMessage ("OnDestroyAllOpenInstances");
-			go_0.SendMessage ("Show_End");
+			villain.BroadcastMessage ("OnBlockGUI", true, SendMessageOptions.DontRequireReceiver);
+			villain.SendMessage ("OnCancelAllInvokes");
+			villain.SendMessage ("OnDestroyAllOpenInstances");
+			villain.SendMessage ("Show_End");
 		}
 	}	
 	
@@ -352,6 +352,6 @@ public class Government : MonoBehaviour
 	{
 		Transform tt =  (Transform) obj;
 							
-		return (GameObject) tt.gameObject;
+		return tt.gameObject;
 	}	
 }

@@ -84,7 +84,7 @@ public class Villain : MonoBehaviour
 
 	public virtual void ShowPopup()
 	{
-		UnityEngine.Object o = (UnityEngine.Object) Instantiate(popup, Vector3.zero, Quaternion.identity);
+		UnityEngine.Object o = Instantiate(popup, Vector3.zero, Quaternion.identity);
 		
 		go = ObjectToGameObject(o);
 		
@@ -110,16 +110,16 @@ public class Villain : MonoBehaviour
 		SendMessage("OnDestroyAllOpenInstances");
 		Invoke ("Show_End", 0);		
 		
-		GameObject go_0 = GameObject.Find ("/Government");
+		GameObject government = GameObject.Find ("/Government");
 		
-		if (go_0 != null)
+		if (government != null)
 		{
-			go_0.BroadcastMessage ("OnBlockGUI", true, SendMessageOptions.DontRequireReceiver);
-			go_0.SendMessage ("OnCancelAllInvokes");
-			go_0.SendMessage ("OnDestroyAllOpenInstances");
-			go_0.SendMessage ("Show_End");
+			government.BroadcastMessage ("OnBlockGUI", true, SendMessageOptions.DontRequireReceiver);
+			government.SendMessage ("OnCancelAllInvokes");
+			government.SendMessage ("OnDestroyAllOpenInstances");
+			government.SendMessage ("Show_End");
 			
-			go_0.SendMessage ("OnStartOrEndLevel");
+			government.SendMessage ("OnStartOrEndLevel");
 		}
 	}		
 
@@ -144,6 +144,6 @@ public class Villain : MonoBehaviour
 	{
 		Transform tt =  (Transform) obj;
 							
-		return (GameObject) tt.gameObject;
+		return tt.gameObject;
 	}		
 }
