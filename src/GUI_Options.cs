@@ -204,7 +204,7 @@ public class EquipMenu : MonoBehaviour
 		base.transform.Find("Line3").guiTexture.texture = bgLine;
 		Texture2D brokenIconTexture = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_Empty", typeof(Texture2D));
 		Texture2D brokenIconTextureOver = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_Empty_Over", typeof(Texture2D));
-		MainMenuButton btn = (MainMenuButton)((GameObject)(base.transform.Find("Item14").gameObject)).GetComponent(typeof(MainMenuButton));
+		MainMenuButton btn = (MainMenuButton)base.transform.Find("Item14").gameObject.GetComponent(typeof(MainMenuButton));
 		btn.origTexture = brokenIconTexture;
 		btn.overTexture = brokenIconTextureOver;
 		for (int i = 0; i < 13; i++)
@@ -596,7 +596,7 @@ public class EquipMenu : MonoBehaviour
 	{
 		string objname = obj.name;
 		obj.name = this.GetInstanceID().ToString();
-	    GameObject o = (GameObject)GameObject.Find(obj.name);
+	    GameObject o = GameObject.Find(obj.name);
 	    o.name = objname;
 	    return o;
 	}

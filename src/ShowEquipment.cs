@@ -32,7 +32,7 @@ public class ShowEquipment : MonoBehaviour
         #if UNITY_2_8
         basis = this.transform.Find("/Base_" + teamNumber).gameObject;
         #else
-        basis = ((Transform)transform.Find("/Base_" + teamNumber)).gameObject;
+        basis = transform.Find("/Base_" + teamNumber).gameObject;
         #endif
     }
 
@@ -79,8 +79,8 @@ public class ShowEquipment : MonoBehaviour
             ((Transform)transform.Find("Icon")).guiTexture.texture = icons[iRobotID];
             ((Transform)transform.Find("Cost")).guiText.text = costs[iRobotID].ToString();
 #else
-	        ((GUITexture) ((Transform)transform.Find("Icon")).GetComponent(typeof(GUITexture))).texture = (Texture) icons[iRobotID];
-            ((GUIText)((Transform)transform.Find("Cost")).GetComponent(typeof(GUIText))).text = costs[iRobotID].ToString();
+	        ((GUITexture) transform.Find("Icon").GetComponent(typeof(GUITexture))).texture = icons[iRobotID];
+            ((GUIText)transform.Find("Cost").GetComponent(typeof(GUIText))).text = costs[iRobotID].ToString();
 #endif
         }
         else
@@ -94,7 +94,7 @@ public class ShowEquipment : MonoBehaviour
         if (this.iRobotID == iRobotID)
         {
             int remainingMoney = costs[iRobotID];
-            PlayerInfo info = GameLogic.GetInstance().GetPlayer((Network.player));
+            PlayerInfo info = GameLogic.GetInstance().GetPlayer(Network.player);
             GameLogic.GetInstance().AddMoney(info.teamNumber, remainingMoney);
             OnShowRobotEquipment(-1);
             Destroy(transform.root.gameObject);
@@ -120,7 +120,7 @@ public class ShowEquipment : MonoBehaviour
         transform.position = Camera.main.WorldToViewportPoint(tWorldPoint);
 
 #else
-	    ((Transform) transform).position = Camera.main.WorldToViewportPoint(tWorldPoint);
+	    transform.position = Camera.main.WorldToViewportPoint(tWorldPoint);
 #endif
 
 

@@ -21,7 +21,7 @@ public class ShowScoreWhenDead : MonoBehaviour
 	    transform.position = Vector3.zero;
 #else
 	    ((GUIText) GetComponent(typeof(GUIText))).pixelOffset = currentOffset;
-	    ((Transform) transform).position = Vector3.zero;
+	    transform.position = Vector3.zero;
 #endif
         Destroy(this.gameObject, this.lifeTime);
     }

@@ -83,7 +83,7 @@ public class UpgradeMenu : MonoBehaviour
         #if UNITY_2_8
 	    transform.parent = this.transform;
 #else
-	    ((Transform) transform).parent = this.transform;
+	    transform.parent = this.transform;
 #endif
 
         string textIndex = index >= 10 ? index.ToString() : "0" + index.ToString();
@@ -92,8 +92,7 @@ public class UpgradeMenu : MonoBehaviour
         Transform transformLocalPosition = transform;
         transformLocalPosition.localPosition = pos;
 #else
-        Transform transformLocalPosition = transform;
-        ((Transform) transformLocalPosition).localPosition = pos;
+        transform.localPosition = pos;
 #endif
 
 
@@ -101,12 +100,11 @@ public class UpgradeMenu : MonoBehaviour
         Transform transformLocalScale = transform; 
         transformLocalScale.localScale = new Vector3(0.086f, 0.08f, 1.0f);
 #else
-        Transform transformLocalScale = transform;
-        ((Transform) transformLocalScale).localScale = new Vector3(0.086f, 0.08f, 1.0f);
+        transform.localScale = new Vector3(0.086f, 0.08f, 1.0f);
 #endif
 
         GUITexture texture = (GUITexture)item.AddComponent(typeof(GUITexture));
-        texture.texture = (Texture)this.upgrades[index];
+        texture.texture = this.upgrades[index];
         MainMenuButton button = (MainMenuButton)item.AddComponent(typeof(MainMenuButton));
         button.origTexture = this.upgrades[index];
         button.overTexture = this.upgradesOver[index];
@@ -126,7 +124,7 @@ public class UpgradeMenu : MonoBehaviour
         #if UNITY_2_8
 	    priceTransform.parent = transform;
 #else
-	    ((Transform) priceTransform).parent = transform;
+	    priceTransform.parent = transform;
 #endif
 		
 		
@@ -144,7 +142,7 @@ public class UpgradeMenu : MonoBehaviour
 	    priceItem.guiText.material = costFontMaterial;
 	    priceItem.guiText.material.color = costColor;
 #else
-	    ((Transform) priceTransform).localPosition = posPriceItem;
+	    priceTransform.localPosition = posPriceItem;
 	    priceTransform.localScale = new Vector3(0.8f, 0.8f, 1.0f);
 
 	    ((GUIText) priceItem.GetComponent(typeof(GUIText))).text = "0";
@@ -195,7 +193,7 @@ public class UpgradeMenu : MonoBehaviour
             return;
         }
         int cost = item.cost;
-        PlayerInfo info = GameLogic.GetInstance().GetPlayer((Network.player));
+        PlayerInfo info = GameLogic.GetInstance().GetPlayer(Network.player);
 
         if (info.money < cost)
         {
@@ -211,22 +209,22 @@ public class UpgradeMenu : MonoBehaviour
             #if UNITY_2_8
 	        upgradeLogic.gameObject.BroadcastMessage("OnResetEquippedRobotsFromType", t.iRobotID);
 #else
-	        ((GameObject) upgradeLogic.gameObject).BroadcastMessage("OnResetEquippedRobotsFromType", t.iRobotID);
+	        upgradeLogic.gameObject.BroadcastMessage("OnResetEquippedRobotsFromType", t.iRobotID);
 #endif
         }
 
         #if UNITY_2_8
         upgradeLogic.gameObject.SendMessage("OnClickedOnRobotProducerRight");
 #else
-	    ((GameObject) upgradeLogic.gameObject).SendMessage("OnClickedOnRobotProducerRight");
+	    upgradeLogic.gameObject.SendMessage("OnClickedOnRobotProducerRight");
 #endif
     }
 
     private void OverProceed(int iUpgradeID)
     {
         UpgradeItem item = upgradeLogic.GetUpgrade(iUpgradeID);
-        string s = Locale.GetInstance().GetValue((item.strUpgradeName));
-        string d = Locale.GetInstance().GetValue((item.strUpgradeDesc));
+        string s = Locale.GetInstance().GetValue(item.strUpgradeName);
+        string d = Locale.GetInstance().GetValue(item.strUpgradeDesc);
 
         float factorUpgrade = item.defaultImpact == 0 ? 0 : (item.defaultImpact + item.upgradeImpact) / item.defaultImpact;
         float percentUpgrade = (factorUpgrade * 100) - 100;
@@ -239,7 +237,7 @@ public class UpgradeMenu : MonoBehaviour
         d = StringUtil.BreakInLines(this.maxCharsPerLine, d);
 
         currentPopupObj = Instantiate(popupPrefab, Vector3.zero, Quaternion.identity);
-        GameObject cpObj = ObjectToGameObject((currentPopupObj));
+        GameObject cpObj = ObjectToGameObject(currentPopupObj);
         cpObj.transform.parent = this.transform;
         cpObj.transform.position = this.transform.position;
 
@@ -272,7 +270,7 @@ public class UpgradeMenu : MonoBehaviour
         #if UNITY_2_8
         transform.position = Camera.main.WorldToViewportPoint(pos);
 #else
-	    ((Transform) transform).position = Camera.main.WorldToViewportPoint(pos);
+	    transform.position = Camera.main.WorldToViewportPoint(pos);
 #endif
         if (Input.GetMouseButtonDown(1))
         {

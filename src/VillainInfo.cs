@@ -39,7 +39,7 @@ public class VillainInfo : MonoBehaviour
             #if UNITY_2_8
             textObj = ((Transform) transform.Find("InfoText")).guiText;
 #else
-	        textObj = (GUIText)((Transform) transform.Find("InfoText")).GetComponent(typeof(GUIText));
+	        textObj = (GUIText)transform.Find("InfoText").GetComponent(typeof(GUIText));
 #endif
         }
         textObj.text = "";
@@ -73,8 +73,7 @@ public class VillainInfo : MonoBehaviour
                         #if UNITY_2_8
                         textObj.text = textObj.text + c;
 #else
-	                    GUIText temp = textObj;
-	                    temp.text = temp.text + c;
+	                    textObj.text = textObj.text + c;
 #endif
                     }
 
@@ -92,8 +91,7 @@ public class VillainInfo : MonoBehaviour
 					#if UNITY_2_8
                     textObj.text = textObj.text + savedText[currentIndex];
 #else
-	                GUIText temp2 = textObj;
-	                temp2.text = temp2.text + savedText[currentIndex];
+	                textObj.text = textObj.text + savedText[currentIndex];
 #endif
                 }
 
