@@ -79,7 +79,7 @@ public class LevelBehaviour : MonoBehaviour
 				// count
 				
 				int allowed = 0;			
-				for (int i = 0; i < 13; i++)
+				for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES; i++)
 				{
 					if ( GameLogic.GetInstance().GetMultiRobotType(i) )
 					{
@@ -91,7 +91,7 @@ public class LevelBehaviour : MonoBehaviour
 				
 				allowedRobotIDs = new int[allowed];
 				
-				for (int i = 0; i < 13; i++) 
+				for (int i = 0; i < (int)EnumRobotType.NUM_ROBOT_TYPES; i++) 
 				{
 					if ( GameLogic.GetInstance().GetMultiRobotType(i) )
 					{					
