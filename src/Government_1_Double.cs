@@ -5,9 +5,6 @@ public class Government_1_Double : Government {
 	
   private bool gameStarted = false;
   
-	public Government_1_Double() {
-    }
-	
   private void OnGameStarted() {
     gameStarted = true;
     this.Invoke("StartThisLevel", 0.0f);
