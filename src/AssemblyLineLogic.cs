@@ -53,7 +53,7 @@ public class AssemblyLineLogic : MonoBehaviour {
     {
         // Each waypoint's child named WP is the next one; a chain shorter than numberContainer
         // simply yields fewer waypoints.
-        Transform wp = base.transform.Find("Equipmarker");
+        Transform wp = transform.Find("Equipmarker");
         for (int i = 0; i < numberContainer; i++)
         {
             if (wp != null)
@@ -151,7 +151,7 @@ public class AssemblyLineLogic : MonoBehaviour {
                 {
                     container[i].isActive = true;
                     wps[0].container = activeContainer.transform;
-                    base.transform.root.gameObject.BroadcastMessage("OnAnimateProducer", (object)0.0f);
+                    transform.root.gameObject.BroadcastMessage("OnAnimateProducer", (object)0.0f);
                     activeContainer.SendMessage("OnEnableContainer", (wps[0].waypoint.position));
                 }
                 break;

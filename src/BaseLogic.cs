@@ -64,21 +64,21 @@ public class BaseLogic : MonoBehaviour
 
     void Start()
     {
-        upgradeLogic = base.gameObject.transform.root.gameObject.GetComponent(typeof(UpgradeLogic)) as UpgradeLogic;
+        upgradeLogic = gameObject.transform.root.gameObject.GetComponent(typeof(UpgradeLogic)) as UpgradeLogic;
     }
 
     void Awake()
     {
         networkView.group = 31;
-        spawnPoint = base.transform.Find("SpawnPoint");
+        spawnPoint = transform.Find("SpawnPoint");
         if (!spawnPoint)
         {
             Debug.LogError("Spawnpoint not found");
         }
 
-        mesh1 = base.transform.Find("sattelite_box");
-        mesh2 = base.transform.Find("BaseDoor/sattelite_box_dr");
-        mesh3 = base.transform.Find("BaseDoor/sattelite_box_dl");
+        mesh1 = transform.Find("sattelite_box");
+        mesh2 = transform.Find("BaseDoor/sattelite_box_dr");
+        mesh3 = transform.Find("BaseDoor/sattelite_box_dl");
     }
 
     void OnEndThisLevel()

@@ -196,15 +196,15 @@ public class EquipMenu : MonoBehaviour
 	void Awake()
 	{
 		Texture2D background = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/GUI/Backgrounds/Background_Middle", typeof(Texture2D));
-		base.transform.Find("Background").guiTexture.texture = background;
+		transform.Find("Background").guiTexture.texture = background;
 		
 		Texture2D bgLine = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/GUI/Backgrounds/Background_DoubleLine", typeof(Texture2D));
-		base.transform.Find("Line1").guiTexture.texture = bgLine;
-		base.transform.Find("Line2").guiTexture.texture = bgLine;
-		base.transform.Find("Line3").guiTexture.texture = bgLine;
+		transform.Find("Line1").guiTexture.texture = bgLine;
+		transform.Find("Line2").guiTexture.texture = bgLine;
+		transform.Find("Line3").guiTexture.texture = bgLine;
 		Texture2D brokenIconTexture = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_Empty", typeof(Texture2D));
 		Texture2D brokenIconTextureOver = (Texture2D)ResourceManager.GetInstance().GetResource("Textures/InGame/IconsRobot/Icon_Empty_Over", typeof(Texture2D));
-		MainMenuButton btn = (MainMenuButton)base.transform.Find("Item14").gameObject.GetComponent(typeof(MainMenuButton));
+		MainMenuButton btn = (MainMenuButton)transform.Find("Item14").gameObject.GetComponent(typeof(MainMenuButton));
 		btn.origTexture = brokenIconTexture;
 		btn.overTexture = brokenIconTextureOver;
 		for (int i = 0; i < 13; i++)
@@ -276,7 +276,7 @@ public class EquipMenu : MonoBehaviour
 	void OnSetTeam(int teamNumber)
 	{			
 		this.teamNumber = teamNumber;
-		basis = base.transform.Find("/Base_" + this.teamNumber).gameObject;
+		basis = transform.Find("/Base_" + this.teamNumber).gameObject;
 	}
 	
 	void OnUpgradeLogicChanged()
@@ -298,7 +298,7 @@ public class EquipMenu : MonoBehaviour
 		for (int i = 0; i < upgradeLogic.GetCountRobots(); i++)
 		{
 			int cost = upgradeLogic.GetUnitCost(i);
-			Transform itemGo = base.transform.Find("Item" + i.ToString());
+			Transform itemGo = transform.Find("Item" + i.ToString());
 			if (itemGo != null)
 			{
 				Transform costText = itemGo.Find("CostText");
@@ -386,7 +386,7 @@ public class EquipMenu : MonoBehaviour
 			return;
 		}
 		Vector3 objectWorldPos = currentRobot.transform.TransformPoint(offset3);
-		base.transform.position = Camera.main.WorldToViewportPoint(objectWorldPos);
+		transform.position = Camera.main.WorldToViewportPoint(objectWorldPos);
 		OnUpgradeLogicChanged();
 		if (Input.GetMouseButtonDown(1))
 		{
@@ -406,8 +406,8 @@ public class EquipMenu : MonoBehaviour
 
 		currentPopupObj = Instantiate(popupPrefab, Vector3.zero, Quaternion.identity);
 		GameObject popupGo = ObjectToGameObject(currentPopupObj);
-		popupGo.transform.parent = base.transform;
-		popupGo.transform.position = base.transform.position;
+		popupGo.transform.parent = transform;
+		popupGo.transform.position = transform.position;
 		
 		popupGo.BroadcastMessage("OnSetRobotTexture", robotPics[iRobotID]);
 		popupGo.BroadcastMessage("OnSetTopic", robotName);		
