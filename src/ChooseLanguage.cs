@@ -73,13 +73,11 @@ public class ChooseLanguage : MonoBehaviour
 		if ( introMode )
 		{
 			// BLOCK ALL OTHER BUTTONS
-			GameObject	obj;
 			// Every GameObject in the scene gets the message, this one included, so the clicked
 			// button is also blocked and fades after a second; the root fades at 1.0 s and the
 			// exit follows at 2.0 s.
 			foreach ( GameObject go in FindObjectsOfType ( typeof(GameObject) ) ) {
-				obj = (GameObject)go;
-				obj.SendMessage( "OnBlockChooseLanguage", SendMessageOptions.DontRequireReceiver );
+				go.SendMessage( "OnBlockChooseLanguage", SendMessageOptions.DontRequireReceiver );
 			}
 			// FADE OUT CHOOSE_LANGUAGE
 			Invoke( "FadeOutRoot", 10.0f * availLocalize );

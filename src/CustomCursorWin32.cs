@@ -13,7 +13,7 @@ public class CustomCursorWin32 : MonoBehaviour {
  
     void Awake () {
         DontDestroyOnLoad(this.gameObject);
-        guitexture = (GUITexture)base.gameObject.GetComponent(typeof(GUITexture));
+        guitexture = (GUITexture)gameObject.GetComponent(typeof(GUITexture));
 		guitexture.texture = cursor;
         Screen.showCursor = false;
     }

@@ -113,7 +113,7 @@ public class Locale : MonoBehaviour
         GameObject[] allObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
         for (int i = 0; i < allObjects.Length; i++)
         {
-            GameObject go = (GameObject)allObjects[i];
+            GameObject go = allObjects[i];
             go.SendMessage("OnChangedUserData", SendMessageOptions.DontRequireReceiver);
         }
     }

@@ -59,7 +59,7 @@ public class MainMenuCredits : MonoBehaviour
 		transform.Find("Content").gameObject.active = true;
 		
 		// activate slide
-		((Transform)slides[index]).gameObject.SetActiveRecursively(true);
+		slides[index].gameObject.SetActiveRecursively(true);
 		
 		// schedule the next slide and proceed index
 		if((index = index + 1) < slides.Count)

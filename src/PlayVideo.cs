@@ -74,8 +74,8 @@ public class PlayVideo : MonoBehaviour
 				}
 				if (!upscale)
 				{
-					Transform transform = (new GameObject()).transform;
-					transform.parent = this.moviePlane;
+					Transform backdrop = (new GameObject()).transform;
+					backdrop.parent = this.moviePlane;
 					Texture2D texture2D = new Texture2D(2, 2);
 					texture2D.SetPixels(new Color[]
 
@@ -88,12 +88,11 @@ public class PlayVideo : MonoBehaviour
 
 					texture2D.Apply();
 
-					GUITexture guiTexture = transform.gameObject.AddComponent<GUITexture>();
-					Rect pixelInset = new Rect((float)(-(float)(Screen.width / 2)), (float)((int)(-(float)Screen.height) / 2), (float)Screen.width, (float)Screen.height);
-					guiTexture.pixelInset = pixelInset;
-					transform.localPosition = new Vector3(0.5f, 0.5f, 0f);
-					transform.name = "Movie Backdrop";
-					transform.localScale = Vector3.one;
+					GUITexture guiTexture = backdrop.gameObject.AddComponent<GUITexture>();
+					guiTexture.pixelInset = new Rect(-(Screen.width / 2), -(Screen.height / 2), Screen.width, Screen.height);
+					backdrop.localPosition = new Vector3(0.5f, 0.5f, 0f);
+					backdrop.name = "Movie Backdrop";
+					backdrop.localScale = Vector3.one;
 					guiTexture.texture = texture2D;
 				}
 			}
@@ -106,12 +105,12 @@ public class PlayVideo : MonoBehaviour
 			
 			if (!upscale)
 			{
-				movieGUITexture.pixelInset = new Rect(-(float)(movie.width / 2), -(float)(movie.height / 2), (float)movie.width, (float)movie.height);
+				movieGUITexture.pixelInset = new Rect(-(movie.width / 2), -(movie.height / 2), movie.width, movie.height);
 				moviePlane.localScale = new Vector3((float)movie.width / (float)Screen.width, (float)movie.height / (float)Screen.height, 1f);
 			}
 			else
 			{
-				movieGUITexture.pixelInset = new Rect((float)(-(float)(Screen.width / 2)), (float)(-(float)(Screen.height / 2)), (float)Screen.width, (float)Screen.height);
+				movieGUITexture.pixelInset = new Rect(-(Screen.width / 2), -(Screen.height / 2), Screen.width, Screen.height);
 			}
 
 			StartCoroutine(DoPlayMovie(movie));

@@ -160,7 +160,7 @@ public class PodLoader : MonoBehaviour
 		}
 		
 		// set achievement texts
-		MuseBase.Achievement[] achiEvements = MuseBase.Achievement.GetInstance().GetBaseAchievementsText();
+		MuseBase.Achievement[] achievements = MuseBase.Achievement.GetInstance().GetBaseAchievementsText();
 		
 		for(int i = 0; i <= Achievements.NUM_ACHI_DISPLAYED-1; i++)
 		{
@@ -168,22 +168,22 @@ public class PodLoader : MonoBehaviour
 			
 			string txt = "";
 			int currentStat = 0;
-			int maxStat		= achiEvements[i].Stat;
+			int maxStat		= achievements[i].Stat;
 			
 			// build txt
 			if(responseStats.Success && bStatsPresent)
 			{
 				// get current stat
-				currentStat = stats[achiEvements[i].Achi_Id];
+				currentStat = stats[achievements[i].Achi_Id];
 				
 				// check if achi has been reached
-				if(achiEvements[i].Condition == 0 && currentStat >= maxStat) 
+				if(achievements[i].Condition == 0 && currentStat >= maxStat) 
 					txt += "+++achi_accomplished+++\n";
-				if(achiEvements[i].Condition == 1 && currentStat <= maxStat) 
+				if(achievements[i].Condition == 1 && currentStat <= maxStat) 
 					txt += "+++achi_accomplished+++\n";
 			}
 			
-			txt += achiEvements[i].Text;
+			txt += achievements[i].Text;
 		
 			if(responseStats.Success)
 			{
@@ -191,7 +191,7 @@ public class PodLoader : MonoBehaviour
 			}
 			
 			// check for pro unlock achi
-			if(achiEvements[i].Title == "+++achi_unlock_pro+++")
+			if(achievements[i].Title == "+++achi_unlock_pro+++")
 			{
 				// display image here
 				GameObject proAchiGO 	= achi.gameObject;
@@ -304,7 +304,7 @@ public class PodLoader : MonoBehaviour
 			// start download
 			if(www == null)
 			{
-				StartCoroutine(Download((string)assetsToDownload[0]));
+				StartCoroutine(Download(assetsToDownload[0]));
 			}
 			else
 			{
@@ -327,14 +327,14 @@ public class PodLoader : MonoBehaviour
 					if(www.isDone)
 					{							
 						// activate components after shared download
-						if((string)assetsToDownload[0] == "shared.bundle")
+						if(assetsToDownload[0] == "shared.bundle")
 							SendMessage("OnActivateChildren");
 						
 						// add asset
 						assetBundles.Add(www.assetBundle);
 						
 						// remove from queue
-						assetsToDownload.Remove((string)assetsToDownload[0]);
+						assetsToDownload.Remove(assetsToDownload[0]);
 									
 						// discard and continue
 						www.Dispose();
