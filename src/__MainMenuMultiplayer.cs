@@ -670,9 +670,9 @@ public class __MainMenuMultiplayer : MonoBehaviour {
     
     //
     // ObjectToGameObject
-    // SendMessageDowns not working with UENGINE style objects 
+    // BroadcastMessage not working with UnityEngine style objects 
     // transform messages to gameObjects
-    // gameObject.SendMessageDowns works 
+    // gameObject.BroadcastMessage works 
     //
     public GameObject ObjectToGameObject(Object obj) {
         
